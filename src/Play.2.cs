@@ -1,0 +1,544 @@
+using UnityEngine;
+
+
+
+public partial class Play : MonoBehaviour {
+
+	void player_2_on(string[] aal_card, int num){
+		int i;
+		bool b_flag = false;
+		bool d_flag = false;
+		if (card_suffling.final_tram == 1) {
+			tram = 'c';
+		} else if (card_suffling.final_tram == 2) {
+			tram = 'd';
+		} else if (card_suffling.final_tram == 3) {
+			tram = 'h';
+		} else if (card_suffling.final_tram == 4) {
+			tram = 's';
+		}
+
+		//for first play
+		if (card_name == "0") {
+
+			//for checking no tram cards out
+
+			int temp = 0;
+			foreach (Transform child in gameObject.GetComponentsInChildren<Transform>()) {
+				if (child.gameObject.name.Length < 4) {
+					
+					temp = child.gameObject.GetComponent<SpriteRenderer> ().sortingOrder;
+
+					if ((temp >= 0 && temp < 4) || (temp >= 16 && temp < 20) || (temp >= 8 && temp < 12) || (temp >= 24 && temp < 28)) {
+						if (child.gameObject.name [0] == tram) {
+							d_flag = true;
+							break;
+						}
+					}
+				}
+			}
+
+			if (d_flag) {
+				for (i = 0; i <= num; i++) {
+					if (aal_card [i] [1] == 'j') {
+						card_name = aal_card [i];
+						player_2_card = aal_card [i];
+						b_flag = true;
+						break;
+					}
+				}
+				if (!b_flag) {
+					for (i = 0; i <= num; i++) {
+						if (aal_card [i] == "c9") {
+							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "d9") {
+							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "h9") {
+							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "s9") {
+							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						}
+					}
+				}
+				if (!b_flag) {
+					for (i = 0; i <= num; i++) {
+						if (aal_card [i] == "c1a") {
+							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "d1a") {
+							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "h1a") {
+							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "s1a") {
+							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						}
+					}
+				}
+				if (!b_flag) {
+					for (i = 0; i <= num; i++) {
+						if (aal_card [i] == "c10") {
+							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "d10") {
+							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "h10") {
+							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "s10") {
+							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						}
+					}
+				}
+
+				//for playing big cards 
+				if (!b_flag) {
+					for (i = num; i >= 0; i--) {
+						if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
+							card_name = aal_card [i];
+							player_2_card = aal_card [i];
+							b_flag = true;
+							break;
+						}
+					}
+				}
+				if (!b_flag) {				//playing 1-aces
+					for (i = 0; i <= num; i++) {
+						if (aal_card [i] [1] == '1') {
+							card_name = aal_card [i];
+							player_2_card = aal_card [i];
+							b_flag = true;
+							break;
+						}
+					}
+				}
+				if (!b_flag) {
+					card_name = aal_card [0];
+					player_2_card = aal_card [0];
+					b_flag = true;
+				}
+
+			}
+			else if (!d_flag) {
+				for (i = 0; i <= num; i++) {
+					if (aal_card [i] [1] == 'j' && aal_card [i] [0] != tram) {
+						card_name = aal_card [i];
+						player_2_card = aal_card [i];
+						b_flag = true;
+						break;
+					}
+				}
+				if (!b_flag) {
+					for (i = 0; i <= num; i++) {
+						if (aal_card [i] == "c9" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "d9" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "h9" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "s9" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						}
+					}
+				}
+				if (!b_flag) {
+					for (i = 0; i <= num; i++) {
+						if (aal_card [i] == "c1a" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "d1a" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "h1a" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "s1a" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						}
+					}
+				}
+				if (!b_flag) {
+					for (i = 0; i <= num; i++) {
+						if (aal_card [i] == "c10" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "d10" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "h10" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] == "s10" && aal_card [i] [0] != tram) {
+							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						}
+					}
+				}
+
+				//for playing big cards 
+				if (!b_flag) {
+					for (i = num; i >= 0; i--) {
+						if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
+							if (aal_card [i] [0] != tram) {
+								card_name = aal_card [i];
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						}
+					}
+				}
+				if (!b_flag) {				//playing non tram 1-aces
+					for (i = 0; i <= num; i++) {
+						if (aal_card [i] [1] == '1' && aal_card [i] [0] != tram) {
+							card_name = aal_card [i];
+							player_2_card = aal_card [i];
+							b_flag = true;
+							break;
+						}
+					}
+				}
+				if (!b_flag) {				//playing 9
+					for (i = 0; i <= num; i++) {
+						if (aal_card [i] [1] == '9' && aal_card [i] [0] != tram) {
+							card_name = aal_card [i];
+							player_2_card = aal_card [i];
+							b_flag = true;
+							break;
+						}
+					}
+				}
+				if (!b_flag) {
+					card_name = aal_card [0];
+					player_2_card = aal_card [0];
+					b_flag = true;
+				}
+			}
+			card_suffling.allingment ();
+		}
+		//for second play
+		else{
+			player_2_on_again(aal_card, num);
+		}
+	}
+
+	void player_2_on_single(string[] aal_card, int num){
+		int i;
+		bool b_flag = false;
+		if (no_of_play == 1) {
+			for (i = 0; i <= num; i++) {
+				if (card_name [0] == aal_card [i] [0]) {
+					if (aal_card [i] [1] == 'j') {
+						player_2_card = aal_card [i];
+						b_flag = true;
+						break;
+					} else if (aal_card [i] [1] == '9' && player_1_card [1] != 'j') {
+						player_2_card = aal_card [i];
+						b_flag = true;
+						break;
+					} else if (aal_card [i] [1] == '1' && aal_card [i] [2] == 'a') {
+						if (player_1_card [1] != 'j' && player_1_card [1] != '9') {
+							player_2_card = aal_card [i];
+							b_flag = true;
+							break;
+						}
+					} else if (aal_card [i] [1] == '1' && aal_card [i] [2] == '0') {
+						if (player_1_card [1] != 'j' && player_1_card [1] != '9' && player_1_card [1] != '1') {
+							player_2_card = aal_card [i];
+							b_flag = true;
+							break;
+						}
+					}
+				}
+			}
+
+			if (!b_flag) {
+				//small character cards
+				for (i = num; i >= 0; i--) {
+					if (card_name [0] == aal_card [i] [0]) {
+						player_2_card = aal_card [i];
+						b_flag = true;
+						break;
+					}
+				}
+			}
+		}
+		if (!b_flag) {
+			for (i = 0; i <= num; i++) {
+				if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
+					player_2_card = aal_card [i];
+					b_flag = true;
+					break;
+				}
+			}
+		}
+		if (!b_flag) {
+			for (i = 0; i <= num; i++) {
+				if (aal_card [i] [1] == '1') {
+					player_2_card = aal_card [i];
+					b_flag = true;
+					break;
+				}
+			}
+		}
+		if (!b_flag) {
+			for (i = 0; i <= num; i++) {
+				if (aal_card [i] [1] == '9') {
+					player_2_card = aal_card [i];
+					b_flag = true;
+					break;
+				}
+			}
+		}
+		if (!b_flag) {
+			player_2_card = aal_card [0];
+			b_flag = true;
+		}
+		card_suffling.allingment ();
+	}
+
+	void player_2_on_again(string[] aal_card, int num){
+		int i;
+		bool b_flag = false;
+		if (no_of_play == 1) {
+			if (!show_tram_by_player_2){
+				for (i = 0; i <= num; i++) {
+					if (card_name [0] == aal_card [i] [0]) {
+						if (aal_card [i] [1] == 'j') {
+							player_2_card = aal_card [i];
+							b_flag = true;
+							break;
+						} else if (aal_card [i] [1] == '9' && player_1_card [1] != 'j' && GameObject.Find (card_name [0] + "j").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+							if (GameObject.Find (card_name [0] + "j").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (aal_card [i] [1] == '1' && aal_card [i] [2] == 'a') {
+							if (player_1_card [1] != 'j' && player_1_card [1] != '9') {
+								if (GameObject.Find (card_name [0] + "j").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (card_name [0] + "9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+									player_2_card = aal_card [i];
+									b_flag = true;
+									break;
+								}
+							}
+						} else if (aal_card [i] [1] == '1' && aal_card [i] [2] == '0') {
+							if (player_1_card [1] != 'j' && player_1_card [1] != '9' && player_1_card [1] != '1') {
+								if (GameObject.Find (card_name [0] + "j").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (card_name [0] + "9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (card_name [0] + "1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
+									player_2_card = aal_card [i];
+									b_flag = true;
+									break;
+								}
+							}
+						}
+					}
+				}
+	
+				if (!b_flag) {
+					//small character cards
+					for (i = num; i >= 0; i--) {
+						if (card_name [0] == aal_card [i] [0]) {
+							player_2_card = aal_card [i];
+							b_flag = true;
+							break;
+						}
+					}
+				}
+	
+				if(!b_flag && !tram_control.show_tram){
+					//pause the current play until the tram is shown
+					pause_player_2 = true;
+					card_suffling.allingment ();
+					Time.timeScale = 0f;
+					return;
+				}
+			}
+
+			if (!b_flag) {
+				for (i = num; i >= 0; i--) {
+					if (aal_card [i] [0] == tram) {
+						if (i >= 2) {
+							if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9' && aal_card [i - 2] [0] != tram) {
+								if (GameObject.Find (tram + "j").GetComponent<SpriteRenderer> ().sortingOrder < 32) {
+									player_2_card = aal_card [i - 1];
+									b_flag = true;
+									break;
+								}
+							} else {
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else if (i == 1) {
+							if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9') {
+								if (GameObject.Find (tram + "j").GetComponent<SpriteRenderer> ().sortingOrder < 32) {
+									player_2_card = aal_card [i - 1];
+									b_flag = true;
+									break;
+								}
+							} else {
+								player_2_card = aal_card [i];
+								b_flag = true;
+								break;
+							}
+						} else {
+							player_2_card = aal_card [i];
+							b_flag = true;
+							break;
+						}
+					}
+				}
+			}
+			if (!b_flag) {
+				for (i = 0; i <= num; i++) {
+					if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
+						player_2_card = aal_card [i];
+						b_flag = true;
+						break;
+					}
+				}
+			}
+			if (!b_flag) {
+				for (i = 0; i <= num; i++) {
+					if (aal_card [i] [1] == '1') {
+						player_2_card = aal_card [i];
+						b_flag = true;
+						break;
+					}
+				}
+			}
+			if (!b_flag) {
+				for (i = 0; i <= num; i++) {
+					if (aal_card [i] [1] == '9') {
+						player_2_card = aal_card [i];
+						b_flag = true;
+						break;
+					}
+				}
+			}
+			if (!b_flag) {
+				player_2_card = aal_card [0];
+				b_flag = true;
+			}
+			show_tram_by_player_2 = false;
+			card_suffling.allingment ();
+		}
+		//2nd play
+		else if (no_of_play == 2) {
+			player_2_on_again2 (aal_card, num);
+		}
+		//3rd play
+		else if (no_of_play == 3) {
+			player_2_on_again3 (aal_card, num);
+		}
+	}
+}
