@@ -3,6 +3,6 @@ using UnityEngine;
 public class HideOnStart : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-		BehaviourChange.MakeVisible (gameObject, false); 
+		BehaviorUtils.MakeVisible (gameObject, false); 
 	}
 }
