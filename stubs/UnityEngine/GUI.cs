@@ -96,9 +96,11 @@ namespace UnityEngine
                     if (hit.kind == "TextField") focused = hit.rect;
                     else clickTarget = drawing.IndexOf(hit);
                 }
+                // The mouse event; the repaint below then shows what it changed.
+                if (clickTarget.HasValue) Pass(behaviours);
+                clickTarget = null;
             }
             Pass(behaviours);
-            clickTarget = null;
             lastFrame = drawing;
         }
 
