@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
-using System.IO;
+using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -28,7 +29,7 @@ public static class Program
         switch (words[0])
         {
             case "frames": Run(int.Parse(rest)); return true;
-            case "wait": Run((int)Math.Ceiling(float.Parse(rest, CultureInfo.InvariantCulture) / Time.FrameStep)); return true;
+            case "wait": Run((int)Math.Ceiling(float.Parse(rest, CultureInfo.InvariantCulture) / Time.FrameStep), true); return true;
             case "click":
                 string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 GUI.Click(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
@@ -52,9 +53,16 @@ public static class Program
         return false;
     }
 
-    static void Run(int frames)
+    /// <summary>Runs frames; paced, they take real time too, so that other processes can answer meanwhile.</summary>
+    static void Run(int frames, bool paced = false)
     {
-        for (int i = 0; i < frames && !Host.quitting; i++) Host.Frame();
+        Stopwatch clock = Stopwatch.StartNew();
+        for (int i = 0; i < frames && !Host.quitting; i++)
+        {
+            Host.Frame();
+            int due = (int)((i + 1) * Time.FrameStep * 1000 - clock.ElapsedMilliseconds);
+            if (paced && due > 0) Thread.Sleep(due);
+        }
     }
 
     public static int Main()

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>The game's scenes, built in code as Unity's scene files would hold them.</summary>
-public static class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
