@@ -159,7 +159,7 @@ public class Maingui : MonoBehaviour {
 		}
 		
 		if (Social.localUser.authenticated && put_leaderboard) {
-			put_value=b_change.compare_score;
+			put_value=(long)b_change.compare_score;
 			mWaitingForAuth = true;
 			Social.ReportScore(put_value,leaderboard_id,(bool success) => {
 				if (success) {
