@@ -1,0 +1,194 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>The single-player game (scene 1) played through the example host, as a user would.</summary>
+public class SinglePlayerTests
+{
+    const string ToGame = "frames 1; click 165 201; frames 3";
+    const string Bid16 = "click 440 320", Bid28 = "click 640 490", BidPass = "click 780 490";
+    const string DoubleOk = "click 773 478", SingleYes = "click 470 445", SingleNo = "click 700 445";
+    // Seed 1, the first deal: the human bids 16 and passes, South bids 17, West doubles.
+    const string ToPlay = ToGame + "; " + Bid16 + "; frames 100; " + BidPass + "; frames 100; " + DoubleOk + "; frames 1; " + SingleNo + "; frames 3";
+
+    /// <summary>A game running in its own process, its commands given one at a time.</summary>
+    sealed class Table : IDisposable
+    {
+        public readonly GameRun Run = new GameRun();
+        Process p;
+
+        public Table(string commands = ToGame) { Start(); Do(commands); }
+
+        public void Start() { p = Run.Start(); }
+
+        public string Do(string commands)
+        {
+            StringBuilder output = new StringBuilder();
+            foreach (string c in commands.Split(';'))
+            {
+                p.StandardInput.WriteLine(c.Trim());
+                p.StandardInput.WriteLine("end");
+                string line;
+                while ((line = p.StandardOutput.ReadLine()) != null && !line.StartsWith("Commands:")) output.AppendLine(line);
+            }
+            return output.ToString();
+        }
+
+        public string Show() { return Do("show"); }
+
+        public static string Click(string screen, string text)
+        {
+            Match m = Regex.Match(screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """ + Regex.Escape(text) + @"""(?!.*disabled)");
+            Assert.True(m.Success, "no button " + text + " in\n" + screen);
+            int[] r = m.Groups.Cast<Group>().Skip(1).Select(g => int.Parse(g.Value)).ToArray();
+            return "click " + (r[0] + r[2] / 2) + " " + (r[1] + r[3] / 2);
+        }
+
+        /// <summary>The human's hand: the faces on the bottom row.</summary>
+        public static string[] Hand(string screen)
+        {
+            return Regex.Matches(screen, @"Sprite (\w+) = \1 at \([-\d.]+,-3.2\)").Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        /// <summary>Plays on as a plain user (first card that is accepted, OK, no single hand, pass) until the screen shows what is awaited.</summary>
+        public string PlayUntil(Func<string, bool> awaited, int steps = 600)
+        {
+            for (int i = 0; i < steps; i++)
+            {
+                string s = Do("frames 10; show");
+                if (awaited(s)) return s;
+                if (s.Contains("\"Your Turn\""))
+                {
+                    foreach (string card in Hand(s))
+                    {
+                        string after = Do("tap " + card + "; show");
+                        if (!after.Contains("Wrong Move")) break;
+                        Do(Click(after, "OK"));
+                    }
+                }
+                else if (s.Contains("Want to play single")) Do(SingleNo);
+                else if (s.Contains("\"BID\"")) Do(BidPass);
+                else if (s.Contains("\"Set Trump\"")) Do(Click(s, "Club"));
+                else if (Regex.IsMatch(s, @"Button \[[^\]]*\] ""OK""")) Do(Click(s, "OK"));
+            }
+            throw new Exception("not reached");
+        }
+
+        public string Prefs()
+        {
+            p.StandardInput.Close();
+            GameRun.Finish(p);
+            return File.ReadAllText(Run.Prefs);
+        }
+
+        public void Dispose()
+        {
+            if (!p.HasExited) { p.StandardInput.Close(); GameRun.Finish(p); }
+            Run.Dispose();
+        }
+    }
+
+    static string[] Shows(string output) { return output.Split("\n\n"); }
+
+    [Fact]
+    public void NewDealBidsWithTheComputerSeatsWhoSetTrumpThenDoublesAndOffersSingleHand()
+    {
+        using Table t = new Table();
+        string first = t.Show();
+        Assert.Contains("Button [393,188 490x88] \"BID\"", first);
+        for (int b = 16; b <= 28; b++) Assert.Contains("\"" + b + "\"", first);
+        Assert.Equal(4, Table.Hand(first).Length);
+        Assert.Equal(4, Regex.Matches(first, @"= back1 at \(5,").Count);
+
+        string bids = t.Do(Bid16 + "; frames 100; show");
+        Assert.Contains("Label [1139,432 116x72] \"Pass\"", bids);
+        Assert.Contains("Label [19,432 116x72] \"17\"", bids);
+        Assert.Contains("\"16\" disabled", bids);
+        Assert.Contains("Button [491,276 98x88] \"17\"\n", bids);
+
+        string doubles = t.Do(BidPass + "; frames 100; show");
+        Assert.Contains("\"Top Bidder: South\\nTop Bid: 17\"", doubles);
+        Assert.Contains("\"West Say Double\"", doubles);
+        Assert.Equal(8, Table.Hand(doubles).Length);
+
+        string single = t.Do(DoubleOk + "; frames 1; show");
+        Assert.Contains("\"Want to play single??\"", single);
+        string play = t.Do(SingleNo + "; frames 3; show");
+        Assert.Contains("\"Your Turn\"", play);
+        Assert.Contains("\"Top Bidder:\\nSouth - 17\"", play);
+        string prefs = t.Prefs();
+        Assert.Contains("cs_top_caller\t4", prefs);
+        Assert.Contains("cs_player_3_double\t1", prefs);
+        Assert.DoesNotContain("cs_final_tram\t0", prefs);
+    }
+
+    [Theory]
+    [InlineData("Club", 1)]
+    [InlineData("Diamond", 2)]
+    [InlineData("Heart", 3)]
+    [InlineData("Spade", 4)]
+    public void TopBidderSetsTheTrumpSuit(string suit, int code)
+    {
+        using Table t = new Table(ToGame + "; " + Bid28 + "; frames 100");
+        string panel = t.Show();
+        Assert.Contains("\"Set Trump\"", panel);
+        string doubles = t.Do(Table.Click(panel, suit) + "; frames 3; show");
+        Assert.Contains("\"Top Bidder: East\\nTop Bid: 28\"", doubles);
+        Assert.Contains("cs_final_tram\t" + code + "\n", t.Prefs());
+    }
+
+    [Fact]
+    public void SeventhCardTrumpIsSetAsideAndComesBackWhenShown()
+    {
+        using Table t = new Table(ToGame + "; " + Bid28 + "; frames 100; click 736 380; frames 3");
+        string doubles = t.Show();
+        Assert.Contains("Sprite s10 = s10 at (20,20) order 100", doubles);
+        Assert.Equal(7, Table.Hand(doubles).Length);
+        string shown = t.Do(DoubleOk + "; frames 1; " + SingleNo + "; frames 3; " + string.Join("; ", Enumerable.Repeat("tap Tram Card; frames 1", 1)) + "; show");
+        Assert.Contains("You can't know\\n the trump now", shown);
+        string end = t.PlayUntil(s => s.Contains("Tram Card = sprite_spade") || s.Contains("Points gain"));
+        if (end.Contains("Tram Card = sprite_spade")) Assert.DoesNotContain("order 100", end);
+        Assert.Contains("cs_seven_card_name\ts10", t.Prefs());
+    }
+
+    [Fact]
+    public void TrickFollowsSuitGivesWrongMoveThenIsCollectedWithItsPoints()
+    {
+        using Table t = new Table(ToPlay);
+        string led = t.Do("tap hq; frames 30; show");
+        Assert.Contains("Sprite hq = hq at (0.6,-0.45) order 36", led);
+        Assert.Contains("Sprite hj = hj at (0.6,0.45) order 38", led);
+        string taken = t.Do("frames 70; show");
+        Assert.Contains("Sprite hj = hj at (1.7,4) order 38", taken);
+        Assert.Contains("\"Our Point: 3\\nTheir Point: 0\"", taken);
+        string turn = t.PlayUntil(s => s.Contains("\"Your Turn\""));
+        Assert.Contains("Sprite d8 = d8 at (0.6,0.45) order 40", turn);
+        string wrong = t.Do("tap c7; show");
+        Assert.Contains("\"Wrong Move\"", wrong);
+        Assert.Contains("\"Diamond\"", wrong);
+        Assert.Contains("Sprite c7 = c7 at (-", wrong);
+        string right = t.Do(Table.Click(wrong, "OK") + "; tap d10; show");
+        Assert.Contains("Sprite d10 = d10 at (0.6,-0.45) order 42", right);
+    }
+
+    [Fact]
+    public void DealEndsWithTheResultWindowScoreMarkersAndTheNextDeal()
+    {
+        using Table t = new Table(ToPlay);
+        string result = t.PlayUntil(s => s.Contains("Points gain"));
+        Assert.Contains("\"Top Bidder: South\"", result);
+        Match gain = Regex.Match(result, @"""Points gain: (\d+)""[^\n]*\n[^\n]*""Opponent gain: (\d+)""");
+        Assert.Equal(28, int.Parse(gain.Groups[1].Value) + int.Parse(gain.Groups[2].Value));
+        // South made the bid that West doubled: two points for South's team, the marker turned twice.
+        Assert.Contains("\"Points gain: 19\"", result);
+        Assert.Contains("Sprite c6 = back1 at (-2.7,0.25) order 1", result);
+        Assert.Contains("Sprite d6 = d6 at (-2.7,0.6) order 0", result);
+        string next = t.Do(Table.Click(result, "OK") + "; frames 2; show");
+        Assert.Equal(4, Table.Hand(next).Length);
+        Assert.DoesNotContain("Points gain", next);
+    }
+}
