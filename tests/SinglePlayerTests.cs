@@ -191,4 +191,98 @@ public class SinglePlayerTests
         Assert.Equal(4, Table.Hand(next).Length);
         Assert.DoesNotContain("Points gain", next);
     }
+
+    const string Quit = "click 1203 663", NewGame = "click 1203 65", Yes = "click 520 445", No = "click 760 445";
+
+    [Fact]
+    public void LeftMidDealTheSavedGameResumesWhereItWas()
+    {
+        using Table t = new Table(ToPlay + "; tap hq; frames 100");
+        string ask = t.Do(Quit + "; show");
+        Assert.Contains("\"Do you really want to\\nquit the game?\"", ask);
+        Assert.Contains("Level 0 loaded.", t.Do(Yes + "; frames 2"));
+        t.Prefs();
+        t.Start();
+        string saved = t.Do(ToGame + "; show");
+        Assert.Contains("\"Do you want to play\\nsaved game?\"", saved);
+        string resumed = t.Do("click 540 396; frames 2; show");
+        Assert.Contains("\"Our Point: 3\\nTheir Point: 0\"", resumed);
+        Assert.Contains("Sprite d8 = d8 at (0.6,0.45) order 40", resumed);
+        Assert.Equal(new[] { "c7", "c8", "d10", "d1a", "h7", "s10", "s8" }, Table.Hand(resumed).OrderBy(c => c, StringComparer.Ordinal).ToArray());
+        Assert.Contains("\"Your Turn\"", t.Do("frames 15; show"));
+    }
+
+    [Fact]
+    public void RefusingTheSavedGameStartsAfreshAndCountsALoss()
+    {
+        using Table t = new Table(ToPlay + "; tap hq; frames 10; " + Quit + "; " + Yes + "; frames 2");
+        t.Prefs();
+        t.Start();
+        string fresh = t.Do(ToGame + "; click 740 396; frames 3; show");
+        Assert.Contains("\"BID\"", fresh);
+        Assert.DoesNotContain("Our Point", fresh);
+        string prefs = t.Prefs();
+        Assert.Contains("Lose\t1\n", prefs);
+    }
+
+    [Fact]
+    public void QuitAndNewGameAskFirstAndNoOrTheBackKeyGoesBack()
+    {
+        using Table t = new Table();
+        string no = t.Do(Quit + "; " + No + "; frames 1; show");
+        Assert.DoesNotContain("quit the game?", no);
+        Assert.Contains("\"BID\"", no);
+        string back = t.Do(NewGame + "; show; key escape; frames 1; show");
+        Assert.Contains("\"Do you want to start\\na new game?\"", Shows(back)[0]);
+        Assert.DoesNotContain("a new game?", Shows(back)[1]);
+        Assert.Contains("\"BID\"", t.Do(Bid16 + "; frames 100; show"));
+        string again = t.Do(NewGame + "; " + Yes + "; frames 3; show");
+        Assert.Contains("Level 1 loaded.", again);
+        Assert.DoesNotContain("\"Pass\"\n", again.Split("Level 1 loaded.")[1].Split("Button [393,188")[0]);
+        Assert.Contains("Lose\t1\n", t.Prefs());
+    }
+
+    [Fact]
+    public void MenuSettingsAppearanceStatisticsHelpAndBack()
+    {
+        using Table t = new Table();
+        string menu = t.Do("click 77 65; show");
+        Assert.Contains("\"Level: 1   Amature\"", menu);
+        Assert.DoesNotContain("\"BID\"", menu);
+        string settings = t.Do("click 180 210; click 790 324; type Rina; click 1170 497; show");
+        Assert.Contains("TextField [666,288 256x72] \"Rina\"", settings);
+        Assert.Contains("(model_2)", settings);
+        string sound = t.Do("click 690 483; show; click 640 650; key escape; frames 1; show");
+        Assert.Contains("Button [640,432 102x102] \"\" (SoundOff)", Shows(sound)[0]);
+        Assert.Contains("Sound Play Card = suffle volume 0", Shows(sound)[0]);
+        Assert.DoesNotContain("Your Name", Shows(sound)[1]);
+        string look = t.Do("click 77 65; click 488 212; click 640 90; click 640 270; click 640 450; show");
+        Assert.Contains("Button [550,7 182x165] \"\" (guistyle22) disabled", look);
+        Assert.Contains("Sprite Background = Board_Black", look);
+        Assert.Contains("Button [550,187 182x165] \"\" (guistyle26) disabled", look);
+        Assert.Contains("Button [550,367 182x165] \"\" (guistyle30) disabled", look);
+        string table = t.Do("click 640 650; key escape; frames 1; show");
+        Assert.Contains("= back3 at (5,", table);
+        Assert.Equal(4, Regex.Matches(table, @"Sprite (\w+) = \1 deck2 at \([-\d.]+,-3.2\)").Count);
+        string stats = t.Do("click 77 65; click 790 210; show; click 640 650; click 1100 210; click 380 446; show");
+        Assert.Contains("Player Name: Rina\\nLevel: 1", stats);
+        Assert.Contains("Open URL: http://en.wikipedia.org/wiki/Twenty-eight_%28card_game%29", stats);
+        string game = t.Do("click 640 650; click 640 650; frames 1; show");
+        Assert.Contains("\"BID\"", game);
+        Assert.Contains("Label [566,670 160x48] \"Rina\"", game);
+        string prefs = t.Prefs();
+        Assert.Contains("Player1\tRina", prefs);
+        Assert.Contains("Background\t2", prefs);
+        Assert.Contains("Model_no_2\t2", prefs);
+    }
+
+    [Fact]
+    public void SoundButtonSilencesTheTable()
+    {
+        using Table t = new Table();
+        string off = t.Do("click 77 663; frames 1; show");
+        Assert.Contains("(SoundOff)", off);
+        Assert.Contains("Sound Play Card = suffle volume 0", off);
+        Assert.Contains("Sound\t1", t.Prefs());
+    }
 }
