@@ -75,7 +75,7 @@ public class SinglePlayerTests
                 else if (s.Contains("\"Set Trump\"")) Do(Click(s, "Club"));
                 else if (Regex.IsMatch(s, @"Button \[[^\]]*\] ""OK""")) Do(Click(s, "OK"));
             }
-            throw new Exception("not reached");
+            throw new Exception("not reached:\n" + Do("show"));
         }
 
         public string Prefs()
@@ -284,5 +284,95 @@ public class SinglePlayerTests
         Assert.Contains("(SoundOff)", off);
         Assert.Contains("Sound Play Card = suffle volume 0", off);
         Assert.Contains("Sound\t1", t.Prefs());
+    }
+
+    [Fact]
+    public void SingleHandLostAtTheFirstTrickTheOpponentsTake()
+    {
+        using Table t = new Table(ToGame + "; " + Bid16 + "; frames 100; " + BidPass + "; frames 100; " + DoubleOk + "; frames 1; " + SingleYes + "; frames 3");
+        string lead = t.Show();
+        Assert.Contains("\"Your Turn\"", lead);
+        string lost = t.Do("tap hq; frames 30; show");
+        Assert.DoesNotContain("Sprite hj = hj at (0.6,0.45)", lost);
+        string result = t.PlayUntil(s => s.Contains("Single Hand Play"));
+        Assert.Contains("\"LOSE\"", result);
+        string next = t.Do(Table.Click(result, "OK") + "; frames 2; show");
+        Assert.Contains("Sprite h6 = back1 at (3.13,-0.6) order 1", next);
+        Assert.Contains("pc_point\t-3", t.Prefs());
+    }
+
+    [Fact]
+    public void ComputerSeatVoidInTheLedSuitAsksForTheTrump()
+    {
+        using Table t = new Table(ToPlay);
+        string asks = t.PlayUntil(s => s.Contains("know the trump"));
+        Assert.Contains("Sprite Tram Card = back1", asks);
+        string shown = t.Do(Table.Click(asks, "OK") + "; frames 1; show");
+        Assert.Matches(@"Sprite Tram Card = sprite_(club|diamond|heart|spade) ", shown);
+    }
+
+    [Fact]
+    public void SkipOnADecidedDealGoesStraightToTheResult()
+    {
+        using Table t = new Table(ToPlay);
+        string decided = t.PlayUntil(s => s.Contains("\"Skip\""));
+        Assert.Contains("\"Points gain: ", t.Do(Table.Click(decided, "Skip") + "; frames 2; show"));
+    }
+
+    [Fact]
+    public void MarriageOfTrumpKingAndQueenChangesTheBid()
+    {
+        using Table t = new Table(ToPlay);
+        string married = t.PlayUntil(s => s.Contains("got Marriage"), 3000);
+        Match m = Regex.Match(married, @"""Call (increased|reduced) to (\d+)""");
+        Assert.True(m.Success);
+        Assert.Contains(" - " + m.Groups[2].Value + "\"", married);
+        Assert.DoesNotContain("got Marriage", t.Do(Table.Click(married, "OK") + "; frames 1; show"));
+    }
+
+    /// <summary>The human's turn in a trick whose led suit he lacks, the trump still hidden.</summary>
+    static bool VoidInTheLedSuit(string s)
+    {
+        if (!s.Contains("\"Your Turn\"") || !s.Contains("Tram Card = back")) return false;
+        Match led = Regex.Matches(s, @"Sprite (\w+) = \1 at \((0.6,0.45|1.1,0|0.1,0)\) order (\d+)").OrderBy(m => int.Parse(m.Groups[3].Value)).FirstOrDefault();
+        return led != null && Table.Hand(s).All(c => c[0] != led.Groups[1].Value[0]);
+    }
+
+    [Fact]
+    public void VoidHumanMayAskForTheTrumpButNotWhenLeading()
+    {
+        using Table t = new Table(ToPlay);
+        Assert.Contains("\"You can't know\\n the trump now\"", t.Do("tap Tram Card; show"));
+        t.Do("click 700 436; frames 1");
+        string turn = t.PlayUntil(VoidInTheLedSuit, 4000);
+        string shown = t.Do("tap Tram Card; frames 1; show");
+        Match trump = Regex.Match(shown, @"Sprite Tram Card = sprite_(\w)");
+        Assert.True(trump.Success, shown);
+        string[] trumps = Table.Hand(turn).Where(c => c[0] == trump.Groups[1].Value[0]).ToArray();
+        string[] others = Table.Hand(turn).Except(trumps).ToArray();
+        if (trumps.Length > 0 && others.Length > 0)
+        {
+            string wrong = t.Do("tap " + others[0] + "; show");
+            Assert.Contains("\"Wrong Move\"", wrong);
+            Assert.Contains("Sprite " + trumps[0] + " = " + trumps[0] + " at (0.6,-0.45)", t.Do(Table.Click(wrong, "OK") + "; tap " + trumps[0] + "; show"));
+        }
+    }
+
+    [Fact]
+    public void MatchOverAtSixShowsGameOverThenTheAwardAndANewMatch()
+    {
+        using Table t = new Table(ToPlay + "; tap hq; frames 10; " + Quit + "; " + Yes + "; frames 2");
+        string saved = t.Prefs();
+        File.WriteAllText(t.Run.Prefs, saved.Replace("pt_point\t0", "pt_point\t4").Replace("Award7_count\t0", "Award7_count\t10"));
+        t.Start();
+        t.Do(ToGame + "; click 540 396; frames 2");
+        string over = t.PlayUntil(s => s.Contains("Game Over"));
+        Assert.Contains("\"Loser\"", over);
+        string award = t.Do(Table.Click(over, "Next") + "; frames 1; show");
+        Assert.Contains("\"You got an achivement\"", award);
+        Assert.Contains("Level 1 loaded.", t.Do(Table.Click(award, "Next") + "; frames 2"));
+        string prefs = t.Prefs();
+        Assert.Contains("Lose\t1\n", prefs);
+        Assert.Contains("Award7\t2\n", prefs);
     }
 }
