@@ -95,12 +95,14 @@ public partial class Play : MonoBehaviour {
                 pause = false;
                 sound_play_temp = 0;
                 hold = true;
+                Time.timeScale = 1; card_suffling.window_on = false; card_suffling.Savekorchi = false;
             }
             if (pause2 == true)
             {
                 pause2 = false;
                 sound_play_temp = 0;
                 hold2 = true;
+                Time.timeScale = 1; card_suffling.window_on = false; card_suffling.Savekorchi = false;
             }
         }
         //-------SET THE CARD PLAY ORDER-------

@@ -209,13 +209,14 @@ public class Tram_control : MonoBehaviour {
 		
 
 		if (Input.GetKeyDown(KeyCode.Escape)){
-			// Escape hides a pending warning, since OnGUI draws it only while halt is false, and
-			// resets the sound guard for the next one.
+			// Escape hides a pending warning, since OnGUI draws it only while halt is false, resets
+			// the sound guard for the next one and resumes the game, as OK does.
 			if (halt == false)
 			{	
 				halt = true;
 				sound_play_temp = 0;
 				hold=true;
+				Time.timeScale = 1; card_suffling.window_on = false;
 			}
 		}
 		

@@ -375,4 +375,18 @@ public class SinglePlayerTests
         Assert.Contains("Lose\t1\n", prefs);
         Assert.Contains("Award7\t2\n", prefs);
     }
+
+    [Fact]
+    public void BackKeyClosesTheWarningsAndPlayGoesOn()
+    {
+        using Table t = new Table(ToPlay);
+        Assert.Contains("the trump now", t.Do("tap Tram Card; show"));
+        string led = t.Do("key escape; frames 1; tap hq; frames 1; show");
+        Assert.DoesNotContain("the trump now", led);
+        Assert.Contains("Sprite hq = hq at (0.6,-0.45) order 36", led);
+        Assert.Contains("\"Wrong Move\"", t.Do("frames 115; tap c7; show"));
+        string played = t.Do("key escape; frames 2; tap d10; frames 1; show");
+        Assert.DoesNotContain("Wrong Move", played);
+        Assert.Contains("Sprite d10 = d10 at (0.6,-0.45) order 42", played);
+    }
 }
