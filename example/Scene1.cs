@@ -21,8 +21,10 @@ public static partial class Scenes
             score.GetComponent<SpriteRenderer>().sprite = Assets.Blank<Sprite>(name);
             Backs(score.GetComponent(control), backs);
         }
-        foreach (Type emotion in new[] { typeof(Emotion_2), typeof(Emotion_3), typeof(Emotion_4) })
-            Assets.Object("zpmodel-" + emotion.Name.Substring(8), typeof(SpriteRenderer), emotion);
+        Type[] emotions = { typeof(Emotion_2), typeof(Emotion_3), typeof(Emotion_4) };
+        Vector3[] seats = { new Vector3(7.2f, 1.6f, 0), new Vector3(3, 4, 0), new Vector3(-7.2f, 1.6f, 0) };
+        for (int i = 0; i < 3; i++)
+            Assets.Object("zpmodel-" + (i + 2), typeof(SpriteRenderer), emotions[i]).transform.position = seats[i];
         GameObject arrow = Assets.Object("arrow", typeof(SpriteRenderer), typeof(arrow_control), typeof(HideOnStart));
         arrow.GetComponent<SpriteRenderer>().sprite = Assets.Blank<Sprite>("arrow");
 
@@ -36,7 +38,9 @@ public static partial class Scenes
                 GameObject card = new GameObject(name);
                 card.transform.parent = deck.transform;
                 card.transform.position = new Vector3(0.6f, 0, 0);
-                card.AddComponent<SpriteRenderer>().sprite = Assets.Blank<Sprite>(name);
+                SpriteRenderer face = card.AddComponent<SpriteRenderer>();
+                face.sprite = Assets.Blank<Sprite>(name);
+                face.sortingOrder = deck.transform.childCount - 1;
                 card.AddComponent<AudioSource>();
                 Control control = card.AddComponent<Control>();
                 control.card_deck2 = Assets.Blank<Sprite>(name + " deck2");

@@ -267,11 +267,14 @@ public class Card_suffling : MonoBehaviour {
 		if (seconds <= 0) {
 			seconds = 1;
 			int limit = 15 + strength (call);
+			int stay = max_call < 16 ? 16 : max_call;
 			int bid = 1;
 			if (top_caller != 0 && top_caller % 2 == call % 2) {
 				bid = 1;		//no bid over the partner
 			} else if (call == stay_on_caller) {
-				bid = (max_call < 16 ? 16 : max_call) <= limit ? (max_call < 16 ? 16 : max_call) : 1;
+				if (stay <= limit) {
+					bid = stay;		//the holder opens or stays at the bid
+				}
 			} else if (max_call < 28 && max_call + 1 <= limit) {
 				bid = max_call + 1;
 			}
@@ -293,18 +296,21 @@ public class Card_suffling : MonoBehaviour {
 			if (seat == stay_on_caller) {
 				stay_on_caller = (top_caller != 0 && top_caller != seat) ? top_caller : next_open (seat);
 			}
-			call = stay_on_caller == 0 ? 0 : next_open (stay_on_caller);
+			if (stay_on_caller == 0) {
+				call = 0;
+			} else if (top_caller == 0) {
+				call = stay_on_caller;		//nobody has bid: the next seat opens
+			} else {
+				call = next_open (stay_on_caller);
+			}
 		}
 		if (call == 0) {
 			if (top_caller != 0) {
 				finish_bidding ();
-				return;
-			} else if (stay_on_caller != 0) {
-				call = stay_on_caller;		//the last seat left opens or passes
 			} else {
 				new_deal ();				//all four passed
-				return;
 			}
+			return;
 		}
 		save_state ();
 	}
@@ -546,8 +552,8 @@ public class Card_suffling : MonoBehaviour {
 			}
 		}
 		if (re_double) {
-			GUI.Label (new Rect (0, callbox_y1 * 0.8f, callbox_x2 * 6, callbox_y2 * 0.7f), player_name (team_1_tram ? top_caller : top_caller) + " Say Re-Double");
-		} else if (team_1_tram && doubler != 0) {
+			GUI.Label (new Rect (0, callbox_y1 * 0.8f, callbox_x2 * 6, callbox_y2 * 0.7f), player_name (top_caller) + " Say Re-Double");
+		} else if (top_caller == 1 && doubler != 0) {
 			if (GUI.Button (new Rect (callbox_x1 * 0.2f, callbox_y1 * 1.6f, callbox_x2 * 2.5f, callbox_y2), "Re-Double")) {
 				re_double = true;
 				save_state ();
