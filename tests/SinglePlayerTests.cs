@@ -213,12 +213,15 @@ public class SinglePlayerTests
     }
 
     [Fact]
-    public void RefusingTheSavedGameStartsAfreshAndCountsALoss()
+    public void RefusingTheSavedGameCountsALossShowsTheNewLevelAndStartsAfresh()
     {
         using Table t = new Table(ToPlay + "; tap hq; frames 10; " + Quit + "; " + Yes + "; frames 2");
-        t.Prefs();
+        File.WriteAllText(t.Run.Prefs, t.Prefs().Replace("Save_progress\t0", "Save_progress\t200"));
         t.Start();
-        string fresh = t.Do(ToGame + "; click 740 396; frames 3; show");
+        string level = t.Do(ToGame + "; click 740 396; frames 1; show");
+        Assert.Contains("\"You are upgraded to Level: 2\"", level);
+        string fresh = t.Do(Table.Click(level, "Next") + "; frames 3; show");
+        Assert.Contains("Level 1 loaded.", fresh);
         Assert.Contains("\"BID\"", fresh);
         Assert.DoesNotContain("Our Point", fresh);
         string prefs = t.Prefs();
