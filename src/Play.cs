@@ -254,7 +254,7 @@ public partial class Play : MonoBehaviour {
                 if (child.gameObject.name.Length < 4)
                 {
                     sortordering = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-                    if (sortordering >= (32 + (4 * (how_many_times + 1))))
+                    if (sortordering >= (32 + (4 * (how_many_times + 1))) && sortordering != 100)
                     {
                         if (high_card_player == 1 ){child.gameObject.transform.position = new Vector3(1.7f, -4, 0); }
                         else if (high_card_player == 2) { child.gameObject.transform.position = new Vector3(6, 0, 0); }
@@ -348,7 +348,7 @@ public partial class Play : MonoBehaviour {
                     if (child.gameObject.name.Length < 4)
                     {
                         sortordering = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-                        if (sortordering >= (32 + (4 * (how_many_times + 1))))
+                        if (sortordering >= (32 + (4 * (how_many_times + 1))) && sortordering != 100)
                         {
                             if (high_card_player == 1) { child.gameObject.transform.position = new Vector3(1.7f, -4, 0); }
                             else if (high_card_player == 2) { child.gameObject.transform.position = new Vector3(6, 0, 0); }

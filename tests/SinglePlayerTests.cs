@@ -148,10 +148,11 @@ public class SinglePlayerTests
         string doubles = t.Show();
         Assert.Contains("Sprite s10 = s10 at (20,20) order 100", doubles);
         Assert.Equal(7, Table.Hand(doubles).Length);
-        string shown = t.Do(DoubleOk + "; frames 1; " + SingleNo + "; frames 3; " + string.Join("; ", Enumerable.Repeat("tap Tram Card; frames 1", 1)) + "; show");
-        Assert.Contains("You can't know\\n the trump now", shown);
-        string end = t.PlayUntil(s => s.Contains("Tram Card = sprite_spade") || s.Contains("Points gain"));
-        if (end.Contains("Tram Card = sprite_spade")) Assert.DoesNotContain("order 100", end);
+        string taken = t.Do(DoubleOk + "; frames 1; " + SingleNo + "; frames 3; tap hq; frames 92; show");
+        Assert.Contains("Sprite hq = hq at (1.7,4) order 36", taken);
+        Assert.Contains("Sprite s10 = s10 at (20,20) order 100", taken);
+        string shown = t.PlayUntil(s => s.Contains("Tram Card = sprite_spade"));
+        Assert.Matches(@"Sprite s10 = s10 at \([-\d.]+,-3.2\) order 18", shown);
         Assert.Contains("cs_seven_card_name\ts10", t.Prefs());
     }
 
