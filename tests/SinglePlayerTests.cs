@@ -142,6 +142,20 @@ public class SinglePlayerTests
     }
 
     [Fact]
+    public void DoubledAndReDoubledBidCountsFourMarks()
+    {
+        using Table t = new Table(ToGame + "; " + Bid28 + "; frames 100; click 510 320; frames 3");
+        string doubled = t.Show();
+        Assert.Contains("\"North Say Double\"", doubled);
+        string redoubled = t.Do(Table.Click(doubled, "Re-Double") + "; show");
+        Assert.Contains("\"East Say Re-Double\"", redoubled);
+        Assert.DoesNotContain("\"Re-Double\"", redoubled);
+        string result = t.PlayUntil(s => s.Contains("Points gain"));
+        Assert.True(int.Parse(Regex.Match(result, @"""Points gain: (\d+)""").Groups[1].Value) < 28);
+        Assert.Contains("Sprite h6 = back1 at (2.7,0.13) order 1", result);
+    }
+
+    [Fact]
     public void SeventhCardTrumpIsSetAsideAndComesBackWhenShown()
     {
         using Table t = new Table(ToGame + "; " + Bid28 + "; frames 100; click 736 380; frames 3");
