@@ -320,6 +320,34 @@ public class SinglePlayerTests
     }
 
     [Fact]
+    public void SingleHandWonWithEveryJackAndNine()
+    {
+        using Table t = new Table(ToGame + "; " + Bid16 + "; frames 100; " + BidPass + "; frames 100; " + DoubleOk + "; frames 1; " + Quit + "; " + Yes + "; frames 1");
+        string prefs = t.Prefs();
+        // The saved game, its deal changed: the human holds the four jacks (orders 0-3) and the four nines (16-19).
+        int[] order = Enumerable.Range(0, 32).Select(i => int.Parse(Regex.Match(prefs, @"card_order\[" + i + @"\]\t(\d+)").Groups[1].Value)).ToArray();
+        for (int s = 0; s < 4; s++)
+        {
+            foreach ((int card, int wanted) in new[] { (8 * s, s), (8 * s + 1, 16 + s) })
+            {
+                int other = Array.IndexOf(order, wanted);
+                order[other] = order[card];
+                order[card] = wanted;
+            }
+        }
+        for (int i = 0; i < 32; i++) prefs = Regex.Replace(prefs, @"card_order\[" + i + @"\]\t\d+", "card_order[" + i + "]\t" + order[i]);
+        File.WriteAllText(t.Run.Prefs, prefs);
+        t.Start();
+        string offer = t.Do(ToGame + "; click 540 396; frames 2; show");
+        Assert.Contains("\"Want to play single??\"", offer);
+        Assert.Equal(new[] { "cj", "dj", "hj", "sj", "c9", "d9", "h9", "s9" }, Table.Hand(offer));
+        t.Do(SingleYes + "; frames 2");
+        string result = t.PlayUntil(s => s.Contains("Single Hand Play"));
+        Assert.Contains("\"WIN\"", result);
+        Assert.Contains("Sprite s6 = back1 at (3.13,-0.6) order 1", t.Do(Table.Click(result, "OK") + "; frames 1; show"));
+    }
+
+    [Fact]
     public void ComputerSeatVoidInTheLedSuitAsksForTheTrump()
     {
         using Table t = new Table(ToPlay);
