@@ -95,12 +95,14 @@ public partial class Play : MonoBehaviour {
                 pause = false;
                 sound_play_temp = 0;
                 hold = true;
+                Time.timeScale = 1; card_suffling.window_on = false; card_suffling.Savekorchi = false;
             }
             if (pause2 == true)
             {
                 pause2 = false;
                 sound_play_temp = 0;
                 hold2 = true;
+                Time.timeScale = 1; card_suffling.window_on = false; card_suffling.Savekorchi = false;
             }
         }
         //-------SET THE CARD PLAY ORDER-------
@@ -252,7 +254,7 @@ public partial class Play : MonoBehaviour {
                 if (child.gameObject.name.Length < 4)
                 {
                     sortordering = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-                    if (sortordering >= (32 + (4 * (how_many_times + 1))))
+                    if (sortordering >= (32 + (4 * (how_many_times + 1))) && sortordering != 100)
                     {
                         if (high_card_player == 1 ){child.gameObject.transform.position = new Vector3(1.7f, -4, 0); }
                         else if (high_card_player == 2) { child.gameObject.transform.position = new Vector3(6, 0, 0); }
@@ -346,7 +348,7 @@ public partial class Play : MonoBehaviour {
                     if (child.gameObject.name.Length < 4)
                     {
                         sortordering = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-                        if (sortordering >= (32 + (4 * (how_many_times + 1))))
+                        if (sortordering >= (32 + (4 * (how_many_times + 1))) && sortordering != 100)
                         {
                             if (high_card_player == 1) { child.gameObject.transform.position = new Vector3(1.7f, -4, 0); }
                             else if (high_card_player == 2) { child.gameObject.transform.position = new Vector3(6, 0, 0); }
