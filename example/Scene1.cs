@@ -8,7 +8,7 @@ public static partial class Scenes
     {
         Sprite[] backs = { Assets.Blank<Sprite>("back1"), Assets.Blank<Sprite>("back2"), Assets.Blank<Sprite>("back3"), Assets.Blank<Sprite>("back4") };
 
-        GameObject camera = Assets.Object("Main Camera", typeof(Camera), typeof(Screen_Resolation));
+        GameObject camera = Assets.Object("Main Camera", typeof(Camera), typeof(Screen_Resolation), typeof(Maingui));
         camera.transform.position = new Vector3(0, 0, -10);
         Assets.Object("Background", typeof(SpriteRenderer), typeof(AudioSource), typeof(Background_change));
         GameObject trump = Assets.Object("Tram Card", typeof(SpriteRenderer), typeof(AudioSource), typeof(Tram_control));

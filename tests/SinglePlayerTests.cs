@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>The single-player game (scene 1) played through the example host, as a user would.</summary>
-public class SinglePlayerTests
+public partial class SinglePlayerTests
 {
     const string ToGame = "frames 1; click 165 201; frames 3";
     const string Bid16 = "click 440 320", Bid28 = "click 640 490", BidPass = "click 780 490";
