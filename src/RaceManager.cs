@@ -1853,8 +1853,7 @@ public static void LeaderBoard () {
 		 }
 		 else if(c == 'y') {
 		 
-		  // Unlike the other confirmations, 'y' sets this device's own flag and does not mark
-		  // offline seats.
+		  // 'y' sets this device's own flag and, like the other confirmations, marks offline seats.
 		  byte[] messageToSend = new byte[2]; 
 		  messageToSend[0] = (byte)c;
 		  if(PlayerSerialNo == 1) {
@@ -1874,7 +1873,7 @@ public static void LeaderBoard () {
 		     Player4State =1;
 		  }
 		  PlayGamesPlatform.Instance.RealTime.SendMessageToAll(true , messageToSend);
-		  
+		  MarkReady(PlayerSerialNo);
 		  if(Player1State == 1 && Player2State == 1 && Player3State == 1 && Player4State == 1) {
 		     mPlayState = PlayState.GameOn;
 		     PlayerStateInit();

@@ -16,7 +16,6 @@ namespace GooglePlayGames.BasicApi.Events
 namespace GooglePlayGames.BasicApi.Multiplayer
 {
     public class TurnBasedMatch { }
-    public class Invitation { }
 }
 
 namespace GooglePlayGames.BasicApi.Nearby
