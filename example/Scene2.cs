@@ -28,12 +28,18 @@ public static partial class Scenes
                 card.transform.parent = deck.transform;
             }
         }
-        Sprite(Assets.Object("CardBack", typeof(SpriteRenderer)), "BackCard").transform.parent = board.transform;
-        Sprite(Assets.Object("Tram Card", typeof(SpriteRenderer), typeof(TrumpControl)), "BackCard").transform.parent = board.transform;
-        foreach (string name in new[] { "h6", "s6", "d6", "c6" })
-        {
-            Sprite(Assets.Object(name, typeof(SpriteRenderer)), name).transform.parent = board.transform;
-        }
+        Place(Sprite(Assets.Object("CardBack", typeof(SpriteRenderer)), "BackCard"), board, 0.7f, 0f);
+        Place(Sprite(Assets.Object("Tram Card", typeof(SpriteRenderer), typeof(TrumpControl)), "BackCard"), board, -1.2f, 0.5f);
+        Place(Sprite(Assets.Object("h6", typeof(SpriteRenderer)), "h6"), board, 2.6f, -0.6f);
+        Place(Sprite(Assets.Object("s6", typeof(SpriteRenderer)), "s6"), board, 2.6f, -0.6f);
+        Place(Sprite(Assets.Object("d6", typeof(SpriteRenderer)), "d6"), board, -2.6f, 0.6f);
+        Place(Sprite(Assets.Object("c6", typeof(SpriteRenderer)), "c6"), board, -2.6f, 0.6f);
+    }
+
+    static void Place(GameObject go, GameObject parent, float x, float y)
+    {
+        go.transform.position = new Vector3(x, y, 0f);
+        go.transform.parent = parent.transform;
     }
 
     static GameObject Sprite(GameObject go, string sprite)

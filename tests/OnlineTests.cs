@@ -1,0 +1,184 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>One player's process of the online game, driven a screen at a time as a user would.</summary>
+sealed class Table : IDisposable
+{
+    public readonly GameRun Run = new GameRun();
+    readonly Process process;
+    public string Screen = string.Empty;
+    public string Seen = string.Empty;
+
+    public Table(int port, int size, string player = "Player Blue")
+    {
+        process = Run.Start(("PLAYGAMES_ROOM_PORT", port.ToString()), ("PLAYGAMES_ROOM_SIZE", size.ToString()), ("PLAYGAMES_PLAYER", player));
+    }
+
+    /// <summary>Home, its second Play button, then the lobby's Sign In.</summary>
+    public static Table InLobby(int port, int size, string player = "Player Blue")
+    {
+        Table t = new Table(port, size, player);
+        t.Do("frames 1; click 165 338; frames 2; click 640 324; frames 2");
+        return t;
+    }
+
+    /// <summary>Gives commands, then shows the screen and returns it.</summary>
+    public string Do(string commands)
+    {
+        process.StandardInput.Write(commands.Replace("; ", "\n") + "\nshow\n");
+        process.StandardInput.Flush();
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        for (string line; (line = process.StandardOutput.ReadLine()) != "";)
+        {
+            if (line == null) throw new Exception("the game ended:\n" + sb + process.StandardError.ReadToEnd());
+            sb.AppendLine(line);
+        }
+        Screen = sb.ToString();
+        Seen += Screen;
+        return Screen;
+    }
+
+    public bool Has(string text) { return Screen.Contains(text); }
+
+    public Match Button(string text)
+    {
+        return Regex.Match(Screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """ + Regex.Escape(text) + @"""( \(\w+\))?\n");
+    }
+
+    public string Click(string text) { return ClickAt(Button(text), text); }
+
+    public string ClickAt(Match m, string what)
+    {
+        Assert.True(m.Success, "no button " + what + " on\n" + Screen);
+        int x = int.Parse(m.Groups[1].Value) + int.Parse(m.Groups[3].Value) / 2, y = int.Parse(m.Groups[2].Value) + int.Parse(m.Groups[4].Value) / 2;
+        return Do("click " + x + " " + y + "; frames 1");
+    }
+
+    /// <summary>The cards of this device's hand, left to right.</summary>
+    public string[] Hand()
+    {
+        return Regex.Matches(Screen, @"Sprite (\w+) = \w+ at \((-?[\d.]+),-2\.35\)").Cast<Match>()
+            .OrderBy(m => float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)).Select(m => m.Groups[1].Value).ToArray();
+    }
+
+    /// <summary>One move of a plain player: whatever the screen asks for.</summary>
+    public void Step(bool single = false)
+    {
+        if (Button("New Deal").Success) Click("New Deal");
+        else if (Button("Next Deal").Success) Click("Next Deal");
+        else if (Button("Pass").Success) Click(Button("16").Success ? "16" : "Pass");
+        else if (Has("\"Set Trump\"")) ClickAt(Regex.Match(Screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """" \(Club\)"), "Club");
+        else if (Button("Yes").Success) Click(single ? "Yes" : "No");
+        else if (Button("OK").Success) Click("OK");
+        else if (Has("\"Your\\nTurn\""))
+        {
+            foreach (string card in Hand())
+                if (Do("tap " + card).Contains("Your\\nTurn") == false) break;
+        }
+        else Do("frames 15");
+    }
+
+    public void Dispose()
+    {
+        try { process.StandardInput.Close(); GameRun.Finish(process); }
+        catch (Exception) { if (!process.HasExited) process.Kill(true); }
+        process.Dispose();
+        Run.Dispose();
+    }
+}
+
+/// <summary>The online game (Home's second Play): one process alone, or several on a room port of their own per test.</summary>
+public class OnlineTests
+{
+    static string Label(string text) { return "] \"" + text + "\""; }
+
+    [Fact]
+    public void LobbySignsInShowsTheLeaderboardAndGoesBackHome()
+    {
+        using Table t = new Table(47310, 1);
+        t.Do("frames 1; click 165 338; frames 2");
+        Assert.Contains("Level 2 loaded.", t.Screen);
+        Assert.True(t.Button("Sign In").Success);
+        Assert.False(t.Button("Quick Game").Success);
+        t.Click("Sign In");
+        Assert.Contains("[play games] signed in as Player Blue", t.Screen);
+        foreach (string b in new[] { "Quick Game", "Invite", "Inbox", "Leaderboard", "Back" }) Assert.True(t.Button(b).Success, b);
+        Assert.DoesNotContain("Sprite", t.Screen);
+        Assert.Contains("[play games] leaderboard YOUR_LEADERBOARD_ID: Player Blue 0", t.Click("Leaderboard"));
+        Assert.Contains("Level 0 loaded.", t.Click("Back"));
+        Assert.Contains("\"29 Card Game\"", t.Screen);
+    }
+
+    [Theory]
+    [InlineData("Accept")]
+    [InlineData("Decline")]
+    public void AnInvitationFromAnotherProcessIsAcceptedOrTakenFromTheInbox(string answer)
+    {
+        using Table a = Table.InLobby(answer == "Accept" ? 47314 : 47315, 2, "Player Blue");
+        using Table b = Table.InLobby(answer == "Accept" ? 47314 : 47315, 2, "Player Red");
+        Assert.Contains("Waiting for opponents", b.Click("Invite"));
+        a.Do("wait 0.3");
+        Assert.Contains(Label("Player Red invited you to play"), a.Screen);
+        a.Click(answer);
+        if (answer == "Decline")
+        {
+            Assert.DoesNotContain("invited you", a.Screen);
+            a.Click("Inbox");
+        }
+        a.Do("wait 0.3");
+        b.Do("wait 0.3");
+        Assert.Contains(Label("P- Red"), a.Screen);
+        Assert.Contains(Label("P- Blue"), b.Screen);
+        Assert.True(b.Button("New Deal").Success);
+        Assert.Contains(Label("Please\\nWait..."), a.Screen);
+    }
+
+    [Fact]
+    public void WaitingShowsProgressAndAbortOrAFailedRoomReturnsToTheLobby()
+    {
+        using Table t = Table.InLobby(47316, 2);
+        t.Click("Quick Game");
+        t.Do("wait 0.3");
+        Assert.Contains(Label("Waiting for opponents...\\n1 Player is connected so far"), t.Screen);
+        int Bar() { return int.Parse(Regex.Match(t.Screen, @"Box \[192,450 (\d+)x36\] ""<ProgressBarFgTexture>""").Groups[1].Value); }
+        int before = Bar();
+        Assert.InRange(before, 448, 896 * 56 / 100);
+        t.Do("frames 60");
+        Assert.True(Bar() > before);
+        t.Click("<< Abort");
+        Assert.True(t.Button("Quick Game").Success);
+
+        Assert.Contains("[play games] inbox: no invitations", t.Click("Inbox"));
+        t.Do("frames 2");
+        Assert.Contains(Label("Game setup failed."), t.Screen);
+        t.Click("OK");
+        Assert.True(t.Button("Inbox").Success);
+        Assert.DoesNotContain("Game setup failed.", t.Screen);
+    }
+
+    [Fact]
+    public void AlonePlaysWholeDealsAgainstTheThreeEmptySeats()
+    {
+        using Table t = Table.InLobby(47317, 1);
+        t.Click("Quick Game");
+        t.Do("wait 0.3");
+        Assert.Contains(Label("North"), t.Screen);
+        Assert.Contains(Label("West"), t.Screen);
+        Assert.Contains(Label("South"), t.Screen);
+        for (int i = 0; i < 400 && !t.Has("Max Bidder : North"); i++) t.Step();
+        t.Click("OK");
+        for (int i = 0; i < 20 && !t.Has("(Player2Think)") && !t.Has("\"Pass\""); i++) t.Step();
+        string seen = t.Seen;
+        foreach (string step in new[] { "\"New Deal\"", "\"BID\"", "\"Set Trump\"", "Top Bidder: P- Blue\\nTop Bid: 16", "\"Double\"", "North is\\nsetting the Trump",
+            "\"Next Deal\"", "Want to play single??", "Your\\nTurn", "Max Bidder : P- Blue" })
+            Assert.Contains(step, seen);
+        Assert.Matches(@"Sprite [hs]6 = (Heart|Spade)Card", seen);
+        Assert.Matches(@"Sprite [dc]6 = (Diamond|Club)Card", seen);
+        foreach (string spot in new[] { "(0.7,-0.5)", "(1.4,0)", "(0.7,0.5)", "(0,0) order 4" }) Assert.Matches(@"Sprite \w+ = \w+ at \" + spot.Replace(")", "\\)"), seen);
+        Assert.Contains(Label("Top Bidder :\\nWest - 16"), t.Screen);
+    }
+}
