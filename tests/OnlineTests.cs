@@ -84,6 +84,7 @@ sealed class Table : IDisposable
 
     public void Dispose()
     {
+        if (Run.Folder == null || !System.IO.Directory.Exists(Run.Folder)) return;
         try { process.StandardInput.Close(); GameRun.Finish(process); }
         catch (Exception) { if (!process.HasExited) process.Kill(true); }
         process.Dispose();
@@ -180,5 +181,100 @@ public class OnlineTests
         Assert.Matches(@"Sprite [dc]6 = (Diamond|Club)Card", seen);
         foreach (string spot in new[] { "(0.7,-0.5)", "(1.4,0)", "(0.7,0.5)", "(0,0) order 4" }) Assert.Matches(@"Sprite \w+ = \w+ at \" + spot.Replace(")", "\\)"), seen);
         Assert.Contains(Label("Top Bidder :\\nWest - 16"), t.Screen);
+    }
+
+    [Fact]
+    public void TwoProcessesPlayTheSameDealsEachFromHisOwnSeat()
+    {
+        using Table a = Table.InLobby(47318, 2, "Player Blue");
+        a.Click("Quick Game");
+        using Table b = Table.InLobby(47318, 2, "Player Red");
+        b.Click("Quick Game");
+        a.Do("wait 0.3");
+        b.Do("wait 0.3");
+        for (int i = 0; i < 400 && !(a.Has("Max Bidder") && b.Has("Max Bidder")); i++)
+        {
+            a.Step();
+            b.Step();
+        }
+        Assert.Contains("Max Bidder : P- Blue\\nMax Bid : 16", b.Screen);
+        Assert.Equal(Regex.Match(a.Screen, "Points Gain : \\d+").Value, Regex.Match(b.Screen, "Points Gain : \\d+").Value);
+        Assert.Contains("Label [19,432 116x72] \"16\"", b.Seen);
+        Assert.Contains("Label [1139,432 116x72] \"Pass\"", a.Seen);
+        string mine = Regex.Match(a.Seen, @"Sprite (\w+) = \w+ at \(0.7,-0.5\)").Groups[1].Value;
+        Assert.Contains("Sprite " + mine + " = " + mine + " at (0,0)", b.Seen);
+        string his = Regex.Match(b.Seen, @"Sprite (\w+) = \w+ at \(0.7,-0.5\)").Groups[1].Value;
+        Assert.Contains("Sprite " + his + " = " + his + " at (1.4,0)", a.Seen);
+    }
+
+    [Fact]
+    public void APlayerWhoLeavesBecomesAnEmptySeatAndPlayGoesOnTillOneIsLeft()
+    {
+        using Table a = Table.InLobby(47319, 3, "Player Blue");
+        a.Click("Quick Game");
+        using Table b = Table.InLobby(47319, 3, "Player Red");
+        b.Click("Quick Game");
+        Table c = Table.InLobby(47319, 3, "Player Green");
+        c.Click("Quick Game");
+        a.Do("wait 0.3");
+        a.Click("New Deal");
+        Assert.Contains("Label [633,36 160x48] \"P- Green\"", a.Screen);
+        c.Dispose();
+        a.Do("wait 0.3");
+        b.Do("wait 0.3");
+        Assert.Contains("Label [633,36 160x48] \"West\"", a.Screen);
+        Assert.Contains("Label [1110,240 160x48] \"West\"", b.Screen);
+        for (int i = 0; i < 400 && !(a.Has("Max Bidder") && b.Has("Max Bidder")); i++)
+        {
+            a.Step();
+            b.Step();
+        }
+        Assert.Contains("Max Bidder", b.Screen);
+        Assert.Matches(@"Sprite \w+ = \w+ at \(0.7,0.5\)", a.Seen.Substring(a.Seen.IndexOf("\"West\"")));
+
+        b.Dispose();
+        a.Do("wait 0.3");
+        Assert.Contains(Label("Game aborted."), a.Screen);
+        a.Click("OK");
+        Assert.True(a.Button("Quick Game").Success);
+    }
+
+    [Fact]
+    public void GameOverAtSixReturnsToTheLobbyAndTheSoundButtonToggles()
+    {
+        using Table t = Table.InLobby(47320, 1);
+        t.Click("Quick Game");
+        t.Do("wait 0.3");
+        Assert.Contains("(SoundOff)", t.ClickAt(Regex.Match(t.Screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """" \(SoundOn\)"), "sound"));
+        for (int i = 0; i < 400 && !t.Has("Game Over"); i++) t.Step(true);
+        Assert.Contains(Label("Single hand played\\nby P- Blue"), t.Seen);
+        Assert.Contains(Label("You Lose"), t.Screen);
+        t.Click("OK");
+        Assert.True(t.Button("Quick Game").Success);
+        Assert.Contains("[play games] leaderboard YOUR_LEADERBOARD_ID: Player Blue 5", t.Click("Leaderboard"));
+    }
+
+    [Fact]
+    public void OnHisTurnAPlayerMustFollowTheLedSuitWhenHeHoldsIt()
+    {
+        using Table t = Table.InLobby(47321, 1);
+        t.Click("Quick Game");
+        t.Do("wait 0.3");
+        for (int i = 0; i < 400; i++)
+        {
+            Match led = Regex.Match(t.Screen, @"Sprite (\w+) = \w+ at \((1.4,0|0.7,0.5|0,0)\) order (4[1-9]|[5-7]\d)\n");
+            string[] hand = t.Hand();
+            if (t.Has("Your\\nTurn") && led.Success && hand.Any(c => c[0] == led.Groups[1].Value[0]) && hand.Any(c => c[0] != led.Groups[1].Value[0]))
+            {
+                string other = hand.First(c => c[0] != led.Groups[1].Value[0]), follow = hand.First(c => c[0] == led.Groups[1].Value[0]);
+                Assert.Contains("Your\\nTurn", t.Do("tap " + other));
+                Assert.Contains(other, t.Hand());
+                Assert.DoesNotContain("Your\\nTurn", t.Do("tap " + follow));
+                Assert.Contains("Sprite " + follow + " = " + follow + " at (0.7,-0.5)", t.Screen);
+                return;
+            }
+            t.Step();
+        }
+        Assert.Fail("no trick to follow");
     }
 }
