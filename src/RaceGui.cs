@@ -155,6 +155,7 @@ public class RaceGui : BaseGui
 					GetPlayersName();
 				}				
 				ShowName();
+				if (RaceManager.Instance == null) break;
 				switch(RaceManager.Instance.State2)
 				{
 				case RaceManager.PlayState.NewDeal:
@@ -2188,6 +2189,7 @@ public class RaceGui : BaseGui
 			RaceManager.Instance.Initialize();
 			RaceManager.Instance.CleanUp();
 			GetComponent<MainMenuGui>().MakeActive();
+			return;
 		}
 	
 		//Volumn Control Function

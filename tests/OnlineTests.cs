@@ -232,7 +232,7 @@ public class OnlineTests
         Assert.Contains("Max Bidder", b.Screen);
         Assert.Matches(@"Sprite \w+ = \w+ at \(0.7,0.5\)", a.Seen.Substring(a.Seen.IndexOf("\"West\"")));
 
-        b.Dispose();
+        Assert.True(b.ClickAt(Regex.Match(b.Screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """" \(BackStyle\)"), "back").Contains("\"Quick Game\""));
         a.Do("wait 0.3");
         Assert.Contains(Label("Game aborted."), a.Screen);
         a.Click("OK");
@@ -276,5 +276,33 @@ public class OnlineTests
             t.Step();
         }
         Assert.Fail("no trick to follow");
+    }
+
+    [Fact]
+    public void WhoShowsTheTrumpWhenHeCannotFollowMustPlayTrump()
+    {
+        using Table t = Table.InLobby(47322, 1);
+        t.Click("Quick Game");
+        t.Do("wait 0.3");
+        for (int i = 0; i < 600; i++)
+        {
+            Match led = Regex.Match(t.Screen, @"Sprite (\w+) = \w+ at \((1.4,0|0.7,0.5|0,0)\) order (4[1-9]|[5-7]\d)\n");
+            if (t.Has("Your\\nTurn") && led.Success && !t.Hand().Any(c => c[0] == led.Groups[1].Value[0]) && t.Has("Sprite Tram Card = BackCard"))
+            {
+                string trump = Regex.Match(t.Do("tap Tram Card; frames 1"), @"Sprite Tram Card = spriteImage(\d)").Groups[1].Value;
+                Assert.NotEqual("", trump);
+                char suit = "cdhs"[int.Parse(trump) - 1];
+                string[] hand = t.Hand();
+                if (hand.Any(c => c[0] == suit) && hand.Any(c => c[0] != suit))
+                {
+                    string other = hand.First(c => c[0] != suit);
+                    Assert.Contains("Your\\nTurn", t.Do("tap " + other));
+                    Assert.DoesNotContain("Your\\nTurn", t.Do("tap " + hand.First(c => c[0] == suit)));
+                    return;
+                }
+            }
+            t.Step();
+        }
+        Assert.Fail("no trick to trump");
     }
 }
