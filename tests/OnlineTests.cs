@@ -44,6 +44,13 @@ sealed class Table : IDisposable
 
     public bool Has(string text) { return Screen.Contains(text); }
 
+    /// <summary>Runs paced frames until the screen shows the text (what other processes send takes real time).</summary>
+    public string WaitFor(string text)
+    {
+        for (int i = 0; i < 50 && !Do("wait 0.1").Contains(text); i++) { }
+        return Screen;
+    }
+
     public Match Button(string text)
     {
         return Regex.Match(Screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """ + Regex.Escape(text) + @"""( \(\w+\))?\n");
@@ -122,7 +129,7 @@ public class OnlineTests
         using Table a = Table.InLobby(answer == "Accept" ? 47314 : 47315, 2, "Player Blue");
         using Table b = Table.InLobby(answer == "Accept" ? 47314 : 47315, 2, "Player Red");
         Assert.Contains("Waiting for opponents", b.Click("Invite"));
-        a.Do("wait 0.3");
+        a.WaitFor("invited you");
         Assert.Contains(Label("Player Red invited you to play"), a.Screen);
         a.Click(answer);
         if (answer == "Decline")
@@ -130,8 +137,8 @@ public class OnlineTests
             Assert.DoesNotContain("invited you", a.Screen);
             a.Click("Inbox");
         }
-        a.Do("wait 0.3");
-        b.Do("wait 0.3");
+        a.WaitFor("P- Red");
+        b.WaitFor("P- Blue");
         Assert.Contains(Label("P- Red"), a.Screen);
         Assert.Contains(Label("P- Blue"), b.Screen);
         Assert.True(b.Button("New Deal").Success);
@@ -143,7 +150,7 @@ public class OnlineTests
     {
         using Table t = Table.InLobby(47316, 2);
         t.Click("Quick Game");
-        t.Do("wait 0.3");
+        t.WaitFor("1 Player is connected");
         Assert.Contains(Label("Waiting for opponents...\\n1 Player is connected so far"), t.Screen);
         int Bar() { return int.Parse(Regex.Match(t.Screen, @"Box \[192,450 (\d+)x36\] ""<ProgressBarFgTexture>""").Groups[1].Value); }
         int before = Bar();
@@ -166,7 +173,7 @@ public class OnlineTests
     {
         using Table t = Table.InLobby(47317, 1);
         t.Click("Quick Game");
-        t.Do("wait 0.3");
+        t.WaitFor("New Deal");
         Assert.Contains(Label("North"), t.Screen);
         Assert.Contains(Label("West"), t.Screen);
         Assert.Contains(Label("South"), t.Screen);
@@ -190,13 +197,16 @@ public class OnlineTests
         a.Click("Quick Game");
         using Table b = Table.InLobby(47318, 2, "Player Red");
         b.Click("Quick Game");
-        a.Do("wait 0.3");
-        b.Do("wait 0.3");
+        a.WaitFor("New Deal");
+        b.WaitFor("P- Blue");
         for (int i = 0; i < 400 && !(a.Has("Max Bidder") && b.Has("Max Bidder")); i++)
         {
             a.Step();
-            b.Step();
+            if (b.Button("Double").Success) b.Click("Double");
+            else b.Step();
         }
+        Assert.Contains(Label("P- Red Say Double"), a.Seen);
+        Assert.Contains("\"Re-Double\"", a.Seen);
         Assert.Contains("Max Bidder : P- Blue\\nMax Bid : 16", b.Screen);
         Assert.Equal(Regex.Match(a.Screen, "Points Gain : \\d+").Value, Regex.Match(b.Screen, "Points Gain : \\d+").Value);
         Assert.Contains("Label [19,432 116x72] \"16\"", b.Seen);
@@ -216,12 +226,12 @@ public class OnlineTests
         b.Click("Quick Game");
         Table c = Table.InLobby(47319, 3, "Player Green");
         c.Click("Quick Game");
-        a.Do("wait 0.3");
+        a.WaitFor("New Deal");
         a.Click("New Deal");
         Assert.Contains("Label [633,36 160x48] \"P- Green\"", a.Screen);
         c.Dispose();
-        a.Do("wait 0.3");
-        b.Do("wait 0.3");
+        a.WaitFor("\"West\"");
+        b.WaitFor("\"West\"");
         Assert.Contains("Label [633,36 160x48] \"West\"", a.Screen);
         Assert.Contains("Label [1110,240 160x48] \"West\"", b.Screen);
         for (int i = 0; i < 400 && !(a.Has("Max Bidder") && b.Has("Max Bidder")); i++)
@@ -233,7 +243,7 @@ public class OnlineTests
         Assert.Matches(@"Sprite \w+ = \w+ at \(0.7,0.5\)", a.Seen.Substring(a.Seen.IndexOf("\"West\"")));
 
         Assert.True(b.ClickAt(Regex.Match(b.Screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """" \(BackStyle\)"), "back").Contains("\"Quick Game\""));
-        a.Do("wait 0.3");
+        a.WaitFor("Game aborted.");
         Assert.Contains(Label("Game aborted."), a.Screen);
         a.Click("OK");
         Assert.True(a.Button("Quick Game").Success);
@@ -244,7 +254,7 @@ public class OnlineTests
     {
         using Table t = Table.InLobby(47320, 1);
         t.Click("Quick Game");
-        t.Do("wait 0.3");
+        t.WaitFor("New Deal");
         Assert.Contains("(SoundOff)", t.ClickAt(Regex.Match(t.Screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """" \(SoundOn\)"), "sound"));
         for (int i = 0; i < 400 && !t.Has("Game Over"); i++) t.Step(true);
         Assert.Contains(Label("Single hand played\\nby P- Blue"), t.Seen);
@@ -259,7 +269,7 @@ public class OnlineTests
     {
         using Table t = Table.InLobby(47321, 1);
         t.Click("Quick Game");
-        t.Do("wait 0.3");
+        t.WaitFor("New Deal");
         for (int i = 0; i < 400; i++)
         {
             Match led = Regex.Match(t.Screen, @"Sprite (\w+) = \w+ at \((1.4,0|0.7,0.5|0,0)\) order (4[1-9]|[5-7]\d)\n");
@@ -283,7 +293,7 @@ public class OnlineTests
     {
         using Table t = Table.InLobby(47322, 1);
         t.Click("Quick Game");
-        t.Do("wait 0.3");
+        t.WaitFor("New Deal");
         for (int i = 0; i < 600; i++)
         {
             Match led = Regex.Match(t.Screen, @"Sprite (\w+) = \w+ at \((1.4,0|0.7,0.5|0,0)\) order (4[1-9]|[5-7]\d)\n");

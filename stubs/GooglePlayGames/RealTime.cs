@@ -194,7 +194,6 @@ namespace GooglePlayGames
             else
             {
                 Host.Output("[play games] inbox: no invitations");
-                listener = null;
                 Host.Post(() => roomListener.OnRoomConnected(false));
             }
         }
