@@ -7,6 +7,7 @@ public static partial class Scenes
     {
         Host.RegisterScene(0, "Home", Home);
         Host.RegisterScene(1, null, SinglePlayer);
+        Host.RegisterScene(2, null, Online);
     }
 
     static void Home()
