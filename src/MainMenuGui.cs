@@ -12,6 +12,7 @@ public class MainMenuGui : BaseGui
 	WidgetConfig InviteCfg = new WidgetConfig(0.17f, -0.1f, 0.3f, 0.12f, 40, "Invite");
 	WidgetConfig InboxCfg = new WidgetConfig(-0.17f, 0.07f, 0.3f, 0.12f, 40, "Inbox");
 	WidgetConfig LeaderboardCfg = new WidgetConfig(0.17f, 0.07f, 0.3f, 0.12f, 40, "Leaderboard");
+	WidgetConfig SignOutCfg = new WidgetConfig(0f, 0.24f, 0.3f, 0.1f, 40, "Sign Out");
 	WidgetConfig MessageCfg = new WidgetConfig(0f, 0.2f, 0.8f, 0.1f, 30, string.Empty);
 	WidgetConfig AcceptCfg = new WidgetConfig(-0.12f, 0.07f, 0.2f, 0.12f, 40, "Accept");
 	WidgetConfig DeclineCfg = new WidgetConfig(0.12f, 0.07f, 0.2f, 0.12f, 40, "Decline");
@@ -113,6 +114,10 @@ public class MainMenuGui : BaseGui
 			else if (GuiButton(LeaderboardCfg))
 			{
 				RaceManager.LeaderBoard();
+			}
+			else if (GuiButton(SignOutCfg))
+			{
+				PlayGamesPlatform.Instance.SignOut();
 			}
 		}
 		GuiLabel(MessageCfg, mMessage);

@@ -105,7 +105,7 @@ public class OnlineTests
     static string Label(string text) { return "] \"" + text + "\""; }
 
     [Fact]
-    public void LobbySignsInShowsTheLeaderboardAndGoesBackHome()
+    public void LobbySignsInShowsTheLeaderboardSignsOutAndGoesBackHome()
     {
         using Table t = new Table(47310, 1);
         t.Do("frames 1; click 165 338; frames 2");
@@ -117,6 +117,9 @@ public class OnlineTests
         foreach (string b in new[] { "Quick Game", "Invite", "Inbox", "Leaderboard", "Back" }) Assert.True(t.Button(b).Success, b);
         Assert.DoesNotContain("Sprite", t.Screen);
         Assert.Contains("[play games] leaderboard YOUR_LEADERBOARD_ID: Player Blue 0", t.Click("Leaderboard"));
+        Assert.Contains("[play games] signed out", t.Click("Sign Out"));
+        Assert.True(t.Button("Sign In").Success);
+        Assert.False(t.Button("Quick Game").Success);
         Assert.Contains("Level 0 loaded.", t.Click("Back"));
         Assert.Contains("\"29 Card Game\"", t.Screen);
     }
