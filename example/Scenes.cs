@@ -6,6 +6,7 @@ public static partial class Scenes
     public static void Register()
     {
         Host.RegisterScene(0, "Home", Home);
+        Host.RegisterScene(3, "BluetoothGame", BluetoothGame);
     }
 
     static void Home()

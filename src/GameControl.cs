@@ -105,6 +105,8 @@ public class GameControl : MonoBehaviour {
 			else{
 				VirtualPlayon = true;
 			}
+			if (VirtualPlayon)
+				VirtualPlayer.Play (this);
 		}
 	}
 

@@ -1,0 +1,93 @@
+using UnityEngine;
+
+// Plays the seats that no friend holds (PlayerNOff) on the host while GameControl.VirtualPlayon is
+// set. After a short pause it deals, bids, sets the trump when it won the bid, plays a legal card
+// and takes a finished trick, through the same GameControl methods that a player's click reaches.
+public static class VirtualPlayer {
+
+	static float waited = 0;
+
+	public static void Play(GameControl GC){
+		int seat = 0;
+		if (GC.gameState.Equals ("Init") || GC.gameState.Equals ("NextDeal")) {
+			seat = GC.CurrentBidder;
+		} else if (GC.gameState.Equals ("CallOn")) {
+			seat = GC.CurrentCaller;
+		} else if (GC.gameState.Equals ("SetTrump")) {
+			seat = GC.MaxCaller;
+		} else if (GC.gameState.Equals ("GameOn")) {
+			seat = GC.PlayertoPlay;
+		} else if (GC.gameState.Equals ("Grab")) {
+			seat = GC.Player1Off ? 1 : GC.Player2Off ? 2 : GC.Player3Off ? 3 : 4;
+		}
+		if (!IsOff (GC, seat)) {
+			waited = 0;
+			return;
+		}
+		// A trick stays on the table as long as the other devices would wait before taking it.
+		waited += Time.deltaTime;
+		if (waited < (GC.gameState.Equals ("Grab") ? GC.Seconds : 1f))
+			return;
+		waited = 0;
+
+		if (GC.gameState.Equals ("Init")) {
+			GC.NewDeal (seat);
+		} else if (GC.gameState.Equals ("NextDeal")) {
+			GC.NextDeal ();
+		} else if (GC.gameState.Equals ("CallOn")) {
+			int points = 0;
+			foreach (GameObject card in Hand (seat, 4))
+				points += Points (card.name);
+			int bid = GC.MaxCall < 16 ? 16 : GC.MaxCall + 1;
+			GC.SetBid (seat, bid <= 16 + points ? bid : 1);
+		} else if (GC.gameState.Equals ("SetTrump")) {
+			// The suit it holds most of among its first four cards: 1 club, 2 diamond, 3 heart, 4 spade.
+			string suits = "cdhs";
+			int[] count = new int[4];
+			foreach (GameObject card in Hand (seat, 4))
+				count [suits.IndexOf (card.name [0])]++;
+			int best = 0;
+			for (int i = 1; i < 4; i++)
+				if (count [i] > count [best])
+					best = i;
+			GC.SetTrumpCard (best + 1);
+		} else if (GC.gameState.Equals ("GameOn")) {
+			// Follows suit when it can, as Playing allows a person.
+			GameObject play = null;
+			foreach (GameObject card in Hand (seat, 8)) {
+				if (play == null || (GC.FirstPlayer != seat && card.name [0] == GC.CardType && play.name [0] != GC.CardType))
+					play = card;
+			}
+			GC.PlayACard (seat, play.name, 41 + (seat - GC.FirstPlayer + 4) % 4 + GC.NoOfPlay2 * 4);
+		} else if (GC.gameState.Equals ("Grab")) {
+			GC.GrabCard ();
+		}
+	}
+
+	static bool IsOff(GameControl GC, int seat){
+		return (seat == 1 && GC.Player1Off) || (seat == 2 && GC.Player2Off) || (seat == 3 && GC.Player3Off) || (seat == 4 && GC.Player4Off);
+	}
+
+	// The seat's cards still in hand: sorting orders from 8 * (seat - 1), the first count of them.
+	static System.Collections.Generic.List<GameObject> Hand(int seat, int count){
+		System.Collections.Generic.List<GameObject> hand = new System.Collections.Generic.List<GameObject> ();
+		foreach (Transform child in GameObject.Find ("Play Card").GetComponentsInChildren<Transform>()) {
+			if (child.gameObject.name.Length < 4) {
+				int a = child.gameObject.GetComponent<SpriteRenderer> ().sortingOrder;
+				if (a >= 8 * (seat - 1) && a < 8 * (seat - 1) + count)
+					hand.Add (child.gameObject);
+			}
+		}
+		return hand;
+	}
+
+	static int Points(string name){
+		if (name [1] == 'j')
+			return 3;
+		else if (name [1] == '9')
+			return 2;
+		else if (name [1] == '1')
+			return 1;
+		return 0;
+	}
+}
