@@ -20,7 +20,7 @@ namespace UnityEngine
 
     public enum NetworkConnectionError { NoError = 0, CreateSocketOrThreadFailure = -4, ConnectionFailed = 15, TooManyConnectedPlayers = 18 }
 
-    public enum RPCMode { Server, Others, All }
+    public enum RPCMode { Server }
 
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class RPCAttribute : Attribute { }
@@ -32,10 +32,7 @@ namespace UnityEngine
         public override string ToString() { return index.ToString(); }
     }
 
-    public struct NetworkMessageInfo
-    {
-        public NetworkPlayer sender;
-    }
+    public struct NetworkMessageInfo { }
 
     public class BitStream
     {
@@ -190,7 +187,7 @@ namespace UnityEngine
             foreach (NetworkView view in Host.AllObjects().Where(go => go.activeInHierarchy).Select(go => go.GetComponent<NetworkView>()).Where(v => v != null && v.observed != null).ToList())
             {
                 BitStream stream = new BitStream(null);
-                Host.Call(view.observed, "OnSerializeNetworkView", stream, new NetworkMessageInfo { sender = player });
+                Host.Call(view.observed, "OnSerializeNetworkView", stream, new NetworkMessageInfo());
                 byte[] bytes = stream.data.ToArray();
                 foreach (Link client in clients) client.Send(w => { w.Write(State); w.Write(view.gameObject.name); w.Write(bytes.Length); w.Write(bytes); });
             }
@@ -249,7 +246,7 @@ namespace UnityEngine
                     GameObject go = GameObject.Find(view);
                     NetworkView nv = go != null ? go.GetComponent<NetworkView>() : null;
                     if (nv != null && nv.observed != null)
-                        Host.Call(nv.observed, "OnSerializeNetworkView", new BitStream(bytes), new NetworkMessageInfo { sender = new NetworkPlayer(0) });
+                        Host.Call(nv.observed, "OnSerializeNetworkView", new BitStream(bytes), new NetworkMessageInfo());
                 };
             };
         }
