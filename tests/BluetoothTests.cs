@@ -217,7 +217,8 @@ public class BluetoothTests
     [Fact]
     public void TwoFriendsAndTwoEmptySeatsPlayAWholeDealAndTheNext()
     {
-        Device[] devices = Seat(28120, Environment.GetEnvironmentVariable("BT_SEED") ?? "4", "Hosty", "Guesty");
+        // Seed 4 deals a hand where one of them cannot follow suit and shows the trump.
+        Device[] devices = Seat(28120, "4", "Hosty", "Guesty");
         using Device host = devices[0], guest = devices[1];
         host.Bid = true;
         guest.Double = true;
@@ -238,7 +239,6 @@ public class BluetoothTests
             return Next(d);
         });
         string h = host.Log.ToString(), g = guest.Log.ToString();
-        System.IO.File.WriteAllText("/tmp/h.log", h); System.IO.File.WriteAllText("/tmp/g.log", g);
         Assert.True(refused);
         Assert.Contains("Label [19,432 116x72] \"28\"", g);
         Assert.Contains("\"Guesty Say Double\"", h);
