@@ -249,6 +249,18 @@ public class BluetoothTests
         Assert.Contains("\"Max Bidder : Hosty\\nMax Bid : 28\"", g);
         Assert.Contains("\"Points Gain : ", h);
         Assert.Contains(Sprites(h.Split("\n\n").Last(s => s.Contains("Max Bidder"))), s => s.x == 10 && s.y == 0.6f);
+        // The empty seats (across and left of the host) followed suit whenever they could.
+        foreach (string screen in h.Split("\n\n"))
+        {
+            var sprites = Sprites(screen);
+            List<string> trick = Table(screen);
+            foreach ((float x, float y, int seat) in new[] { (0.7f, 0.5f, 3), (0f, 0f, 4) })
+            {
+                var played = sprites.FirstOrDefault(c => c.x == x && c.y == y && c.order > 40 && c.order < 100);
+                if (trick.Count > 0 && played.name != null && played.name[0] != trick[0][0])
+                    Assert.DoesNotContain(sprites, c => c.order >= 8 * seat - 8 && c.order < 8 * seat && c.name[0] == trick[0][0]);
+            }
+        }
     }
 
     [Fact]
