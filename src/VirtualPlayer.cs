@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 // Plays the seats that no friend holds (PlayerNOff) on the host while GameControl.VirtualPlayon is
@@ -19,12 +20,18 @@ public static class VirtualPlayer {
 			seat = GC.PlayertoPlay;
 		} else if (GC.gameState.Equals ("Grab")) {
 			seat = GC.Player1Off ? 1 : GC.Player2Off ? 2 : GC.Player3Off ? 3 : 4;
+		} else if (Answered (GC, 1) && Answered (GC, 2) && Answered (GC, 3) && Answered (GC, 4)) {
+			// A window that every friend has answered: a friend who left before his answer leaves a
+			// seat that is off and has not answered; the empty seat answers for him.
+			for (int i = 4; i >= 1; i--)
+				if (IsOff (GC, i) && State (GC, i) == 0)
+					seat = i;
 		}
 		if (!IsOff (GC, seat)) {
 			waited = 0;
 			return;
 		}
-		// A trick stays on the table as long as the other devices would wait before taking it.
+		// A finished trick stays on the table for Seconds before an empty seat takes it.
 		waited += Time.deltaTime;
 		if (waited < (GC.gameState.Equals ("Grab") ? GC.Seconds : 1f))
 			return;
@@ -61,7 +68,31 @@ public static class VirtualPlayer {
 			GC.PlayACard (seat, play.name, 41 + (seat - GC.FirstPlayer + 4) % 4 + GC.NoOfPlay2 * 4);
 		} else if (GC.gameState.Equals ("Grab")) {
 			GC.GrabCard ();
+		} else if (GC.gameState.Equals ("InfoWindow")) {
+			GC.OkClicked (seat);
+		} else if (GC.gameState.Equals ("Abandoned")) {
+			GC.AOkClicked (seat);
+		} else if (GC.gameState.Equals ("GameOnTemp") && !GC.SeventhPoint) {
+			GC.AMOkClicked (seat);
+		} else if (GC.gameState.Equals ("MarriageWindow")) {
+			GC.MOkClicked (seat);
+		} else if (GC.gameState.Equals ("OneBoardFinish")) {
+			GC.FOkClicked (seat);
+		} else if (GC.gameState.Equals ("GameOver")) {
+			GC.QOkClicked (seat);
+		} else if (GC.gameState.Equals ("Single")) {
+			GC.NoSingleMessage (seat);
+		} else if (GC.gameState.Equals ("Single2")) {
+			GC.SingleOkMessage (seat);
 		}
+	}
+
+	static int State(GameControl GC, int seat){
+		return seat == 1 ? GC.Player1State : seat == 2 ? GC.Player2State : seat == 3 ? GC.Player3State : GC.Player4State;
+	}
+
+	static bool Answered(GameControl GC, int seat){
+		return IsOff (GC, seat) || State (GC, seat) == 1;
 	}
 
 	static bool IsOff(GameControl GC, int seat){
@@ -69,8 +100,8 @@ public static class VirtualPlayer {
 	}
 
 	// The seat's cards still in hand: sorting orders from 8 * (seat - 1), the first count of them.
-	static System.Collections.Generic.List<GameObject> Hand(int seat, int count){
-		System.Collections.Generic.List<GameObject> hand = new System.Collections.Generic.List<GameObject> ();
+	static List<GameObject> Hand(int seat, int count){
+		List<GameObject> hand = new List<GameObject> ();
 		foreach (Transform child in GameObject.Find ("Play Card").GetComponentsInChildren<Transform>()) {
 			if (child.gameObject.name.Length < 4) {
 				int a = child.gameObject.GetComponent<SpriteRenderer> ().sortingOrder;

@@ -288,7 +288,9 @@ public class BluetoothTests
         Device[] devices = Seat(28140, "1", "Hosty", "Bo", "Cy");
         using Device host = devices[0], bo = devices[1], cy = devices[2];
         host.Bid = true;
-        Play(devices, () => Table(host.Screen).Count > 0);
+        // Cy leaves while the others wait for his OK.
+        Play(devices, () => host.Screen.Contains("\"Wait!\"") && bo.Screen.Contains("\"Wait!\"") && cy.Screen.Contains("Top Bidder: "),
+            d => d == cy && d.Screen.Contains("Top Bidder: ") ? null : Next(d));
         Leave(cy);
         Assert.Contains("Level 3 loaded.", cy.Do("wait 0.3"));
         Assert.Contains("\"Join\"", cy.Screen);
