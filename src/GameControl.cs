@@ -2577,7 +2577,8 @@ public class GameControl : MonoBehaviour {
 		} else if(who == 4) {
 			gui.Player4Name = s;
 		}
-		temps = gameState;
+		if (!gameState.Equals ("NameWasSet"))
+			temps = gameState;
 		gameState =  "NameWasSet";
 	}
 }

@@ -151,12 +151,12 @@ public class BluetoothTests
     /// <summary>A host presses New, his friends Join one after another, and the host presses Start.</summary>
     static Device[] Seat(int port, string seed, params string[] names)
     {
-        List<Device> devices = new List<Device> { new Device(names[0], port, "click 360 252", seed) };
+        List<Device> devices = new List<Device> { new Device(names[0], port, "click 360 252; frames 2", seed) };
         devices[0].Host = true;
         foreach (string name in names.Skip(1))
         {
-            // One after another, each once the host shows his name: the order of the links is the
-            // order of the seats, and two names that come in the same frame would hang the host.
+            // One after another, each once the host shows his name: the order of the links is then
+            // the order of the seats.
             devices.Add(new Device(name, port, "click 360 432"));
             Play(devices.ToArray(), () => devices[0].Screen.Contains(devices.Count - 1 + " of your friend is connected") && devices[0].Screen.Contains("\"" + name + "\""), d => null);
         }
@@ -345,6 +345,23 @@ public class BluetoothTests
         Assert.Contains("\"OK\"", late.Screen);
         Assert.Contains("\"New Deal\"", host.Screen);
         Assert.DoesNotContain("of your friend is connected", host.Screen);
+    }
+
+    [Fact]
+    public void TwoFriendsWhoseNamesComeInTheSameFrameStillLetTheHostDeal()
+    {
+        using Device host = new Device("Hosty", 28190, "click 360 252; frames 2"), bo = new Device("Bo", 28190, "click 360 432"), cy = new Device("Cy", 28190, "click 360 432");
+        bo.Do("wait 0.2");
+        cy.Do("wait 0.2");
+        host.Do("wait 0.2");
+        // Both are let in at once; their names reach the host while he is between frames.
+        bo.Do("wait 0.2");
+        cy.Do("wait 0.2");
+        host.Do("wait 0.2");
+        Assert.Contains("2 of your friend is connected", host.Screen);
+        Assert.Contains("\"Bo\"", host.Screen);
+        Assert.Contains("\"Cy\"", host.Screen);
+        Assert.Contains("\"New Deal\"", host.Click("Start"));
     }
 
     [Fact]
