@@ -413,7 +413,8 @@ public class ConnectDevices : MonoBehaviour
 				gu2.Player2Off = true;
 			}
 			// Keeps the current state in temps before switching GameControl to "OffMessage".
-			gu2.temps = gu2.gameState;
+			if (!gu2.gameState.Equals("OffMessage"))
+				gu2.temps = gu2.gameState;
 			gu2.gameState = "OffMessage";
 			
 			Gui1 gu=(Gui1)GameObject.Find("GameBoard").GetComponent(typeof(Gui1));

@@ -365,6 +365,25 @@ public class BluetoothTests
     }
 
     [Fact]
+    public void TwoFriendsWhoLeaveInTheSameFrameLetTheOthersPlayOn()
+    {
+        Device[] devices = Seat(28200, "1", "Hosty", "Bo", "Cy", "Di");
+        using Device host = devices[0], bo = devices[1], cy = devices[2], di = devices[3];
+        host.Click("Start");
+        // Both links drop while the host is between frames.
+        cy.Do("click 1208 65");
+        di.Do("click 1208 65");
+        cy.Click("Yes");
+        di.Click("Yes");
+        cy.Do("wait 0.2");
+        di.Do("wait 0.2");
+        host.Do("wait 0.3");
+        Assert.Contains("\"New Deal\"", host.Screen);
+        host.Click("New Deal");
+        Play(new[] { host, bo }, () => bo.Screen.Contains("\"BID\""));
+    }
+
+    [Fact]
     public void TheSoundButtonTurnsTheGameSoundOffAndTheChoiceIsKept()
     {
         using GameRun run = new GameRun();
