@@ -148,7 +148,7 @@ public class BluetoothTests
         Assert.True(done(), string.Join("\n----\n", devices.Select(d => d.Screen)));
     }
 
-    /// <summary>A host presses New, his friends Join one after another, and the host presses Start.</summary>
+    /// <summary>A host presses New and his friends Join, one after another.</summary>
     static Device[] Seat(int port, string seed, params string[] names)
     {
         List<Device> devices = new List<Device> { new Device(names[0], port, "click 360 252; frames 2", seed) };

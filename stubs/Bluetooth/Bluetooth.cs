@@ -29,6 +29,7 @@ public class BluetoothDevice
 
 public static class BluetoothMultiplayerAndroidManager
 {
+#pragma warning disable CS0067 // Listening canceled and the adapter failing or turned off come from a real device only.
     public static event Action onBluetoothListeningStartedEvent;
     public static event Action onBluetoothListeningCanceledEvent;
     public static event Action onBluetoothAdapterEnabledEvent;
@@ -40,6 +41,7 @@ public static class BluetoothMultiplayerAndroidManager
     public static event Action<BluetoothDevice> onBluetoothClientConnectedEvent;
     public static event Action<BluetoothDevice> onBluetoothClientDisconnectedEvent;
     public static event Action<BluetoothDevice> onBluetoothDevicePickedEvent;
+#pragma warning restore CS0067
 
     internal static void ListeningStarted() { if (onBluetoothListeningStartedEvent != null) onBluetoothListeningStartedEvent(); }
     internal static void AdapterEnabled() { if (onBluetoothAdapterEnabledEvent != null) onBluetoothAdapterEnabledEvent(); }
