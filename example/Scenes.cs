@@ -8,6 +8,7 @@ public static partial class Scenes
         Host.RegisterScene(0, "Home", Home);
         Host.RegisterScene(1, null, SinglePlayer);
         Host.RegisterScene(2, null, Online);
+        Host.RegisterScene(3, "BluetoothGame", BluetoothGame);
     }
 
     static void Home()

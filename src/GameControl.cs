@@ -105,6 +105,8 @@ public class GameControl : MonoBehaviour {
 			else{
 				VirtualPlayon = true;
 			}
+			if (VirtualPlayon)
+				VirtualPlayer.Play (this);
 		}
 	}
 
@@ -2575,7 +2577,8 @@ public class GameControl : MonoBehaviour {
 		} else if(who == 4) {
 			gui.Player4Name = s;
 		}
-		temps = gameState;
+		if (!gameState.Equals ("NameWasSet"))
+			temps = gameState;
 		gameState =  "NameWasSet";
 	}
 }
