@@ -52,9 +52,10 @@ public static partial class Scenes
         }
     }
 
-    /// <summary>The four card backs, shared as Unity's assets are.</summary>
+    /// <summary>The four card backs, shared as Unity's assets are: the game keeps the second in spriteImage3 and the third in spriteImage2.</summary>
     static void Backs(Component c, Sprite[] backs)
     {
-        for (int i = 0; i < 4; i++) c.GetType().GetField("spriteImage" + (i + 1)).SetValue(c, backs[i]);
+        int[] field = { 1, 3, 2, 4 };
+        for (int i = 0; i < 4; i++) c.GetType().GetField("spriteImage" + field[i]).SetValue(c, backs[i]);
     }
 }

@@ -423,6 +423,10 @@ public class Background_change : MonoBehaviour {
 		PlayerPrefs.SetInt ("Level13", level13);
 		PlayerPrefs.SetInt ("Level14", level14);
 		PlayerPrefs.SetInt ("Level15", level15);
+		PlayerPrefs.SetInt ("Win", win);	//a match over goes on to scene 1 at once after this check: keep what it counted
+		PlayerPrefs.SetInt ("Lose", lose);
+		PlayerPrefs.SetInt ("Save_progress", progress);
+		PlayerPrefs.SetInt ("Award7_count", award7_count);
 
 	}
 

@@ -602,6 +602,7 @@ public class Card_suffling : MonoBehaviour {
 		if (GUI.Button (new Rect (callbox_x1 * 0.2f, callbox_y1 * 1.4f, callbox_x2 * 2f, callbox_y2), "Yes")) {
 			Time.timeScale = 1;
 			if (quit_click) {
+				window_on = false;	//saved without this confirmation open
 				save_state ();
 				Application.LoadLevel (0);
 			} else {

@@ -225,6 +225,8 @@ public partial class SinglePlayerTests
         Assert.Contains("Sprite d8 = d8 at (0.6,0.45) order 40", resumed);
         Assert.Equal(new[] { "c7", "c8", "d10", "d1a", "h7", "s10", "s8" }, Table.Hand(resumed).OrderBy(c => c, StringComparer.Ordinal).ToArray());
         Assert.Contains("\"Your Turn\"", t.Do("frames 15; show"));
+        Assert.Contains("\"Level: 1   Amature\"", t.Do("click 77 65; show"));
+        Assert.Contains("a new game?", t.Do("key escape; frames 1; " + NewGame + "; show"));
     }
 
     [Fact]
@@ -280,7 +282,7 @@ public partial class SinglePlayerTests
         Assert.Contains("Button [550,187 182x165] \"\" (guistyle26) disabled", look);
         Assert.Contains("Button [550,367 182x165] \"\" (guistyle30) disabled", look);
         string table = t.Do("click 640 650; key escape; frames 1; show");
-        Assert.Contains("= back3 at (5,", table);
+        Assert.Contains("= back2 at (5,", table);
         Assert.Equal(4, Regex.Matches(table, @"Sprite (\w+) = \1 deck2 at \([-\d.]+,-3.2\)").Count);
         string stats = t.Do("click 77 65; click 790 210; show; click 640 650; click 1100 210; click 380 446; show");
         Assert.Contains("Player Name: Rina\\nLevel: 1", stats);
@@ -322,9 +324,23 @@ public partial class SinglePlayerTests
     [Fact]
     public void SingleHandWonWithEveryJackAndNine()
     {
-        using Table t = new Table(ToGame + "; " + Bid16 + "; frames 100; " + BidPass + "; frames 100; " + DoubleOk + "; frames 1; " + Quit + "; " + Yes + "; frames 1");
-        string prefs = t.Prefs();
-        // The saved game, its deal changed: the human holds the four jacks (orders 0-3) and the four nines (16-19).
+        using Table t = new Table(SavedBeforeSingleHand);
+        File.WriteAllText(t.Run.Prefs, JacksAndNines(t.Prefs()));
+        t.Start();
+        string offer = t.Do(ToGame + "; click 540 396; frames 2; show");
+        Assert.Contains("\"Want to play single??\"", offer);
+        Assert.Equal(new[] { "cj", "dj", "hj", "sj", "c9", "d9", "h9", "s9" }, Table.Hand(offer));
+        t.Do(SingleYes + "; frames 2");
+        string result = t.PlayUntil(s => s.Contains("Single Hand Play"));
+        Assert.Contains("\"WIN\"", result);
+        Assert.Contains("Sprite s6 = back1 at (3.13,-0.6) order 1", t.Do(Table.Click(result, "OK") + "; frames 1; show"));
+    }
+
+    const string SavedBeforeSingleHand = ToGame + "; " + Bid16 + "; frames 100; " + BidPass + "; frames 100; " + DoubleOk + "; frames 1; " + Quit + "; " + Yes + "; frames 1";
+
+    /// <summary>The saved game, its deal changed: the human holds the four jacks (orders 0-3) and the four nines (16-19).</summary>
+    static string JacksAndNines(string prefs)
+    {
         int[] order = Enumerable.Range(0, 32).Select(i => int.Parse(Regex.Match(prefs, @"card_order\[" + i + @"\]\t(\d+)").Groups[1].Value)).ToArray();
         for (int s = 0; s < 4; s++)
         {
@@ -336,15 +352,7 @@ public partial class SinglePlayerTests
             }
         }
         for (int i = 0; i < 32; i++) prefs = Regex.Replace(prefs, @"card_order\[" + i + @"\]\t\d+", "card_order[" + i + "]\t" + order[i]);
-        File.WriteAllText(t.Run.Prefs, prefs);
-        t.Start();
-        string offer = t.Do(ToGame + "; click 540 396; frames 2; show");
-        Assert.Contains("\"Want to play single??\"", offer);
-        Assert.Equal(new[] { "cj", "dj", "hj", "sj", "c9", "d9", "h9", "s9" }, Table.Hand(offer));
-        t.Do(SingleYes + "; frames 2");
-        string result = t.PlayUntil(s => s.Contains("Single Hand Play"));
-        Assert.Contains("\"WIN\"", result);
-        Assert.Contains("Sprite s6 = back1 at (3.13,-0.6) order 1", t.Do(Table.Click(result, "OK") + "; frames 1; show"));
+        return prefs;
     }
 
     [Fact]
@@ -420,6 +428,39 @@ public partial class SinglePlayerTests
         string prefs = t.Prefs();
         Assert.Contains("Lose\t1\n", prefs);
         Assert.Contains("Award7\t2\n", prefs);
+    }
+
+    [Fact]
+    public void MatchOverWithNoWindowToFollowKeepsItsCountsWhenNextStartsANewMatch()
+    {
+        // Lost: South's doubled 17 takes the opponents from 4 marks to 6.
+        using (Table t = new Table(ToPlay + "; tap hq; frames 10; " + Quit + "; " + Yes + "; frames 2"))
+        {
+            File.WriteAllText(t.Run.Prefs, t.Prefs().Replace("pt_point\t0", "pt_point\t4"));
+            t.Start();
+            NextAfterGameOver(t, ToGame + "; click 540 396; frames 2", "Loser", "No of Win: 0\\nNo of lose: 1", "Box [512,22 384x72] \"<Empty>\"\n");
+        }
+        // Won: a single hand takes the human's team from 5 marks to 8; its own awards already got.
+        using (Table t = new Table(SavedBeforeSingleHand))
+        {
+            string prefs = JacksAndNines(t.Prefs()).Replace("pc_point\t0", "pc_point\t5");
+            foreach (int award in new[] { 1, 6, 9 }) prefs = prefs.Replace("Award" + award + "\t0", "Award" + award + "\t2");
+            File.WriteAllText(t.Run.Prefs, prefs);
+            t.Start();
+            NextAfterGameOver(t, ToGame + "; click 540 396; frames 2; " + SingleYes + "; frames 2", "Winner", "No of Win: 1\\nNo of lose: 0", "Box [512,22 125x72] \"<Full>\"");
+        }
+    }
+
+    static void NextAfterGameOver(Table t, string resume, string result, string counted, string bar)
+    {
+        t.Do(resume);
+        string over = t.PlayUntil(s => s.Contains("Game Over"));
+        Assert.Contains("\"" + result + "\"", over);
+        Assert.Contains("Level 1 loaded.", t.Do(Table.Click(over, "Next") + "; frames 2"));
+        string menu = t.Do("click 77 65; show; click 790 210; show");
+        Assert.Contains(bar, Shows(menu)[0]);
+        Assert.DoesNotContain("<Full>", Shows(menu)[0].Replace(bar, ""));
+        Assert.Contains(counted, Shows(menu)[1]);
     }
 
     [Fact]

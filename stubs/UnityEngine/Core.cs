@@ -169,6 +169,11 @@ namespace UnityEngine
         /// <summary>Runs an action on the main thread at the start of the next frame (for stand-ins' threads).</summary>
         public static void Post(Action action) { lock (mainThread) mainThread.Add(action); }
 
+        static readonly List<(GameObject, int)> timed = new List<(GameObject, int)>();
+        static int frameCount;
+        /// <summary>The object goes after so many seconds of frames.</summary>
+        internal static void DestroyAfter(GameObject go, float seconds) { timed.Add((go, frameCount + (int)Math.Ceiling(seconds / Time.FrameStep))); }
+
         public static IEnumerable<GameObject> AllObjects()
         {
             List<GameObject> all = new List<GameObject>();
@@ -242,6 +247,8 @@ namespace UnityEngine
         {
             Time.Advance();
             Input.NextFrame();
+            frameCount++;
+            timed.RemoveAll(t => { if (t.Item2 > frameCount) return false; Object.Destroy(t.Item1); return true; });
             List<Action> posted;
             lock (mainThread) { posted = mainThread.ToList(); mainThread.Clear(); }
             foreach (Action action in posted) action();
@@ -294,7 +301,7 @@ namespace UnityEngine
                 sb.AppendLine(string.Format("Sprite {0} = {1} at ({2:0.##},{3:0.##}) order {4}", r.name, r.sprite.name, p.x, p.y, r.sortingOrder));
             }
             foreach (AudioSource a in AllObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<AudioSource>()))
-                if (a.isPlaying) sb.AppendLine(string.Format("Sound {0} = {1} volume {2}", a.name, a.clip != null ? a.clip.name : "", a.volume));
+                if (a.isPlaying) sb.AppendLine(string.Format("Sound {0} = {1} volume {2} at ({3:0.##},{4:0.##})", a.name, a.clip != null ? a.clip.name : "", a.volume, a.transform.position.x, a.transform.position.y));
             return sb.ToString();
         }
     }

@@ -2,6 +2,7 @@
  * Stand-in for Unity's immediate-mode GUI (UnityEngine.GUI and its kin). Each frame records every
  * control drawn (kind, absolute rect, text) for the host's text screen; a click goes to the
  * topmost clickable control under the point, and makes that control's call return true once.
+ * What is drawn inside a group is cut to the group's rect; a control wholly outside it is not drawn.
  */
 using System;
 using System.Collections.Generic;
@@ -63,7 +64,9 @@ namespace UnityEngine
         internal static List<Drawn> lastFrame = new List<Drawn>();
         static List<Drawn> drawing = new List<Drawn>();
         static readonly Stack<Vector2> offsets = new Stack<Vector2>();
+        static readonly Stack<Rect?> clips = new Stack<Rect?>();
         static Vector2 offset;
+        static Rect? clip;
         static int layer;
         static int? clickTarget;
         static Vector2? pendingClick;
@@ -115,6 +118,8 @@ namespace UnityEngine
                 matrix = Matrix4x4.identity;
                 offset = new Vector2(0, 0);
                 offsets.Clear();
+                clips.Clear();
+                clip = null;
                 layer = 0;
                 Host.Call(mb, "OnGUI");
             }
@@ -125,16 +130,25 @@ namespace UnityEngine
             Drawn d = new Drawn
             {
                 kind = kind, text = text ?? "", style = style != null && style.name != kind.ToLower() ? style.name : null,
-                rect = new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height),
+                rect = Cut(new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height)),
                 enabled = enabled, clickable = clickable, layer = layer
             };
-            drawing.Add(d);
+            if (d.rect.width > 0 && d.rect.height > 0) drawing.Add(d);
             return d;
+        }
+
+        /// <summary>An absolute rect cut to the group it is drawn in.</summary>
+        static Rect Cut(Rect r)
+        {
+            if (!clip.HasValue) return r;
+            Rect c = clip.Value;
+            float x = Math.Max(r.x, c.x), y = Math.Max(r.y, c.y);
+            return new Rect(x, y, Math.Min(r.x + r.width, c.x + c.width) - x, Math.Min(r.y + r.height, c.y + c.height) - y);
         }
 
         static bool Clicked(Drawn d)
         {
-            return clickTarget.HasValue && drawing.Count - 1 == clickTarget.Value;
+            return clickTarget.HasValue && drawing.Count - 1 == clickTarget.Value && drawing[clickTarget.Value] == d;
         }
 
         public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
@@ -165,10 +179,16 @@ namespace UnityEngine
         public static void BeginGroup(Rect position)
         {
             offsets.Push(offset);
+            clips.Push(clip);
+            clip = Cut(new Rect(offset.x + position.x, offset.y + position.y, position.width, position.height));
             offset = new Vector2(offset.x + position.x, offset.y + position.y);
         }
 
-        public static void EndGroup() { offset = offsets.Pop(); }
+        public static void EndGroup()
+        {
+            offset = offsets.Pop();
+            clip = clips.Pop();
+        }
 
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
         {

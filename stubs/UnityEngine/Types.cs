@@ -173,7 +173,16 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
+        /// <summary>Plays the clip once from a source of its own at the point; the placeholder clips last a second.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+            GameObject go = new GameObject("One shot audio");
+            go.transform.position = position;
+            AudioSource source = go.AddComponent<AudioSource>();
+            source.clip = clip;
+            source.Play();
+            Host.DestroyAfter(go, 1);
+        }
     }
 
     public class Renderer : Component
