@@ -1,14 +1,16 @@
 /*
  * Stand-in for the Play Games real-time multiplayer service (PlayGamesPlatform.RealTime): a room of
- * processes on this machine, over loopback. The first process to need the service binds the port
- * of the setting PLAYGAMES_ROOM_PORT and serves the rooms for every process; each process connects
- * to it. A room connects when it holds PLAYGAMES_ROOM_SIZE players (1: alone); then each member
- * gets the same ordered participant list and OnRoomConnected(true), and each message of one member
- * reaches the others, in order. Invite sends an invitation to every other process connected to the
- * service; Inbox accepts the last one that arrived. Listener callbacks run on the main thread.
+ * processes on this machine, over loopback. A process of its own (RoomService/) serves the rooms
+ * on the port of the setting PLAYGAMES_ROOM_PORT: the first process to need it starts it, and it
+ * ends once its last connection has closed; each process connects to it. A room connects when it
+ * holds PLAYGAMES_ROOM_SIZE players (1: alone); then each member gets the same ordered participant
+ * list and OnRoomConnected(true), and each message of one member reaches the others, in order.
+ * Invite sends an invitation to every other process connected to the service; Inbox accepts the
+ * last one that arrived. Listener callbacks run on the main thread.
  */
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -97,10 +99,14 @@ namespace GooglePlayGames
         bool Connect()
         {
             if (output != null) return true;
-            RoomService.TryStart(Port);
-            TcpClient tcp = new TcpClient();
-            try { tcp.Connect(IPAddress.Loopback, Port); }
-            catch (SocketException) { return false; }
+            TcpClient tcp = Dial();
+            if (tcp == null) StartService();
+            for (int i = 0; tcp == null && i < 100; i++)
+            {
+                Thread.Sleep(100);
+                tcp = Dial();
+            }
+            if (tcp == null) return false;
             output = new StreamWriter(tcp.GetStream()) { AutoFlush = true };
             StreamReader input = new StreamReader(tcp.GetStream());
             StreamWriter mine = output;
@@ -112,6 +118,23 @@ namespace GooglePlayGames
             }) { IsBackground = true }.Start();
             Send("hello " + Setting("PLAYGAMES_PLAYER", ""));
             return true;
+        }
+
+        static TcpClient Dial()
+        {
+            TcpClient tcp = new TcpClient();
+            try { tcp.Connect(IPAddress.Loopback, Port); }
+            catch (SocketException) { tcp.Dispose(); return null; }
+            return tcp;
+        }
+
+        // The service outlives this process: setsid in a shell's background job leaves it no parent here and no terminal.
+        static void StartService()
+        {
+            ProcessStartInfo info = new ProcessStartInfo("/bin/sh") { UseShellExecute = false };
+            foreach (string a in new[] { "-c", "setsid dotnet \"$0\" $1 </dev/null >/dev/null 2>&1 &", Path.Combine(AppContext.BaseDirectory, "RoomService.dll"), Port.ToString() })
+                info.ArgumentList.Add(a);
+            Process.Start(info).WaitForExit();
         }
 
         void Send(string line)
@@ -162,7 +185,7 @@ namespace GooglePlayGames
             }
         }
 
-        // The process that served the rooms is gone: the others of the room leave with it.
+        // The room service is gone: the others of the room leave with it.
         void Lost(StreamWriter connection)
         {
             if (connection != output) return;
@@ -226,140 +249,6 @@ namespace GooglePlayGames
         public void SendMessageToAll(bool reliable, byte[] data)
         {
             if (connected) Send("msg " + Convert.ToBase64String(data));
-        }
-    }
-
-    /// <summary>The rooms, served by the first process that binds the port, for every process of this machine.</summary>
-    static class RoomService
-    {
-        class Member
-        {
-            public int No;
-            public string Name = string.Empty;
-            public StreamWriter Out;
-            public Room Room;
-            public string Id { get { return "p" + No; } }
-        }
-
-        class Room
-        {
-            public int No, Size;
-            public bool Quick, Connected;
-            public readonly List<Member> Members = new List<Member>();
-        }
-
-        static readonly object gate = new object();
-        static readonly List<Member> members = new List<Member>();
-        static readonly List<Room> rooms = new List<Room>();
-        static TcpListener server;
-        static int lastMember, lastRoom;
-
-        public static void TryStart(int port)
-        {
-            if (server != null) return;
-            try
-            {
-                TcpListener listener = new TcpListener(IPAddress.Loopback, port);
-                listener.Start();
-                server = listener;
-            }
-            catch (SocketException) { return; }
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    TcpClient c = server.AcceptTcpClient();
-                    new Thread(() => Serve(c)) { IsBackground = true }.Start();
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        static void Serve(TcpClient c)
-        {
-            StreamReader reader = new StreamReader(c.GetStream());
-            Member m = new Member { Out = new StreamWriter(c.GetStream()) { AutoFlush = true } };
-            lock (gate)
-            {
-                m.No = ++lastMember;
-                members.Add(m);
-            }
-            try { for (string line; (line = reader.ReadLine()) != null;) lock (gate) Handle(m, line); }
-            catch (IOException) { }
-            lock (gate)
-            {
-                Leave(m);
-                members.Remove(m);
-            }
-        }
-
-        static void Send(Member m, string line)
-        {
-            try { m.Out.WriteLine(line); }
-            catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
-        }
-
-        static void Handle(Member m, string line)
-        {
-            string[] w = line.Split(' ', 2);
-            string arg = w.Length > 1 ? w[1] : string.Empty;
-            if (w[0] == "hello")
-            {
-                m.Name = arg.Length > 0 ? arg : "Player " + m.No;
-                Send(m, "you " + m.Id);
-            }
-            else if (w[0] == "quick")
-            {
-                Leave(m);
-                int size = int.Parse(arg);
-                Join(m, rooms.FirstOrDefault(r => r.Quick && !r.Connected && r.Size == size) ?? NewRoom(size, true));
-            }
-            else if (w[0] == "invite")
-            {
-                Leave(m);
-                Room room = NewRoom(int.Parse(arg), false);
-                foreach (Member other in members) if (other != m) Send(other, "invitation " + room.No + " " + m.Id + " " + m.Name);
-                Join(m, room);
-            }
-            else if (w[0] == "accept")
-            {
-                Leave(m);
-                Room room = rooms.FirstOrDefault(r => !r.Quick && !r.Connected && r.No.ToString() == arg);
-                if (room == null) Send(m, "failed");
-                else Join(m, room);
-            }
-            else if (w[0] == "leave") Leave(m);
-            else if (w[0] == "msg" && m.Room != null && m.Room.Connected)
-            {
-                foreach (Member other in m.Room.Members) if (other != m) Send(other, "msg " + m.Id + " " + arg);
-            }
-        }
-
-        static Room NewRoom(int size, bool quick)
-        {
-            Room room = new Room { No = ++lastRoom, Size = size, Quick = quick };
-            rooms.Add(room);
-            return room;
-        }
-
-        static void Join(Member m, Room room)
-        {
-            room.Members.Add(m);
-            m.Room = room;
-            foreach (Member other in room.Members) Send(other, "progress " + 100 * room.Members.Count / room.Size);
-            if (room.Members.Count < room.Size) return;
-            room.Connected = true;
-            string list = string.Join("\t", room.Members.Select(p => p.Id + "\t" + p.Name));
-            foreach (Member other in room.Members) Send(other, "connected " + list);
-        }
-
-        static void Leave(Member m)
-        {
-            Room room = m.Room;
-            if (room == null) return;
-            room.Members.Remove(m);
-            m.Room = null;
-            foreach (Member other in room.Members) Send(other, room.Connected ? "left " + m.Id : "progress " + 100 * room.Members.Count / room.Size);
-            if (room.Members.Count == 0) rooms.Remove(room);
         }
     }
 }
