@@ -105,6 +105,14 @@ public class VirtualPlay : MonoBehaviour
 					return;
 				}
 			}
+			// no card to play: it shows the trump, as a tap on the trump card does, and plays next time
+			if (!rm.ShowTrump)
+			{
+				GameObject.Find("Tram Card").GetComponent<TrumpControl>().FlipTrump();
+				rm.ShowTrump = true;
+				rm.ShowTrumpBy = seat;
+				rm.UpdateSelf(Time.deltaTime, 'u');
+			}
 		}
 	}
 }

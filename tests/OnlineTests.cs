@@ -72,8 +72,8 @@ sealed class Table : IDisposable
             .OrderBy(m => float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)).Select(m => m.Groups[1].Value).ToArray();
     }
 
-    /// <summary>One move of a plain player: whatever the screen asks for.</summary>
-    public void Step(bool single = false)
+    /// <summary>One move of a plain player: whatever the screen asks for (low: his lowest card that may be played).</summary>
+    public void Step(bool single = false, bool low = false)
     {
         if (Button("New Deal").Success) Click("New Deal");
         else if (Button("Next Deal").Success) Click("Next Deal");
@@ -83,7 +83,7 @@ sealed class Table : IDisposable
         else if (Button("OK").Success) Click("OK");
         else if (Has("\"Your\\nTurn\""))
         {
-            foreach (string card in Hand())
+            foreach (string card in low ? Hand().OrderByDescending(c => Array.IndexOf(new[] { "j", "9", "1a", "10", "k", "q", "8", "7" }, c.Substring(1))).ToArray() : Hand())
                 if (Do("tap " + card).Contains("Your\\nTurn") == false) break;
         }
         else Do("frames 15");
@@ -221,35 +221,43 @@ public class OnlineTests
     }
 
     [Fact]
-    public void APlayerWhoLeavesBecomesAnEmptySeatAndPlayGoesOnTillOneIsLeft()
+    public void TheFirstPlayerLeavesAfterHisSeventhCardBidAndTheOthersPlayTheDealOutTillOneIsLeft()
     {
         using Table a = Table.InLobby(47319, 3, "Player Blue");
-        a.Click("Quick Game");
         using Table b = Table.InLobby(47319, 3, "Player Red");
+        using Table c = Table.InLobby(47319, 3, "Player Green");
         b.Click("Quick Game");
-        Table c = Table.InLobby(47319, 3, "Player Green");
+        a.Click("Quick Game");
         c.Click("Quick Game");
-        a.WaitFor("New Deal");
-        a.Click("New Deal");
-        Assert.Contains("Label [633,36 160x48] \"P- Green\"", a.Screen);
-        c.Dispose();
-        a.WaitFor("\"West\"");
-        b.WaitFor("\"West\"");
-        Assert.Contains("Label [633,36 160x48] \"West\"", a.Screen);
-        Assert.Contains("Label [1110,240 160x48] \"West\"", b.Screen);
-        for (int i = 0; i < 400 && !(a.Has("Max Bidder") && b.Has("Max Bidder")); i++)
+        b.WaitFor("New Deal");
+        for (int i = 0; i < 400 && !a.Has("Your\\nTurn"); i++)
         {
-            a.Step();
-            b.Step();
+            if (a.Has("\"Set Trump\"")) a.Click("7'th\\nCard");
+            else a.Step();
+            if (b.Button("Pass").Success) b.Click("Pass");
+            else b.Step();
+            c.Step();
         }
-        Assert.Contains("Max Bidder", b.Screen);
-        Assert.Matches(@"Sprite \w+ = \w+ at \(0.7,0.5\)", a.Seen.Substring(a.Seen.IndexOf("\"West\"")));
+        Assert.Contains(Label("7'th card is :\\nq of Heart"), a.Seen);
+        a.Dispose();
+        b.WaitFor("\"North\"");
+        c.WaitFor("\"North\"");
+        Assert.Contains("Label [1110,240 160x48] \"North\"", b.Screen);
+        Assert.Contains("Label [9,240 160x48] \"North\"", c.Screen);
+        for (int i = 0; i < 400 && !(b.Has("Max Bidder") && c.Has("Max Bidder")); i++)
+        {
+            b.Step(low: true);
+            c.Step(low: true);
+        }
+        Assert.Contains("Max Bidder : North", c.Screen);
+        Assert.Contains("Sprite Tram Card = spriteImage3", b.Seen);
+        Assert.Contains("Sprite hq = hq at (1.4,0)", b.Seen);
 
         Assert.True(b.ClickAt(Regex.Match(b.Screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """" \(BackStyle\)"), "back").Contains("\"Quick Game\""));
-        a.WaitFor("Game aborted.");
-        Assert.Contains(Label("Game aborted."), a.Screen);
-        a.Click("OK");
-        Assert.True(a.Button("Quick Game").Success);
+        c.WaitFor("Game aborted.");
+        Assert.Contains(Label("Game aborted."), c.Screen);
+        c.Click("OK");
+        Assert.True(c.Button("Quick Game").Success);
     }
 
     [Fact]
