@@ -141,7 +141,7 @@ public class RaceManager :RealTimeMultiplayerListener
 	public char Trump = '0';
 	/// <summary>
 	/// Handshake flags: 1 means the seat has confirmed the current step. PlayerStateInit zeroes all
-	/// four after each completed step and whenever a double, redouble or full set arrives.
+	/// four after each completed step and whenever a double, redouble or full set is sent or arrives.
 	/// </summary>
 	public int Player1State = 0, Player2State = 0, Player3State = 0, Player4State = 0;
 	public bool WindowOn = false;
@@ -1476,12 +1476,13 @@ public static void LeaderBoard () {
 		 }
 		 else if(c == 'd') {
 		      
-		  // The sender only transmits DoubleP; Double, the handshake reset and OKPressed are
-		  // changed on receivers only.
+		  // Like every receiver, the sender starts a fresh confirmation round.
 		  byte[] messageToSend = new byte[2]; 
 		  messageToSend[0] = (byte)c;
 		  messageToSend[1] = (byte)DoubleP;
 		  PlayGamesPlatform.Instance.RealTime.SendMessageToAll(true , messageToSend);
+		  PlayerStateInit();
+		  OKPressed = false;
 		 }
 		 else if(c == 'r') {
 		 
@@ -1489,6 +1490,8 @@ public static void LeaderBoard () {
 		  messageToSend[0] = (byte)c;
 		  messageToSend[1] = (byte)ReDoubleP;
 		  PlayGamesPlatform.Instance.RealTime.SendMessageToAll(true , messageToSend);
+		  PlayerStateInit();
+		  OKPressed = false;
 		 }
 		 else if(c == 'f') {
 		 
@@ -1496,6 +1499,8 @@ public static void LeaderBoard () {
 		  messageToSend[0] = (byte)c;
 		  messageToSend[1] = (byte)FullSetP;
 		  PlayGamesPlatform.Instance.RealTime.SendMessageToAll(true , messageToSend);
+		  PlayerStateInit();
+		  OKPressed = false;
 		 }
 		 else if(c == 'w') {
 		 

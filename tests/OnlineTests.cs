@@ -205,8 +205,13 @@ public class OnlineTests
         for (int i = 0; i < 400 && !(a.Has("Max Bidder") && b.Has("Max Bidder")); i++)
         {
             a.Step();
-            if (b.Button("Double").Success) b.Click("Double");
-            else b.Step();
+            if (!b.Button("Double").Success) b.Step();
+            else if (a.Has(Label("Wait!")))
+            {
+                b.Do("wait 0.5");
+                b.Click("Double");
+                Assert.Contains(Label("P- Red Say Double"), b.Click("OK"));
+            }
         }
         Assert.Contains(Label("P- Red Say Double"), a.Seen);
         Assert.Contains("\"Re-Double\"", a.Seen);
