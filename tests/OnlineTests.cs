@@ -271,8 +271,13 @@ public class OnlineTests
         using Table t = Table.InLobby(47320, 1);
         t.Click("Quick Game");
         t.WaitFor("New Deal");
+        for (int i = 0; i < 400 && !t.Has("Sound One shot audio = Grab"); i++) t.Step(true);
+        Assert.Contains("Sound One shot audio = Grab volume 1 at (0,0)", t.Screen);
         Assert.Contains("(SoundOff)", t.ClickAt(Regex.Match(t.Screen, @"Button \[(\d+),(\d+) (\d+)x(\d+)\] """" \(SoundOn\)"), "sound"));
+        t.Do("frames 31");
+        int quiet = t.Seen.Length;
         for (int i = 0; i < 400 && !t.Has("Game Over"); i++) t.Step(true);
+        Assert.DoesNotContain("One shot audio", t.Seen.Substring(quiet));
         Assert.Contains(Label("Single hand played\\nby P- Blue"), t.Seen);
         Assert.Contains(Label("You Lose"), t.Screen);
         t.Click("OK");
