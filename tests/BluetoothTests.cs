@@ -25,9 +25,9 @@ public class BluetoothTests
         public bool Host, Bid, Double, Single, ShowedTrump;
         public Func<Device, string> Lead;
 
-        public Device(string name, int port, string commands, string seed = "1")
+        public Device(string name, int port, string commands, string seed = "1", string bluetooth = "on")
         {
-            process = run.Start(("GAME_DEVICE_NAME", name), ("GAME_NETWORK_PORT", port.ToString()), ("GAME_BLUETOOTH_PORT", (port + 1).ToString()), ("GAME_SEED", seed));
+            process = run.Start(("GAME_DEVICE_NAME", name), ("GAME_NETWORK_PORT", port.ToString()), ("GAME_BLUETOOTH_PORT", (port + 1).ToString()), ("GAME_SEED", seed), ("GAME_BLUETOOTH", bluetooth));
             Do(ToLobby + "; click 780 72; type " + name + "; " + commands);
         }
 
@@ -188,6 +188,18 @@ public class BluetoothTests
         Assert.EndsWith("Level 0 loaded.\n[ad] banner shown\n", output);
         Assert.Contains("My_Name\tRavindr", System.IO.File.ReadAllText(run.Prefs));
         Assert.Contains("TextField [653,36 256x72] \"Ravindr\"", run.Play(ToLobby + "; show"));
+    }
+
+    [Fact]
+    public void WithTheAdapterOffNewAndJoinGoOnOnceItIsOnAndWithNoBluetoothTheLobbySaysSoUntilBack()
+    {
+        using (Device host = new Device("Hosty", 28240, "click 360 252; frames 2", bluetooth: "off"), guest = new Device("Guesty", 28240, "click 360 432", bluetooth: "off"))
+            Play(new[] { host, guest }, () => host.Screen.Contains("1 of your friend is connected") && host.Screen.Contains("\"Guesty\""), d => null);
+        using GameRun run = new GameRun();
+        string[] shows = run.Play(ToLobby + "; show; click 640 630; frames 1; show", ("GAME_BLUETOOTH", "absent")).Split("\n\n");
+        Assert.Contains("\"Bluetooth not available. Are you running this on Bluetooth-capable Android device?\"", shows[0]);
+        Assert.DoesNotContain("\"Join\"", shows[0]);
+        Assert.Contains("\"29 Card Game\"", shows[1]);
     }
 
     [Fact]

@@ -1,8 +1,9 @@
 /*
- * Stand-in for the Android Bluetooth multiplayer plugin: a device whose adapter is on. In place of
+ * Stand-in for the Android Bluetooth multiplayer plugin: a device whose adapter is on (but see GAME_BLUETOOTH). In place of
  * Bluetooth sockets the host listens on a loopback port and each client links to it there, sending
  * its device name; the device list picks the one device at that port. Settings: GAME_DEVICE_NAME
- * (this device's name) and GAME_BLUETOOTH_PORT (the link's port, 28001 by default).
+ * (this device's name), GAME_BLUETOOTH_PORT (the link's port, 28001 by default) and GAME_BLUETOOTH
+ * (on by default; off: the adapter starts off and the request to enable it succeeds; absent: Init fails).
  * The manager's events are raised on the main thread (Host.Post).
  */
 using System;
@@ -56,7 +57,7 @@ public static class BluetoothMultiplayerAndroidManager
 public static class BluetoothMultiplayerAndroid
 {
     static BluetoothMultiplayerMode mode;
-    static bool enabled = true;
+    static bool enabled = Environment.GetEnvironmentVariable("GAME_BLUETOOTH") != "off";
     // Each Disconnect starts a new session: what an older link reports afterwards is dropped.
     static int session;
     static TcpListener listener;
@@ -76,7 +77,7 @@ public static class BluetoothMultiplayerAndroid
         }
     }
 
-    public static bool Init(string uuid) { return true; }
+    public static bool Init(string uuid) { return Environment.GetEnvironmentVariable("GAME_BLUETOOTH") != "absent"; }
     public static void SetVerboseLog(bool verbose) { }
     public static BluetoothMultiplayerMode CurrentMode() { return mode; }
     public static bool IsBluetoothEnabled() { return enabled; }
