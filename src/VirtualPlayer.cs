@@ -65,7 +65,11 @@ public static class VirtualPlayer {
 				if (play == null || (GC.FirstPlayer != seat && card.name [0] == GC.CardType && play.name [0] != GC.CardType))
 					play = card;
 			}
-			GC.PlayACard (seat, play.name, 41 + (seat - GC.FirstPlayer + 4) % 4 + GC.NoOfPlay2 * 4);
+			// With no card left (its seventh card set aside), it shows the trump, as a tap on it would; the card comes back and is played next.
+			if (play == null)
+				GC.FlipTrumpCard (seat);
+			else
+				GC.PlayACard (seat, play.name, 41 + (seat - GC.FirstPlayer + 4) % 4 + GC.NoOfPlay2 * 4);
 		} else if (GC.gameState.Equals ("Grab")) {
 			GC.GrabCard ();
 		} else if (GC.gameState.Equals ("InfoWindow")) {

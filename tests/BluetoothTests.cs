@@ -297,20 +297,29 @@ public class BluetoothTests
     [Fact]
     public void ExitAsksFirstAndTheSeatOfAFriendWhoLeavesIsPlayedByTheHost()
     {
-        Device[] devices = Seat(28140, "1", "Hosty", "Bo", "Cy");
-        using Device host = devices[0], bo = devices[1], cy = devices[2];
-        host.Bid = true;
-        // Cy leaves while the others wait for his OK.
-        Play(devices, () => host.Screen.Contains("\"Wait!\"") && bo.Screen.Contains("\"Wait!\"") && cy.Screen.Contains("Top Bidder: "),
-            d => d == cy && d.Screen.Contains("Top Bidder: ") ? null : Next(d));
+        Device[] devices = Seat(28140, "5", "Hosty", "Bo", "Cy", "Di");
+        using Device host = devices[0], bo = devices[1], cy = devices[2], di = devices[3];
+        // Seed 5: Cy bids, sets the seventh card as trump and has a point; no one shows the trump, the deal goes to its last trick.
+        cy.Bid = true;
+        host.ShowedTrump = bo.ShowedTrump = true;
+        Func<Device, string> next = d => d == cy && d.Screen.Contains("\"Set Trump\"") ? Button(d.Screen, "7'th\\nCard") : Next(d);
+        // Di leaves while the others wait for his OK.
+        Play(devices, () => host.Screen.Contains("\"Wait!\"") && bo.Screen.Contains("\"Wait!\"") && cy.Screen.Contains("\"Wait!\"") && di.Screen.Contains("Top Bidder: "),
+            d => d == di && d.Screen.Contains("Top Bidder: ") ? null : next(d));
+        Leave(di);
+        Assert.Contains("Level 3 loaded.", di.Do("wait 0.3"));
+        Assert.Contains("\"Join\"", di.Screen);
+        // Cy leaves at his first turn, his seventh card still set aside.
+        Play(new[] { host, bo, cy }, () => cy.Screen.Contains("\"Your\\nTurn\""), d => d == cy && d.Screen.Contains("\"Your\\nTurn\"") ? null : next(d));
         Leave(cy);
-        Assert.Contains("Level 3 loaded.", cy.Do("wait 0.3"));
-        Assert.Contains("\"Join\"", cy.Screen);
+        cy.Do("wait 0.3");
         int left = host.Log.Length;
-        Play(new[] { host, bo }, () => bo.Screen.Contains("Max Bidder : Hosty"));
-        // The host plays Cy's seat (across from him) to the end of the deal.
-        Assert.Contains(Sprites(host.Log.ToString(left, host.Log.Length - left)), s => s.x == 0.7f && s.y == 0.5f && s.order > 40);
-        Assert.Contains("\"Max Bidder : Hosty\\nMax Bid : 28\"", host.Screen);
+        Play(new[] { host, bo }, () => bo.Screen.Contains("Max Bidder : Cy"));
+        // The host plays Cy's seat (across from him) to the end of the deal: out of cards at the last trick, it shows the trump.
+        string played = host.Log.ToString(left, host.Log.Length - left);
+        Assert.Contains(Sprites(played), s => s.x == 0.7f && s.y == 0.5f && s.order > 40);
+        Assert.Contains("Sprite Tram Card = spriteImage", played);
+        Assert.Contains("\"Max Bidder : Cy\\nMax Bid : 28\"", host.Screen);
     }
 
     [Fact]
