@@ -20,6 +20,8 @@ public static class VirtualPlayer {
 			seat = GC.PlayertoPlay;
 		} else if (GC.gameState.Equals ("Grab")) {
 			seat = GC.Player1Off ? 1 : GC.Player2Off ? 2 : GC.Player3Off ? 3 : 4;
+		} else if (GC.gameState.Equals ("GameOnTemp") && GC.SeventhPoint) {
+			seat = GC.MaxCaller;	// the seventh card's window waits for its bidder alone
 		} else if (Answered (GC, 1) && Answered (GC, 2) && Answered (GC, 3) && Answered (GC, 4)) {
 			// A window that every friend has answered: a friend who left before his answer leaves a
 			// seat that is off and has not answered; the empty seat answers for him.
@@ -76,7 +78,9 @@ public static class VirtualPlayer {
 			GC.OkClicked (seat);
 		} else if (GC.gameState.Equals ("Abandoned")) {
 			GC.AOkClicked (seat);
-		} else if (GC.gameState.Equals ("GameOnTemp") && !GC.SeventhPoint) {
+		} else if (GC.gameState.Equals ("GameOnTemp") && GC.SeventhPoint) {
+			GC.SeventhSetMessage (seat);
+		} else if (GC.gameState.Equals ("GameOnTemp")) {
 			GC.AMOkClicked (seat);
 		} else if (GC.gameState.Equals ("MarriageWindow")) {
 			GC.MOkClicked (seat);

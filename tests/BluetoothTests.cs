@@ -234,6 +234,7 @@ public class BluetoothTests
         using Device host = devices[0], guest = devices[1];
         host.Bid = true;
         guest.Double = true;
+        Assert.Contains("(SoundOff)", guest.Click("", "SoundOn"));
         bool refused = false;
         Play(devices, () => Button(guest.Screen, "New Deal") != null, d =>
         {
@@ -260,6 +261,9 @@ public class BluetoothTests
         Assert.Contains("Sprite Tram Card = spriteImage", h + g);
         Assert.Contains("\"Max Bidder : Hosty\\nMax Bid : 28\"", g);
         Assert.Contains("\"Points Gain : ", h);
+        // A card played is heard where the sound is on, and not where it is off.
+        Assert.Contains("Sound One shot audio = Play volume 1 at (0,0)", h);
+        Assert.DoesNotContain("One shot audio", g);
         Assert.Contains(Sprites(h.Split("\n\n").Last(s => s.Contains("Max Bidder"))), s => s.x == 10 && s.y == 0.6f);
         // The empty seats (across and left of the host) followed suit whenever they could.
         foreach (string screen in h.Split("\n\n"))
@@ -320,6 +324,20 @@ public class BluetoothTests
         Assert.Contains(Sprites(played), s => s.x == 0.7f && s.y == 0.5f && s.order > 40);
         Assert.Contains("Sprite Tram Card = spriteImage", played);
         Assert.Contains("\"Max Bidder : Cy\\nMax Bid : 28\"", host.Screen);
+    }
+
+    [Fact]
+    public void TheSeatOfABidderWhoLeavesBeforeConfirmingHisSeventhCardConfirmsIt()
+    {
+        Device[] devices = Seat(28180, "1", "Hosty", "Bo", "Cy");
+        using Device host = devices[0], bo = devices[1], cy = devices[2];
+        cy.Bid = true;
+        Func<Device, string> next = d => d == cy && d.Screen.Contains("\"Set Trump\"") ? Button(d.Screen, "7'th\\nCard") : Next(d);
+        Play(devices, () => cy.Screen.Contains("You Have point"), d => d == cy && d.Screen.Contains("You Have point") ? null : next(d));
+        Assert.Contains("Cy has point\\nPlease wait......", host.Screen);
+        Leave(cy);
+        cy.Do("wait 0.3");
+        Play(new[] { host, bo }, () => bo.Screen.Contains("Max Bidder : Cy"));
     }
 
     [Fact]
