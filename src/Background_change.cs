@@ -629,14 +629,15 @@ public class Background_change : MonoBehaviour {
 				if(card_suffling.window_on == false){
 					button_newgame_click = true;
 					Time.timeScale = 0;
-				}
-				GetComponent<AudioSource>().clip = warning;
-				GetComponent<AudioSource>().Play ();
-				GetComponent<AudioSource>().loop = false;
-				if(card_suffling.start_game == true){
-					card_suffling.save.on_quit_click();
+					if(card_suffling.start_game == true){
+						card_suffling.save.on_quit_click();
+					}else{
+						card_suffling.save.on_zero();
+					}
 				}else{
-					card_suffling.save.on_zero();
+					GetComponent<AudioSource>().clip = warning;
+					GetComponent<AudioSource>().Play ();
+					GetComponent<AudioSource>().loop = false;
 				}
 
 			}

@@ -487,8 +487,9 @@ public class ConnectDevices : MonoBehaviour
 
         private void onBluetoothAdapterEnableFailed()
         {
-            
-            
+            // The New or Join press that waited for Bluetooth is dropped and the menu shows again.
+            _desiredMode = BluetoothMultiplayerMode.None;
+            guishow = true;
         }
 
         private void onBluetoothAdapterEnabled()

@@ -1142,7 +1142,7 @@ public class GameControl : MonoBehaviour {
 		for (int i = 0; i < 32; ++i) 
 		{
 			int tmp = deck[i];
-			int rnd = Random.Range(0, 32);
+			int rnd = Random.Range(i, 32);
 			deck[i] = deck[rnd];
 			deck[rnd] = tmp;
 		}
@@ -1336,7 +1336,8 @@ public class GameControl : MonoBehaviour {
 						tcj++;
 						if (a == 100 && MaxCaller != 1)
 							tcj--;
-						jackp = true;
+						else
+							jackp = true;
 						if(tcj > 3){
 							LegalErrorMsg = g.Player1Name + " has 4 jack\n Press ok to start again";
 							gameState = "Abandoned";
@@ -1358,7 +1359,8 @@ public class GameControl : MonoBehaviour {
 							tcj++;
 							if (a == 100 && MaxCaller != 2)
 								tcj--;
-							jackp = true;
+							else
+								jackp = true;
 							if(tcj > 3){
 								LegalErrorMsg = g.Player2Name + " has 4 jack\n Press ok to start again";
 								gameState = "Abandoned";
@@ -1381,7 +1383,8 @@ public class GameControl : MonoBehaviour {
 							tcj++;
 							if (a == 100 && MaxCaller != 3)
 								tcj--;
-							jackp = true;
+							else
+								jackp = true;
 							if(tcj > 3){
 								LegalErrorMsg = g.Player3Name + " has 4 jack\n Press ok to start again";
 								gameState = "Abandoned";
@@ -1404,7 +1407,8 @@ public class GameControl : MonoBehaviour {
 							tcj++;
 							if (a == 100 && MaxCaller != 4)
 								tcj--;
-							jackp = true;
+							else
+								jackp = true;
 							if(tcj > 3){
 								LegalErrorMsg = g.Player4Name + " has 4 jack\n Press ok to start again";
 								gameState = "Abandoned";
@@ -1425,7 +1429,7 @@ public class GameControl : MonoBehaviour {
 		{
 			if (child.gameObject.name.Length < 4) {
 				a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if ((a >= 0 && a < 8) || (a >= 16 && a < 24)) {
+				if ((a >= 0 && a < 8) || (a >= 16 && a < 24) || (a == 100 && MaxCaller % 2 == 1)) {
 					if (child.gameObject.name[0] == trpt){
 						tct++;
 					}

@@ -16,8 +16,8 @@ public class Gui1 : MonoBehaviour
     public GUIStyle SoundOn, SoundOff;
     public GUIStyle BackStyle;
 
-    int callbox_x1 = 4 * Screen.width / 13, callbox_y1 = 17 * Screen.height / 73;
-    int callbox_x2 = Screen.width / 13, callbox_y2 = 9 * Screen.height / 73;
+    int callbox_x1, callbox_y1;
+    int callbox_x2, callbox_y2;
     public bool NameSend, GameStartClick, asbo, ExitClick;
     void Start()
     {
@@ -49,6 +49,8 @@ public class Gui1 : MonoBehaviour
                 SH = Screen.width;
                 SW = Screen.height;
             }
+            callbox_x1 = 4 * SW / 13; callbox_y1 = 17 * SH / 73;
+            callbox_x2 = SW / 13; callbox_y2 = 9 * SH / 73;
             if (GUI.Button(new Rect(SW * 0.91f, SH * 0.03f, SH * 0.12f, SH * 0.12f), string.Empty, BackStyle))
             {
                 if (Network.peerType != NetworkPeerType.Disconnected)

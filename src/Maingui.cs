@@ -168,6 +168,7 @@ public class Maingui : MonoBehaviour {
 					put_leaderboard=false;
 					show_leaderboard=true;
 				} else {
+					mWaitingForAuth = false;
 					put_leaderboard=false;
 				}
 			});
@@ -192,6 +193,7 @@ public class Maingui : MonoBehaviour {
 						put_achivement1=2;
 					}
 					else{
+						mWaitingForAuth = false;
 						achivement_check=false;
 					}
 				});
@@ -208,6 +210,7 @@ public class Maingui : MonoBehaviour {
 						put_achivement5=2;
 					}
 					else{
+						mWaitingForAuth = false;
 						achivement_check=false;
 					}
 				});
@@ -223,6 +226,7 @@ public class Maingui : MonoBehaviour {
 						put_achivement6=2;
 					}
 					else{
+						mWaitingForAuth = false;
 						achivement_check=false;
 					}
 				});
@@ -238,6 +242,7 @@ public class Maingui : MonoBehaviour {
 						put_achivement9=2;
 					}
 					else{
+						mWaitingForAuth = false;
 						achivement_check=false;
 					}
 				});
@@ -253,6 +258,7 @@ public class Maingui : MonoBehaviour {
 						put_achivement10=2;
 					}
 					else{
+						mWaitingForAuth = false;
 						achivement_check=false;
 					}
 				});
@@ -262,8 +268,8 @@ public class Maingui : MonoBehaviour {
 				int Score_achivement=b_change.award2_count-score_a2;
 				if(Score_achivement!=0){
 					
-					mWaitingForAuth = true;
 					#if UNITY_ANDROID
+					mWaitingForAuth = true;
 					((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement("ACHIEVEMENT_ID_2",Score_achivement,(bool success) => {
 						
 						if (success) {
@@ -277,6 +283,7 @@ public class Maingui : MonoBehaviour {
 							}
 						}
 						else{
+							mWaitingForAuth = false;
 							achivement_check=false;
 						}
 					});
@@ -292,8 +299,8 @@ public class Maingui : MonoBehaviour {
 				int Score_achivement=b_change.award3_count-score_a3;
 				if(Score_achivement!=0){
 					
-					mWaitingForAuth = true;
 					#if UNITY_ANDROID
+					mWaitingForAuth = true;
 					((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement("ACHIEVEMENT_ID_3",Score_achivement,(bool success) => {
 						
 						if (success) {
@@ -307,6 +314,7 @@ public class Maingui : MonoBehaviour {
 							}
 						}
 						else{
+							mWaitingForAuth = false;
 							achivement_check=false;
 						}
 					});
@@ -321,8 +329,8 @@ public class Maingui : MonoBehaviour {
 				int Score_achivement=b_change.award4_count-score_a4;
 				if(Score_achivement!=0){
 					
-					mWaitingForAuth = true;
 					#if UNITY_ANDROID
+					mWaitingForAuth = true;
 					((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement("ACHIEVEMENT_ID_4",Score_achivement,(bool success) => {
 						
 						if (success) {
@@ -336,6 +344,7 @@ public class Maingui : MonoBehaviour {
 							}
 						}
 						else{
+							mWaitingForAuth = false;
 							achivement_check=false;
 						}
 					});
@@ -350,8 +359,8 @@ public class Maingui : MonoBehaviour {
 				int Score_achivement=b_change.award7_count-score_a7;
 				if(Score_achivement!=0){
 					
-					mWaitingForAuth = true;
 					#if UNITY_ANDROID
+					mWaitingForAuth = true;
 					((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement("ACHIEVEMENT_ID_7",Score_achivement,(bool success) => {
 						
 						if (success) {
@@ -365,6 +374,7 @@ public class Maingui : MonoBehaviour {
 							}
 						}
 						else{
+							mWaitingForAuth = false;
 							achivement_check=false;
 						}
 					});
@@ -379,8 +389,8 @@ public class Maingui : MonoBehaviour {
 			if(put_achivement8==1){
 				int Score_achivement=b_change.award8_count-score_a8;
 				if(Score_achivement!=0){
-					mWaitingForAuth = true;
 					#if UNITY_ANDROID
+					mWaitingForAuth = true;
 					((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement("ACHIEVEMENT_ID_8",Score_achivement,(bool success) => {
 						
 						if (success) {
@@ -394,6 +404,7 @@ public class Maingui : MonoBehaviour {
 							}
 						}
 						else{
+							mWaitingForAuth = false;
 							achivement_check=false;
 						}
 					});

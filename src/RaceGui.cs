@@ -81,10 +81,10 @@ public class RaceGui : BaseGui
 	string Player3Name = string.Empty;
 	string Player4Name = string.Empty;
 
-	int callbox_x1 = 4*Screen.width/13;		// call box start horizontal
-	int callbox_y1 = 17*Screen.height/73;	// call box start vertical
-	int callbox_x2 = Screen.width/13;		// call box width 
-	int callbox_y2 = 9*Screen.height/73;	// call box height 
+	int callbox_x1;		// call box start horizontal
+	int callbox_y1;		// call box start vertical
+	int callbox_x2;		// call box width 
+	int callbox_y2;		// call box height 
 
 	void Start()
 	{
@@ -110,6 +110,10 @@ public class RaceGui : BaseGui
 			SH = Screen.width;
 			SW = Screen.height;
 		}
+		callbox_x1 = 4*SW/13;
+		callbox_y1 = 17*SH/73;
+		callbox_x2 = SW/13;
+		callbox_y2 = 9*SH/73;
 
 		// ****************************************** Skin to make a black border screen
 		HoldSkin = GUI.skin;

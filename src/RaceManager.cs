@@ -509,28 +509,28 @@ public static void LeaderBoard () {
 				  // the second word is used after "P- ", e.g. "Player Blue" becomes "P- Blue".
 				  s2 = p.DisplayName.Split( new[] {' '} );
 				  Player1Name = s2[0];
-				  if(Player1Name.Equals("Player")) {
+				  if(Player1Name.Equals("Player") && s2.Length > 1) {
 		  		  	Player1Name = "P- " + s2[1];
 		  		  }
 		  		}
 				else if(CarNames[i] == "Player2") {
 				  s2 = p.DisplayName.Split( new[] {' '} );
 				  Player2Name = s2[0];
-				  if(Player2Name.Equals("Player")) {
+				  if(Player2Name.Equals("Player") && s2.Length > 1) {
 		  		  	Player2Name = "P- " + s2[1];
 		  		  }
 		  		}
 				else if(CarNames[i] == "Player3"){
 				  s2 = p.DisplayName.Split( new[] {' '} );
 				  Player3Name = s2[0];
-				  if(Player3Name.Equals("Player")) {
+				  if(Player3Name.Equals("Player") && s2.Length > 1) {
 		  		  	Player3Name = "P- " + s2[1];
 		  		  }
 		  		}
 				else if(CarNames[i] == "Player4")	{
 				  s2 = p.DisplayName.Split( new[] {' '} );
 				  Player4Name = s2[0];
-				  if(Player4Name.Equals("Player")) {
+				  if(Player4Name.Equals("Player") && s2.Length > 1) {
 		  		  	Player4Name = "P- " + s2[1];
 		  		  }	
 		  		}
@@ -1018,8 +1018,8 @@ public static void LeaderBoard () {
 		}
 		else if(msg == 'x') {
 			// 'x' closes a deal: once all seats confirm, the next deal starts. GameOverCheck then
-			// runs on every 'x', and a finished match counts a win or loss by this device's team,
-			// team 1 being seats 1 and 3.
+			// runs on every 'x', and the first one that finds the match finished counts a win or loss
+			// by this device's team, team 1 being seats 1 and 3.
 			MarkReady(data[1]);
 			if(AllReady()) {
 				mPlayState = PlayState.NewDeal;
@@ -1027,7 +1027,7 @@ public static void LeaderBoard () {
 			}
 			
 			GameOverCheck();
-			if(GameOver) {
+			if(GameOver && mRaceState != RaceState.Finished) {
 				mRaceState = RaceState.Finished;
 				PlaySound = true;
 				if(Winteam == 1) {
@@ -1746,7 +1746,7 @@ public static void LeaderBoard () {
 		 else if(c == 'x') {
 		 
 		  // Confirms the end of the deal; game over, and the win or loss for this device's team,
-		  // are checked on every call, after a possible restart.
+		  // are checked on every call, after a possible restart, and counted once per match.
 		  byte[] messageToSend = new byte[2]; 
 		  messageToSend[0] = (byte)c;
 		  if(PlayerSerialNo == 1) {
@@ -1784,7 +1784,7 @@ public static void LeaderBoard () {
 		  
 		  
 		  GameOverCheck();
-		  if(GameOver) {
+		  if(GameOver && mRaceState != RaceState.Finished) {
 		  mRaceState = RaceState.Finished;
 		  PlaySound = true;
 		  if(Winteam == 1) {
@@ -2378,11 +2378,13 @@ public static void LeaderBoard () {
 					if(transform.gameObject.name[1] == 'j') {
 						jackCount++;
 						// The set-aside card at 100 is picked up in every hand's scan, so its jack
-						// is taken back out unless this hand belongs to MaxCaller.
+						// is taken back out, and counts as no jack found, unless this hand belongs to MaxCaller.
 						if(tempInt == 100 && MaxCaller !=1) {
 							jackCount--;
 						}
-						jack = true;
+						else {
+							jack = true;
+						}
 						if(jackCount > 3) {
 							LegalErrorMsg = Player1Name+" has 4 jack\n Press ok to start again";
 							mPlayState = PlayState.Abandoned;
@@ -2394,7 +2396,7 @@ public static void LeaderBoard () {
 		}
 		
 		jackCount = 0;
-		// Later hands are scanned only while no jack has turned up in the scans before.
+		// Later hands are scanned only while no jack has turned up in the hands before.
 		if(!jack) {
 			foreach (Transform transform in Listobject) {
 				if (transform.gameObject.name.Length < 4) {
@@ -2406,7 +2408,9 @@ public static void LeaderBoard () {
 							if(tempInt == 100 && MaxCaller !=2) {
 								jackCount--;
 							}
-							jack = true;
+							else {
+								jack = true;
+							}
 							if(jackCount > 3) {
 								LegalErrorMsg = Player2Name+" has 4 jack\n Press ok to start again";
 								mPlayState = PlayState.Abandoned;
@@ -2429,7 +2433,9 @@ public static void LeaderBoard () {
 							if(tempInt == 100 && MaxCaller !=3) {
 								jackCount--;
 							}
-							jack = true;
+							else {
+								jack = true;
+							}
 							if(jackCount > 3) {
 								LegalErrorMsg = Player3Name+" has 4 jack\n Press ok to start again";
 								mPlayState = PlayState.Abandoned;
@@ -2452,7 +2458,9 @@ public static void LeaderBoard () {
 							if(tempInt == 100 && MaxCaller !=4) {
 								jackCount--;
 							}
-							jack = true;
+							else {
+								jack = true;
+							}
 							if(jackCount > 3) {
 								LegalErrorMsg = Player4Name+" has 4 jack\n Press ok to start again";
 								mPlayState = PlayState.Abandoned;
@@ -2466,9 +2474,9 @@ public static void LeaderBoard () {
 		
 		
 		
-		// Trump cards are counted in seats 1 and 3 only. With 8 cards per suit, 0 means team 1 has
-		// none and more than 7 means team 2 has none. For a '7' trump the suit is the first letter
-		// of SeventhName.
+		// Trump cards are counted in seats 1 and 3 only, with the set-aside card of a seat 1 or 3
+		// bidder. With 8 cards per suit, 0 means team 1 has none and more than 7 means team 2 has
+		// none. For a '7' trump the suit is the first letter of SeventhName.
 		int trumpCount = 0;		
 		char tempChar = Trump;
 		if(Trump == '7') {
@@ -2477,7 +2485,7 @@ public static void LeaderBoard () {
 		foreach (Transform transform in Listobject) {
 			if (transform.gameObject.name.Length < 4) {
 				tempInt = transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if ((tempInt >= 0 &&tempInt< 8 ) || (tempInt >= 16 &&tempInt< 24 ))
+				if ((tempInt >= 0 &&tempInt< 8 ) || (tempInt >= 16 &&tempInt< 24 ) || (tempInt == 100 && MaxCaller % 2 == 1))
 				{
 					if(transform.gameObject.name[0] == tempChar) {
 						trumpCount++;

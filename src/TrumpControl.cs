@@ -26,7 +26,7 @@ public class TrumpControl : MonoBehaviour {
 	}
 
 	void OnMouseDown () {
-		if(!RaceManager.Instance.ShowTrump  && RaceManager.Instance.State2 == RaceManager.PlayState.GameOn && !RaceManager.Instance.SingleHand)
+		if(!RaceManager.Instance.ShowTrump  && RaceManager.Instance.State2 == RaceManager.PlayState.GameOn && !RaceManager.Instance.SingleHand && RaceManager.Instance.PlayertoPlay == RaceManager.Instance.PlayerSerialNo)
 		{
 			if(RaceManager.Instance.FirstPlayer == RaceManager.Instance.PlayerSerialNo)  // first play
 			{

@@ -1368,13 +1368,13 @@ public class Save : MonoBehaviour {
 		else{
 			PlayerPrefs.SetInt("p_get_it_single",0);
 		}
-		if(play.hold==true){
+		if(play.pause==true){
 			PlayerPrefs.SetInt("p_pause",1);
 		}
 		else{
 			PlayerPrefs.SetInt("p_pause",0);
 		}
-		if(play.hold2==true){
+		if(play.pause2==true){
 			PlayerPrefs.SetInt("p_pause2",1);
 		}
 		else{
@@ -1481,11 +1481,11 @@ public class Save : MonoBehaviour {
 		else{
 			PlayerPrefs.SetInt("t_temp",0);
 		}
-		if(tram_control.hold==true){
-			PlayerPrefs.SetInt("t_halt",0);
+		if(tram_control.halt==true){
+			PlayerPrefs.SetInt("t_halt",1);
 		}
 		else{
-			PlayerPrefs.SetInt("t_halt",1);
+			PlayerPrefs.SetInt("t_halt",0);
 		}
 		if(tram_control.tram_show_by_you==true){
 			PlayerPrefs.SetInt("t_tram_show_by_you",1);

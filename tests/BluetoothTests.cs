@@ -196,6 +196,10 @@ public class BluetoothTests
         using (Device host = new Device("Hosty", 28240, "click 360 252; frames 2", bluetooth: "off"), guest = new Device("Guesty", 28240, "click 360 432", bluetooth: "off"))
             Play(new[] { host, guest }, () => host.Screen.Contains("1 of your friend is connected") && host.Screen.Contains("\"Guesty\""), d => null);
         using GameRun run = new GameRun();
+        // The user refuses to turn Bluetooth on: the lobby's buttons come back.
+        string refused = run.Play(ToLobby + "; click 360 252; frames 2; show", ("GAME_BLUETOOTH", "refused"));
+        Assert.Contains("\"New\"", refused);
+        Assert.Contains("\"Join\"", refused);
         string[] shows = run.Play(ToLobby + "; show; click 640 630; frames 1; show", ("GAME_BLUETOOTH", "absent")).Split("\n\n");
         Assert.Contains("\"Bluetooth not available. Are you running this on Bluetooth-capable Android device?\"", shows[0]);
         Assert.DoesNotContain("\"Join\"", shows[0]);

@@ -29,8 +29,27 @@ sealed class Table : IDisposable
     /// <summary>Gives commands, then shows the screen and returns it.</summary>
     public string Do(string commands)
     {
+        Send(commands);
+        return Read();
+    }
+
+    void Send(string commands)
+    {
         process.StandardInput.Write(commands.Replace("; ", "\n") + "\nshow\n");
         process.StandardInput.Flush();
+    }
+
+    /// <summary>Gives two players the same commands at once, as two users pressing together.</summary>
+    public static void Together(Table a, Table b, string commands)
+    {
+        a.Send(commands);
+        b.Send(commands);
+        a.Read();
+        b.Read();
+    }
+
+    string Read()
+    {
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
         for (string line; (line = process.StandardOutput.ReadLine()) != "";)
         {
@@ -286,6 +305,35 @@ public class OnlineTests
     }
 
     [Fact]
+    public void TwoPlayersEachCountTheirMatchOnceThoughEverySeatConfirmsItsEnd()
+    {
+        using Table a = Table.InLobby(47323, 2, "Player Blue");
+        a.Click("Quick Game");
+        using Table b = Table.InLobby(47323, 2, "Player Red");
+        b.Click("Quick Game");
+        a.WaitFor("New Deal");
+        // Both play on to the end of the match, each deal's result confirmed by both at once.
+        static bool Result(Table t) { return (t.Has("Single hand played") || t.Has("Max Bidder")) && t.Button("OK").Success; }
+        for (int i = 0; i < 800 && !(a.Has("Game Over") && b.Has("Game Over")); i++)
+        {
+            if (Result(a) && Result(b))
+            {
+                Table.Together(a, b, "click " + (int.Parse(a.Button("OK").Groups[1].Value) + 10) + " " + (int.Parse(a.Button("OK").Groups[2].Value) + 10));
+                Table.Together(a, b, "frames 1");
+            }
+            if (!a.Has("Game Over") && !Result(a)) a.Step(true);
+            if (!b.Has("Game Over") && !Result(b)) b.Step();
+        }
+        a.Do("wait 0.5");
+        b.Do("wait 0.5");
+        // The first OK leaves the room, which may take the other back too.
+        foreach (Table t in new[] { a, b }) if (!t.Button("Quick Game").Success) t.Click("OK");
+        // Opposite teams: one win (10) and one loss (5).
+        string blue = Regex.Match(a.Click("Leaderboard"), @"Player Blue (\d+)").Groups[1].Value, red = Regex.Match(b.Click("Leaderboard"), @"Player Red (\d+)").Groups[1].Value;
+        Assert.Equal(new[] { "5", "10" }, new[] { blue, red }.OrderBy(s => s.Length).ToArray());
+    }
+
+    [Fact]
     public void OnHisTurnAPlayerMustFollowTheLedSuitWhenHeHoldsIt()
     {
         using Table t = Table.InLobby(47321, 1);
@@ -315,10 +363,17 @@ public class OnlineTests
         using Table t = Table.InLobby(47322, 1);
         t.Click("Quick Game");
         t.WaitFor("New Deal");
+        bool outOfTurn = false;
         for (int i = 0; i < 600; i++)
         {
             Match led = Regex.Match(t.Screen, @"Sprite (\w+) = \w+ at \((1.4,0|0.7,0.5|0,0)\) order (4[1-9]|[5-7]\d)\n");
-            if (t.Has("Your\\nTurn") && led.Success && !t.Hand().Any(c => c[0] == led.Groups[1].Value[0]) && t.Has("Sprite Tram Card = BackCard"))
+            if (!outOfTurn && !t.Has("Your\\nTurn") && !Regex.IsMatch(t.Screen, @"at \(0.7,-0.5\) order (4[1-9]|[5-7]\d)\n") && led.Success && !t.Hand().Any(c => c[0] == led.Groups[1].Value[0]) && t.Has("Sprite Tram Card = BackCard"))
+            {
+                // Another seat led and his turn is yet to come: the trump stays hidden.
+                Assert.Contains("Sprite Tram Card = BackCard", t.Do("tap Tram Card; frames 1"));
+                outOfTurn = true;
+            }
+            if (outOfTurn && t.Has("Your\\nTurn") && led.Success && !t.Hand().Any(c => c[0] == led.Groups[1].Value[0]) && t.Has("Sprite Tram Card = BackCard"))
             {
                 string trump = Regex.Match(t.Do("tap Tram Card; frames 1"), @"Sprite Tram Card = spriteImage(\d)").Groups[1].Value;
                 Assert.NotEqual("", trump);

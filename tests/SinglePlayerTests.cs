@@ -254,6 +254,7 @@ public partial class SinglePlayerTests
         Assert.Contains("\"BID\"", no);
         string back = t.Do(NewGame + "; show; key escape; frames 1; show");
         Assert.Contains("\"Do you want to start\\na new game?\"", Shows(back)[0]);
+        Assert.DoesNotContain("= warning", Shows(back)[0]);
         Assert.DoesNotContain("a new game?", Shows(back)[1]);
         Assert.Contains("\"BID\"", t.Do(Bid16 + "; frames 100; show"));
         string again = t.Do(NewGame + "; " + Yes + "; frames 3; show");
@@ -475,5 +476,12 @@ public partial class SinglePlayerTests
         string played = t.Do("key escape; frames 2; tap d10; frames 1; show");
         Assert.DoesNotContain("Wrong Move", played);
         Assert.Contains("Sprite d10 = d10 at (0.6,-0.45) order 42", played);
+        // Left and resumed, the game comes back with neither warning open.
+        t.Do(Quit + "; " + Yes + "; frames 2");
+        t.Prefs();
+        t.Start();
+        string resumed = t.Do(ToGame + "; click 540 396; frames 2; show");
+        Assert.DoesNotContain("Wrong Move", resumed);
+        Assert.Contains("Sprite d10 = d10 at (0.6,-0.45) order 42", resumed);
     }
 }

@@ -3,7 +3,8 @@
  * Bluetooth sockets the host listens on a loopback port and each client links to it there, sending
  * its device name; the device list picks the one device at that port. Settings: GAME_DEVICE_NAME
  * (this device's name), GAME_BLUETOOTH_PORT (the link's port, 28001 by default) and GAME_BLUETOOTH
- * (on by default; off: the adapter starts off and the request to enable it succeeds; absent: Init fails).
+ * (on by default; off: the adapter starts off and the request to enable it succeeds; refused: it starts off and
+ * the user refuses that request; absent: Init fails).
  * The manager's events are raised on the main thread (Host.Post).
  */
 using System;
@@ -30,7 +31,7 @@ public class BluetoothDevice
 
 public static class BluetoothMultiplayerAndroidManager
 {
-#pragma warning disable CS0067 // Listening canceled and the adapter failing or turned off come from a real device only.
+#pragma warning disable CS0067 // Listening canceled and the adapter turned off come from a real device only.
     public static event Action onBluetoothListeningStartedEvent;
     public static event Action onBluetoothListeningCanceledEvent;
     public static event Action onBluetoothAdapterEnabledEvent;
@@ -46,6 +47,7 @@ public static class BluetoothMultiplayerAndroidManager
 
     internal static void ListeningStarted() { if (onBluetoothListeningStartedEvent != null) onBluetoothListeningStartedEvent(); }
     internal static void AdapterEnabled() { if (onBluetoothAdapterEnabledEvent != null) onBluetoothAdapterEnabledEvent(); }
+    internal static void AdapterEnableFailed() { if (onBluetoothAdapterEnableFailedEvent != null) onBluetoothAdapterEnableFailedEvent(); }
     internal static void ConnectedToServer(BluetoothDevice d) { if (onBluetoothConnectedToServerEvent != null) onBluetoothConnectedToServerEvent(d); }
     internal static void ConnectToServerFailed(BluetoothDevice d) { if (onBluetoothConnectToServerFailedEvent != null) onBluetoothConnectToServerFailedEvent(d); }
     internal static void DisconnectedFromServer(BluetoothDevice d) { if (onBluetoothDisconnectedFromServerEvent != null) onBluetoothDisconnectedFromServerEvent(d); }
@@ -57,7 +59,7 @@ public static class BluetoothMultiplayerAndroidManager
 public static class BluetoothMultiplayerAndroid
 {
     static BluetoothMultiplayerMode mode;
-    static bool enabled = Environment.GetEnvironmentVariable("GAME_BLUETOOTH") != "off";
+    static bool enabled = Environment.GetEnvironmentVariable("GAME_BLUETOOTH") != "off" && Environment.GetEnvironmentVariable("GAME_BLUETOOTH") != "refused";
     // Each Disconnect starts a new session: what an older link reports afterwards is dropped.
     static int session;
     static TcpListener listener;
@@ -85,6 +87,11 @@ public static class BluetoothMultiplayerAndroid
 
     public static bool RequestBluetoothEnable()
     {
+        if (Environment.GetEnvironmentVariable("GAME_BLUETOOTH") == "refused")
+        {
+            Host.Post(BluetoothMultiplayerAndroidManager.AdapterEnableFailed);
+            return true;
+        }
         enabled = true;
         Host.Post(BluetoothMultiplayerAndroidManager.AdapterEnabled);
         return true;
