@@ -79,9 +79,15 @@ sealed class Table : IDisposable
 
     public string ClickAt(Match m, string what)
     {
+        return Do(ClickOn(m, what) + "; frames 1");
+    }
+
+    /// <summary>The command that clicks the middle of a button found on the screen.</summary>
+    public string ClickOn(Match m, string what)
+    {
         Assert.True(m.Success, "no button " + what + " on\n" + Screen);
         int x = int.Parse(m.Groups[1].Value) + int.Parse(m.Groups[3].Value) / 2, y = int.Parse(m.Groups[2].Value) + int.Parse(m.Groups[4].Value) / 2;
-        return Do("click " + x + " " + y + "; frames 1");
+        return "click " + x + " " + y;
     }
 
     /// <summary>The cards of this device's hand, left to right.</summary>
@@ -212,14 +218,22 @@ public class OnlineTests
         Assert.Contains(Label("Top Bidder :\\nWest - 16"), t.Screen);
     }
 
+    /// <summary>Blue and Red in a room of two by Quick Game, Blue at his New Deal.</summary>
+    static Table[] Pair(int port)
+    {
+        Table a = Table.InLobby(port, 2, "Player Blue");
+        a.Click("Quick Game");
+        Table b = Table.InLobby(port, 2, "Player Red");
+        b.Click("Quick Game");
+        a.WaitFor("New Deal");
+        return new[] { a, b };
+    }
+
     [Fact]
     public void TwoProcessesPlayTheSameDealsEachFromHisOwnSeat()
     {
-        using Table a = Table.InLobby(47318, 2, "Player Blue");
-        a.Click("Quick Game");
-        using Table b = Table.InLobby(47318, 2, "Player Red");
-        b.Click("Quick Game");
-        a.WaitFor("New Deal");
+        Table[] pair = Pair(47318);
+        using Table a = pair[0], b = pair[1];
         b.WaitFor("P- Blue");
         for (int i = 0; i < 400 && !(a.Has("Max Bidder") && b.Has("Max Bidder")); i++)
         {
@@ -307,18 +321,15 @@ public class OnlineTests
     [Fact]
     public void TwoPlayersEachCountTheirMatchOnceThoughEverySeatConfirmsItsEnd()
     {
-        using Table a = Table.InLobby(47323, 2, "Player Blue");
-        a.Click("Quick Game");
-        using Table b = Table.InLobby(47323, 2, "Player Red");
-        b.Click("Quick Game");
-        a.WaitFor("New Deal");
+        Table[] pair = Pair(47323);
+        using Table a = pair[0], b = pair[1];
         // Both play on to the end of the match, each deal's result confirmed by both at once.
         static bool Result(Table t) { return (t.Has("Single hand played") || t.Has("Max Bidder")) && t.Button("OK").Success; }
         for (int i = 0; i < 800 && !(a.Has("Game Over") && b.Has("Game Over")); i++)
         {
             if (Result(a) && Result(b))
             {
-                Table.Together(a, b, "click " + (int.Parse(a.Button("OK").Groups[1].Value) + 10) + " " + (int.Parse(a.Button("OK").Groups[2].Value) + 10));
+                Table.Together(a, b, a.ClickOn(a.Button("OK"), "OK"));
                 Table.Together(a, b, "frames 1");
             }
             if (!a.Has("Game Over") && !Result(a)) a.Step(true);
@@ -367,13 +378,14 @@ public class OnlineTests
         for (int i = 0; i < 600; i++)
         {
             Match led = Regex.Match(t.Screen, @"Sprite (\w+) = \w+ at \((1.4,0|0.7,0.5|0,0)\) order (4[1-9]|[5-7]\d)\n");
-            if (!outOfTurn && !t.Has("Your\\nTurn") && !Regex.IsMatch(t.Screen, @"at \(0.7,-0.5\) order (4[1-9]|[5-7]\d)\n") && led.Success && !t.Hand().Any(c => c[0] == led.Groups[1].Value[0]) && t.Has("Sprite Tram Card = BackCard"))
+            bool voidAndHidden = led.Success && !t.Hand().Any(c => c[0] == led.Groups[1].Value[0]) && t.Has("Sprite Tram Card = BackCard");
+            if (!outOfTurn && voidAndHidden && !t.Has("Your\\nTurn") && !Regex.IsMatch(t.Screen, @"at \(0.7,-0.5\) order (4[1-9]|[5-7]\d)\n"))
             {
                 // Another seat led and his turn is yet to come: the trump stays hidden.
                 Assert.Contains("Sprite Tram Card = BackCard", t.Do("tap Tram Card; frames 1"));
                 outOfTurn = true;
             }
-            if (outOfTurn && t.Has("Your\\nTurn") && led.Success && !t.Hand().Any(c => c[0] == led.Groups[1].Value[0]) && t.Has("Sprite Tram Card = BackCard"))
+            if (outOfTurn && voidAndHidden && t.Has("Your\\nTurn"))
             {
                 string trump = Regex.Match(t.Do("tap Tram Card; frames 1"), @"Sprite Tram Card = spriteImage(\d)").Groups[1].Value;
                 Assert.NotEqual("", trump);

@@ -59,7 +59,8 @@ public static class BluetoothMultiplayerAndroidManager
 public static class BluetoothMultiplayerAndroid
 {
     static BluetoothMultiplayerMode mode;
-    static bool enabled = Environment.GetEnvironmentVariable("GAME_BLUETOOTH") != "off" && Environment.GetEnvironmentVariable("GAME_BLUETOOTH") != "refused";
+    static readonly string adapter = Environment.GetEnvironmentVariable("GAME_BLUETOOTH");
+    static bool enabled = adapter != "off" && adapter != "refused";
     // Each Disconnect starts a new session: what an older link reports afterwards is dropped.
     static int session;
     static TcpListener listener;
@@ -79,7 +80,7 @@ public static class BluetoothMultiplayerAndroid
         }
     }
 
-    public static bool Init(string uuid) { return Environment.GetEnvironmentVariable("GAME_BLUETOOTH") != "absent"; }
+    public static bool Init(string uuid) { return adapter != "absent"; }
     public static void SetVerboseLog(bool verbose) { }
     public static BluetoothMultiplayerMode CurrentMode() { return mode; }
     public static bool IsBluetoothEnabled() { return enabled; }
@@ -87,7 +88,7 @@ public static class BluetoothMultiplayerAndroid
 
     public static bool RequestBluetoothEnable()
     {
-        if (Environment.GetEnvironmentVariable("GAME_BLUETOOTH") == "refused")
+        if (adapter == "refused")
         {
             Host.Post(BluetoothMultiplayerAndroidManager.AdapterEnableFailed);
             return true;
