@@ -467,7 +467,7 @@ public partial class Play : MonoBehaviour {
             int sortordering=0;
 
             int i = -1;
-            string[] array_3 = new string [8];
+            string[] aal_card = new string [8];
             UnityEngine.Transform[] allChildren = this.gameObject.GetComponentsInChildren<Transform>();
             foreach (Transform child in allChildren)
             {
@@ -477,12 +477,12 @@ public partial class Play : MonoBehaviour {
                     if (sortordering >= 4 && sortordering < 8 || (sortordering >= 20 && sortordering < 24))
                     {
                         i++;
-                        array_3[i] = child.gameObject.name;
+                        aal_card[i] = child.gameObject.name;
                     }
                 }
             }
 
-            player_2_on(array_3,i);
+            player_2_on(aal_card,i);
             foreach (Transform child in allChildren)
             {
                 if (child.gameObject.name == player_2_card)
@@ -528,7 +528,7 @@ public partial class Play : MonoBehaviour {
             int sortordering = 0;
 
             int i = -1;
-            string[] array_4 = new string[8];
+            string[] aal_card = new string[8];
             UnityEngine.Transform[] allChildren = this.gameObject.GetComponentsInChildren<Transform>();
             foreach (Transform child in allChildren)
             {
@@ -538,14 +538,14 @@ public partial class Play : MonoBehaviour {
                     if (sortordering >= 4 && sortordering < 8 || (sortordering >= 20 && sortordering < 24))
                     {
                         i++;
-                        array_4[i] = child.gameObject.name;
+                        aal_card[i] = child.gameObject.name;
                     }
                 }
             }
 
-            if (i == 0) { player_2_card = array_4[i]; }
+            if (i == 0) { player_2_card = aal_card[i]; }
             else
-                player_2_on_single(array_4, i);
+                player_2_on_single(aal_card, i);
             foreach (Transform child in allChildren)
             {
                 if (child.gameObject.name == player_2_card)
