@@ -6,8 +6,8 @@ public partial class Play : MonoBehaviour {
 
 	void player_2_on(string[] aal_card, int num){
 		int i;
-		bool b_flag = false;
-		bool d_flag = false;
+		bool if_card_played = false;
+		bool opponent_has_tram = false;
 		if (card_suffling.final_tram == 1) {
 			tram = 'c';
 		} else if (card_suffling.final_tram == 2) {
@@ -23,124 +23,124 @@ public partial class Play : MonoBehaviour {
 
 			//for checking no tram cards out
 
-			int temp = 0;
+			int sortordering = 0;
 			foreach (Transform child in gameObject.GetComponentsInChildren<Transform>()) {
 				if (child.gameObject.name.Length < 4) {
 					
-					temp = child.gameObject.GetComponent<SpriteRenderer> ().sortingOrder;
+					sortordering = child.gameObject.GetComponent<SpriteRenderer> ().sortingOrder;
 
-					if ((temp >= 0 && temp < 4) || (temp >= 16 && temp < 20) || (temp >= 8 && temp < 12) || (temp >= 24 && temp < 28)) {
+					if ((sortordering >= 0 && sortordering < 4) || (sortordering >= 16 && sortordering < 20) || (sortordering >= 8 && sortordering < 12) || (sortordering >= 24 && sortordering < 28)) {
 						if (child.gameObject.name [0] == tram) {
-							d_flag = true;
+							opponent_has_tram = true;
 							break;
 						}
 					}
 				}
 			}
 
-			if (d_flag) {
+			if (opponent_has_tram) {
 				for (i = 0; i <= num; i++) {
 					if (aal_card [i] [1] == 'j') {
 						card_name = aal_card [i];
 						player_2_card = aal_card [i];
-						b_flag = true;
+						if_card_played = true;
 						break;
 					}
 				}
-				if (!b_flag) {
+				if (!if_card_played) {
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] == "c9") {
 							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "d9") {
 							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "h9") {
 							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "s9") {
 							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 				}
-				if (!b_flag) {
+				if (!if_card_played) {
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] == "c1a") {
 							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "d1a") {
 							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "h1a") {
 							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "s1a") {
 							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 				}
-				if (!b_flag) {
+				if (!if_card_played) {
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] == "c10") {
 							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "d10") {
 							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "h10") {
 							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "s10") {
 							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						}
@@ -148,136 +148,136 @@ public partial class Play : MonoBehaviour {
 				}
 
 				//for playing big cards 
-				if (!b_flag) {
+				if (!if_card_played) {
 					for (i = num; i >= 0; i--) {
 						if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
 							card_name = aal_card [i];
 							player_2_card = aal_card [i];
-							b_flag = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
-				if (!b_flag) {				//playing 1-aces
+				if (!if_card_played) {				//playing 1-aces
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] [1] == '1') {
 							card_name = aal_card [i];
 							player_2_card = aal_card [i];
-							b_flag = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
-				if (!b_flag) {
+				if (!if_card_played) {
 					card_name = aal_card [0];
 					player_2_card = aal_card [0];
-					b_flag = true;
+					if_card_played = true;
 				}
 
 			}
-			else if (!d_flag) {
+			else if (!opponent_has_tram) {
 				for (i = 0; i <= num; i++) {
 					if (aal_card [i] [1] == 'j' && aal_card [i] [0] != tram) {
 						card_name = aal_card [i];
 						player_2_card = aal_card [i];
-						b_flag = true;
+						if_card_played = true;
 						break;
 					}
 				}
-				if (!b_flag) {
+				if (!if_card_played) {
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] == "c9" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "d9" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "h9" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "s9" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 				}
-				if (!b_flag) {
+				if (!if_card_played) {
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] == "c1a" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "d1a" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "h1a" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "s1a" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 				}
-				if (!b_flag) {
+				if (!if_card_played) {
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] == "c10" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("cj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("c1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "d10" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("dj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("d1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "h10" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("hj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("h1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] == "s10" && aal_card [i] [0] != tram) {
 							if (GameObject.Find ("sj").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find ("s1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						}
@@ -285,42 +285,42 @@ public partial class Play : MonoBehaviour {
 				}
 
 				//for playing big cards 
-				if (!b_flag) {
+				if (!if_card_played) {
 					for (i = num; i >= 0; i--) {
 						if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
 							if (aal_card [i] [0] != tram) {
 								card_name = aal_card [i];
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 				}
-				if (!b_flag) {				//playing non tram 1-aces
+				if (!if_card_played) {				//playing non tram 1-aces
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] [1] == '1' && aal_card [i] [0] != tram) {
 							card_name = aal_card [i];
 							player_2_card = aal_card [i];
-							b_flag = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
-				if (!b_flag) {				//playing 9
+				if (!if_card_played) {				//playing 9
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] [1] == '9' && aal_card [i] [0] != tram) {
 							card_name = aal_card [i];
 							player_2_card = aal_card [i];
-							b_flag = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
-				if (!b_flag) {
+				if (!if_card_played) {
 					card_name = aal_card [0];
 					player_2_card = aal_card [0];
-					b_flag = true;
+					if_card_played = true;
 				}
 			}
 			card_suffling.allingment ();
@@ -333,101 +333,101 @@ public partial class Play : MonoBehaviour {
 
 	void player_2_on_single(string[] aal_card, int num){
 		int i;
-		bool b_flag = false;
+		bool if_card_played = false;
 		if (no_of_play == 1) {
 			for (i = 0; i <= num; i++) {
 				if (card_name [0] == aal_card [i] [0]) {
 					if (aal_card [i] [1] == 'j') {
 						player_2_card = aal_card [i];
-						b_flag = true;
+						if_card_played = true;
 						break;
 					} else if (aal_card [i] [1] == '9' && player_1_card [1] != 'j') {
 						player_2_card = aal_card [i];
-						b_flag = true;
+						if_card_played = true;
 						break;
 					} else if (aal_card [i] [1] == '1' && aal_card [i] [2] == 'a') {
 						if (player_1_card [1] != 'j' && player_1_card [1] != '9') {
 							player_2_card = aal_card [i];
-							b_flag = true;
+							if_card_played = true;
 							break;
 						}
 					} else if (aal_card [i] [1] == '1' && aal_card [i] [2] == '0') {
 						if (player_1_card [1] != 'j' && player_1_card [1] != '9' && player_1_card [1] != '1') {
 							player_2_card = aal_card [i];
-							b_flag = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
 			}
 
-			if (!b_flag) {
+			if (!if_card_played) {
 				//small character cards
 				for (i = num; i >= 0; i--) {
 					if (card_name [0] == aal_card [i] [0]) {
 						player_2_card = aal_card [i];
-						b_flag = true;
+						if_card_played = true;
 						break;
 					}
 				}
 			}
 		}
-		if (!b_flag) {
+		if (!if_card_played) {
 			for (i = 0; i <= num; i++) {
 				if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
 					player_2_card = aal_card [i];
-					b_flag = true;
+					if_card_played = true;
 					break;
 				}
 			}
 		}
-		if (!b_flag) {
+		if (!if_card_played) {
 			for (i = 0; i <= num; i++) {
 				if (aal_card [i] [1] == '1') {
 					player_2_card = aal_card [i];
-					b_flag = true;
+					if_card_played = true;
 					break;
 				}
 			}
 		}
-		if (!b_flag) {
+		if (!if_card_played) {
 			for (i = 0; i <= num; i++) {
 				if (aal_card [i] [1] == '9') {
 					player_2_card = aal_card [i];
-					b_flag = true;
+					if_card_played = true;
 					break;
 				}
 			}
 		}
-		if (!b_flag) {
+		if (!if_card_played) {
 			player_2_card = aal_card [0];
-			b_flag = true;
+			if_card_played = true;
 		}
 		card_suffling.allingment ();
 	}
 
 	void player_2_on_again(string[] aal_card, int num){
 		int i;
-		bool b_flag = false;
+		bool if_card_played = false;
 		if (no_of_play == 1) {
 			if (!show_tram_by_player_2){
 				for (i = 0; i <= num; i++) {
 					if (card_name [0] == aal_card [i] [0]) {
 						if (aal_card [i] [1] == 'j') {
 							player_2_card = aal_card [i];
-							b_flag = true;
+							if_card_played = true;
 							break;
 						} else if (aal_card [i] [1] == '9' && player_1_card [1] != 'j' && GameObject.Find (card_name [0] + "j").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 							if (GameObject.Find (card_name [0] + "j").GetComponent<SpriteRenderer> ().sortingOrder != 100) {
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] [1] == '1' && aal_card [i] [2] == 'a') {
 							if (player_1_card [1] != 'j' && player_1_card [1] != '9') {
 								if (GameObject.Find (card_name [0] + "j").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (card_name [0] + "9").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 									player_2_card = aal_card [i];
-									b_flag = true;
+									if_card_played = true;
 									break;
 								}
 							}
@@ -435,7 +435,7 @@ public partial class Play : MonoBehaviour {
 							if (player_1_card [1] != 'j' && player_1_card [1] != '9' && player_1_card [1] != '1') {
 								if (GameObject.Find (card_name [0] + "j").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (card_name [0] + "9").GetComponent<SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (card_name [0] + "1a").GetComponent<SpriteRenderer> ().sortingOrder > 31) {
 									player_2_card = aal_card [i];
-									b_flag = true;
+									if_card_played = true;
 									break;
 								}
 							}
@@ -443,18 +443,18 @@ public partial class Play : MonoBehaviour {
 					}
 				}
 	
-				if (!b_flag) {
+				if (!if_card_played) {
 					//small character cards
 					for (i = num; i >= 0; i--) {
 						if (card_name [0] == aal_card [i] [0]) {
 							player_2_card = aal_card [i];
-							b_flag = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
 	
-				if(!b_flag && !tram_control.show_tram){
+				if(!if_card_played && !tram_control.show_tram){
 					//pause the current play until the tram is shown
 					pause_player_2 = true;
 					card_suffling.allingment ();
@@ -463,71 +463,71 @@ public partial class Play : MonoBehaviour {
 				}
 			}
 
-			if (!b_flag) {
+			if (!if_card_played) {
 				for (i = num; i >= 0; i--) {
 					if (aal_card [i] [0] == tram) {
 						if (i >= 2) {
 							if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9' && aal_card [i - 2] [0] != tram) {
 								if (GameObject.Find (tram + "j").GetComponent<SpriteRenderer> ().sortingOrder < 32) {
 									player_2_card = aal_card [i - 1];
-									b_flag = true;
+									if_card_played = true;
 									break;
 								}
 							} else {
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (i == 1) {
 							if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9') {
 								if (GameObject.Find (tram + "j").GetComponent<SpriteRenderer> ().sortingOrder < 32) {
 									player_2_card = aal_card [i - 1];
-									b_flag = true;
+									if_card_played = true;
 									break;
 								}
 							} else {
 								player_2_card = aal_card [i];
-								b_flag = true;
+								if_card_played = true;
 								break;
 							}
 						} else {
 							player_2_card = aal_card [i];
-							b_flag = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
 			}
-			if (!b_flag) {
+			if (!if_card_played) {
 				for (i = 0; i <= num; i++) {
 					if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
 						player_2_card = aal_card [i];
-						b_flag = true;
+						if_card_played = true;
 						break;
 					}
 				}
 			}
-			if (!b_flag) {
+			if (!if_card_played) {
 				for (i = 0; i <= num; i++) {
 					if (aal_card [i] [1] == '1') {
 						player_2_card = aal_card [i];
-						b_flag = true;
+						if_card_played = true;
 						break;
 					}
 				}
 			}
-			if (!b_flag) {
+			if (!if_card_played) {
 				for (i = 0; i <= num; i++) {
 					if (aal_card [i] [1] == '9') {
 						player_2_card = aal_card [i];
-						b_flag = true;
+						if_card_played = true;
 						break;
 					}
 				}
 			}
-			if (!b_flag) {
+			if (!if_card_played) {
 				player_2_card = aal_card [0];
-				b_flag = true;
+				if_card_played = true;
 			}
 			show_tram_by_player_2 = false;
 			card_suffling.allingment ();
