@@ -206,13 +206,13 @@ public partial class Play : MonoBehaviour {
 				if(!if_card_played){
 					if(player_1_card[0] != tram){
 						bool no_tram = true;
-						int sorting_order;
-						Transform[] child = gameObject.GetComponentsInChildren<Transform>();
-						foreach(Transform child2 in child){
-							if(child2.gameObject.name.Length < 4){
-								sorting_order = child2.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-								if((sorting_order >= 8 && sorting_order < 12) || (sorting_order >= 24 && sorting_order < 28)){
-									if(child2.gameObject.name[0] == tram){
+						int sortordering;
+						Transform[] allChildren = gameObject.GetComponentsInChildren<Transform>();
+						foreach(Transform child in allChildren){
+							if(child.gameObject.name.Length < 4){
+								sortordering = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+								if((sortordering >= 8 && sortordering < 12) || (sortordering >= 24 && sortordering < 28)){
+									if(child.gameObject.name[0] == tram){
 										no_tram = false;
 										break;
 									}
@@ -220,12 +220,12 @@ public partial class Play : MonoBehaviour {
 							}
 						}
 						if(no_tram){
-							foreach(Transform child2 in child){
-								if(child2.gameObject.name.Length < 4){
-									sorting_order = child2.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-									if((sorting_order >= 8 && sorting_order < 12) || (sorting_order >= 24 && sorting_order < 28)){
-										if(child2.gameObject.name[0] == card_name[0]){
-											player_3_card = child2.gameObject.name;
+							foreach(Transform child in allChildren){
+								if(child.gameObject.name.Length < 4){
+									sortordering = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+									if((sortordering >= 8 && sortordering < 12) || (sortordering >= 24 && sortordering < 28)){
+										if(child.gameObject.name[0] == card_name[0]){
+											player_3_card = child.gameObject.name;
 											break;
 										}
 									}
@@ -344,7 +344,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//5 show tram by the player 2
+		//show tram by the player 2
 		if(!if_card_played && show_tram_by_player_2){
 			for(i=num;i>=0;i--){
 				if(aal_card[i][0] == tram){
@@ -355,7 +355,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//8 if 7 8 q k
+		//if 7 8 q k
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '7' || aal_card[i][1] == '8' || aal_card[i][1] == 'q' || aal_card[i][1] == 'k'){
@@ -368,7 +368,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//10 no 7,8,q,k that is not tram in hand --> play 1 card that is not tram
+		//no 7,8,q,k that is not tram in hand --> play 1 card that is not tram
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '1' && aal_card[i][0] != tram){
@@ -379,7 +379,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//11 else try 9 that is not tram
+		//else try 9 that is not tram
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '9' && aal_card[i][0] != tram){
@@ -390,7 +390,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//12 if 1 not available or 9 also not available --> play last card
+		//if 1 not available or 9 also not available --> play last card
 		if(!if_card_played){
 			player_2_card = aal_card[num];
 			if_card_played = true;
@@ -409,7 +409,7 @@ public partial class Play : MonoBehaviour {
 		if(!show_tram_by_player_2){
 			// if current player is player 2
 			if(card_name[0] == tram){
-				//$1 --> first card is tram
+				//first card is tram
 				//less than equal to - because index starts from 0 to num
 				for(i=num;i>=0;i--){
 					if(aal_card[i][0] == tram){
@@ -448,7 +448,7 @@ public partial class Play : MonoBehaviour {
 						}
 					}
 				}
-				//3 if not played with tram
+				//if not played with tram
 				if(!if_card_played){
 					for(i=num;i>=0;i--){
 						if(aal_card[i][0] == tram){
@@ -803,7 +803,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//5 show tram by the player 2
+		//show tram by the player 2
 		if(!if_card_played && show_tram_by_player_2){
 			for(i=num;i>=0;i--){
 				if(aal_card[i][0] == tram){
@@ -814,7 +814,6 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//8
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '7' || aal_card[i][1] == '8' || aal_card[i][1] == 'q' || aal_card[i][1] == 'k'){
@@ -827,7 +826,6 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//10
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '1' && aal_card[i][0] != tram){
@@ -838,7 +836,6 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//11
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '9' && aal_card[i][0] != tram){
@@ -849,7 +846,6 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//12
 		if(!if_card_played){
 			player_2_card = aal_card[num];
 			if_card_played = true;
@@ -866,31 +862,31 @@ public partial class Play : MonoBehaviour {
 		//this is to put delay before the player 3 play a card
 		if(seconds <= 0){
 			seconds = 0.3f;
-			int sorting_order = 0;
+			int sortordering = 0;
 			int i = -1;
-			string[] a_l_card = new string[8];
+			string[] aal_card = new string[8];
 		
-			Transform[] children = gameObject.GetComponentsInChildren<Transform>();
+			Transform[] allChildren = gameObject.GetComponentsInChildren<Transform>();
 			//find all card that player 3 has
-			foreach(Transform t in children){
-				//t.gameObject.name.Length -- to subdivide player cards from suit cards
-				if(t.gameObject.name.Length < 4){
-					sorting_order = t.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+			foreach(Transform child in allChildren){
+				//child.gameObject.name.Length -- to subdivide player cards from suit cards
+				if(child.gameObject.name.Length < 4){
+					sortordering = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
 					//this line to find out the rest of all cards that player has
-					if((sorting_order >= 8 && sorting_order < 12) || (sorting_order >= 24 && sorting_order < 28)){
+					if((sortordering >= 8 && sortordering < 12) || (sortordering >= 24 && sortordering < 28)){
 						i++;
-						a_l_card[i] = t.gameObject.name;
+						aal_card[i] = child.gameObject.name;
 					}
 				}
 			}
-			player_3_on(a_l_card,i);
+			player_3_on(aal_card,i);
 			
 			//this foreach is used to play cards from player 3 to center
-			foreach(Transform t in children){
-				if(t.gameObject.name == player_3_card){
-					t.gameObject.GetComponent<SpriteRenderer>().sortingOrder = no_of_play + 4 * (how_many_times + 1) + 32;
+			foreach(Transform child in allChildren){
+				if(child.gameObject.name == player_3_card){
+					child.gameObject.GetComponent<SpriteRenderer>().sortingOrder = no_of_play + 4 * (how_many_times + 1) + 32;
 					card_suffling.allingment();
-					t.gameObject.transform.position = new Vector3(0.6f,0.45f,0f);
+					child.gameObject.transform.position = new Vector3(0.6f,0.45f,0f);
 					GetComponent<AudioSource>().clip = click;
 					GetComponent<AudioSource>().Play();
 					GetComponent<AudioSource>().loop = false;
