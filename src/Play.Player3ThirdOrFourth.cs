@@ -5,9 +5,9 @@ public partial class Play : MonoBehaviour {
 	// Player 3 has right to play now
 	void player_3_on_again2(string[] aal_card, int num) {
 		int i;
-		bool get;
+		bool if_card_played;
 
-		get = false;
+		if_card_played = false;
 
 		//Show no tram
 		if(!show_tram_by_player_3) {
@@ -19,14 +19,14 @@ public partial class Play : MonoBehaviour {
 						if (aal_card [i] [1] == 'j') {
 							if (player_1_card [1] != '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (player_1_card [1] != 'j' && aal_card [i] [1] == '9' && player_2_card != tram + "j") {
 							if (GameObject.Find (tram + "j").GetComponent <SpriteRenderer> ().sortingOrder > 31) {
 								if (GameObject.Find (tram + "j").GetComponent <SpriteRenderer> ().sortingOrder != 100) {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							}
@@ -35,7 +35,7 @@ public partial class Play : MonoBehaviour {
 								if (player_2_card != tram + "j" && player_2_card != tram + "9") {
 									if (GameObject.Find (tram + "j").GetComponent <SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (tram + "9").GetComponent <SpriteRenderer> ().sortingOrder > 31) {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								}
@@ -43,7 +43,7 @@ public partial class Play : MonoBehaviour {
 								if (player_2_card != tram + "j" && player_2_card != tram + "9" && player_2_card != tram + "1a") {
 									if (GameObject.Find (tram + "j").GetComponent <SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (tram + "9").GetComponent <SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (tram + "1a").GetComponent <SpriteRenderer> ().sortingOrder > 31) {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								}
@@ -51,17 +51,17 @@ public partial class Play : MonoBehaviour {
 						}
 					}
 				}
-				if (!get) {
+				if (!if_card_played) {
 					for (i = num; i >= 0; i--) {
 						if (aal_card [i] [0] == tram) {
 							player_3_card = aal_card [i];
-							get = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
 
-				if (!get) {
+				if (!if_card_played) {
 					if (card_name[1] == 'j' || card_name [1] == '9') {
 						// Find jIsTrump then 9IsTrump
 						for (i = 0; i <= num; i++) {
@@ -71,7 +71,7 @@ public partial class Play : MonoBehaviour {
 									if(aal_card[i][0] == aal_card[i + 1][0]) {
 										if (aal_card [i + 1] [1] == '9') {
 											player_3_card = aal_card [i];
-											get = true;
+											if_card_played = true;
 											break;
 										}
 									}
@@ -80,21 +80,21 @@ public partial class Play : MonoBehaviour {
 						}
 
 						// Find 9IsTrump
-						if(!get) {
+						if(!if_card_played) {
 							for(i = 0; i <= num; i++) {
 								if (aal_card [i] [1] == '9') {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							}
 						}
 
-						if (!get) {
+						if (!if_card_played) {
 							for(i = 0; i <= num; i++) {
 								if (aal_card [i] [1] == '1') {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							}
@@ -102,7 +102,7 @@ public partial class Play : MonoBehaviour {
 					}
 				}
 
-				if(!get) {
+				if(!if_card_played) {
 					if(!tram_control.show_tram) {
 						pause_player_3 = true;
 						card_suffling.allingment ();
@@ -117,25 +117,25 @@ public partial class Play : MonoBehaviour {
 					for(i = 0; i <= num; i++) {
 						if (aal_card [i] [0] == card_name [0]) {
 							player_3_card = aal_card [i];
-							get = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				} 
 
 				// Same suit, jAs9, IsTrump9, ace, then 10
-				if (!get) {
+				if (!if_card_played) {
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] [0] == card_name [0]) {
 							//jAs9
 							if (aal_card [i] [1] == 'j' && player_2_card [0] != tram) {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							} else if (aal_card [i] [1] == '9' && player_2_card != card_name[0] + "j" && player_2_card[0] != tram) {
 								if (GameObject.Find (card_name[0] + "j").GetComponent <SpriteRenderer> ().sortingOrder > 31) {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							} else if (aal_card [i] [1] == '1') {	
@@ -144,7 +144,7 @@ public partial class Play : MonoBehaviour {
 										if (player_2_card != card_name[0] + "j" && player_2_card != card_name[0] + "9") {
 											if (GameObject.Find(card_name[0] + "j").GetComponent <SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (card_name[0] + "9").GetComponent <SpriteRenderer> ().sortingOrder > 31) {
 												player_3_card = aal_card [i];
-												get = true;
+												if_card_played = true;
 												break;
 											}
 										}
@@ -154,7 +154,7 @@ public partial class Play : MonoBehaviour {
 										if (player_2_card != card_name[0] + "j" && player_2_card != card_name[0] + "9" && player_2_card != card_name[0] + "1a") {
 											if (GameObject.Find (card_name[0] + "j").GetComponent <SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (card_name[0] + "9").GetComponent <SpriteRenderer> ().sortingOrder > 31 && GameObject.Find (card_name[0] + "1a").GetComponent <SpriteRenderer> ().sortingOrder > 31) {
 												player_3_card = aal_card [i];
-												get = true;
+												if_card_played = true;
 												break;
 											}
 										}
@@ -166,18 +166,18 @@ public partial class Play : MonoBehaviour {
 				}
 
 				// less valueble card
-				if (!get) {
+				if (!if_card_played) {
 					for (i = num; i >= 0; i--) {
 						if (aal_card [i] [0] == card_name [0]) {
 							player_3_card = aal_card [i];
-							get = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
 
 				// Then if needed to play tram that will be less valueble
-				if (!get) {
+				if (!if_card_played) {
 					if (player_2_card [0] != tram) {
 						if (card_name [1] == 'j' || (card_name [1] == '9' && player_2_card [1] != 'j' && GameObject.Find (card_name [0] + "j").GetComponent <SpriteRenderer> ().sortingOrder > 31)) {
 							// Find jIsTrump then 9IsTrump
@@ -190,7 +190,7 @@ public partial class Play : MonoBehaviour {
 											if (aal_card [i + 1] [1] == '9') {
 												if (aal_card [i] [0] != tram) {
 													player_3_card = aal_card [i];
-													get = true;
+													if_card_played = true;
 													break;
 												}
 											}
@@ -200,12 +200,12 @@ public partial class Play : MonoBehaviour {
 							}
 
 							//9IsTrump
-							if (!get) {
+							if (!if_card_played) {
 								for (i = 0; i <= num; i++) {
 									if (aal_card [i] [1] == '9') {
 										if (aal_card [i] [0] != tram) {
 											player_3_card = aal_card [i];
-											get = true;
+											if_card_played = true;
 											break;
 										}
 									}
@@ -213,12 +213,12 @@ public partial class Play : MonoBehaviour {
 							}
 					
 							//1
-							if (!get) {
+							if (!if_card_played) {
 								for (i = 0; i <= num; i++) {
 									if (aal_card [i] [1] == '1') {
 										if (aal_card [i] [0] != tram) {
 											player_3_card = aal_card [i];
-											get = true;
+											if_card_played = true;
 											break;
 										}
 									}
@@ -226,11 +226,11 @@ public partial class Play : MonoBehaviour {
 							}
 
 							//others
-							if (!get) {
+							if (!if_card_played) {
 								for (i = num; i >= 0; i--) {
 									if (aal_card [i] [0] != tram) {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								}
@@ -240,27 +240,27 @@ public partial class Play : MonoBehaviour {
 				}
 
 				// Tram cut and then plays 10, 1, 9 must
-				if (!get) {
+				if (!if_card_played) {
 					if (player_2_card [0] != tram) {
-						int sortOrder;
-						bool high = true;
-						Transform[] all = gameObject.GetComponentsInChildren<Transform> ();
-						foreach (Transform child in all) {
+						int sortordering;
+						bool no_tram = true;
+						Transform[] allChildren = gameObject.GetComponentsInChildren<Transform> ();
+						foreach (Transform child in allChildren) {
 							if (child.gameObject.name.Length < 4) {
-								sortOrder = child.gameObject.GetComponent <SpriteRenderer> ().sortingOrder;
-								if ((sortOrder >= 12 && sortOrder < 16) || (sortOrder >= 28 && sortOrder < 32)) {
+								sortordering = child.gameObject.GetComponent <SpriteRenderer> ().sortingOrder;
+								if ((sortordering >= 12 && sortordering < 16) || (sortordering >= 28 && sortordering < 32)) {
 									if (child.gameObject.name [0] == tram) {
-										high = false;
+										no_tram = false;
 										break;
 									}
 								}
 							}
 						}
-						if (high) {
-							foreach (Transform child in all) {
+						if (no_tram) {
+							foreach (Transform child in allChildren) {
 								if (child.gameObject.name.Length < 4) {
-									sortOrder = child.gameObject.GetComponent <SpriteRenderer> ().sortingOrder;
-									if ((sortOrder >= 12 && sortOrder < 16) || (sortOrder >= 28 && sortOrder < 32)) {
+									sortordering = child.gameObject.GetComponent <SpriteRenderer> ().sortingOrder;
+									if ((sortordering >= 12 && sortordering < 16) || (sortordering >= 28 && sortordering < 32)) {
 										if (child.gameObject.name [0] == card_name [0]) {
 											player_4_card = child.gameObject.name;
 											break;
@@ -276,7 +276,7 @@ public partial class Play : MonoBehaviour {
 								for (i = 0; i <= num; i++) {
 									if (aal_card [i] [0] != tram && aal_card [i] [1] != 'j') {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								}
@@ -286,7 +286,7 @@ public partial class Play : MonoBehaviour {
 				}
 
 				// Find any trump
-				if (!get) {
+				if (!if_card_played) {
 					if(!tram_control.show_tram) {
 						pause_player_3 = true;
 						card_suffling.allingment ();
@@ -298,7 +298,7 @@ public partial class Play : MonoBehaviour {
 		}
 
 		// tram show or find no tram then trump
-		if (!get) {
+		if (!if_card_played) {
 			if (player_2_card [0] != tram) {
 				for (i = num; i >= 0; i--) {
 					if (aal_card [i] [0] == tram) {
@@ -306,29 +306,29 @@ public partial class Play : MonoBehaviour {
 							if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9' && aal_card [i - 2] [0] != tram) {
 								if (GameObject.Find (tram + "j").GetComponent <SpriteRenderer> ().sortingOrder < 32) {
 									player_3_card = aal_card [i - 1];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							} else {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (i == 1) {
 							if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9') {
 								if (GameObject.Find (tram + "j").GetComponent <SpriteRenderer> ().sortingOrder < 32) {
 									player_3_card = aal_card [i - 1];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							} else {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else {
 							player_3_card = aal_card [i];
-							get = true;
+							if_card_played = true;
 							break;
 						}
 					}
@@ -339,45 +339,45 @@ public partial class Play : MonoBehaviour {
 						if (player_2_card [1] == '7') {
 							if (aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k' || aal_card [i] [1] == '1' || aal_card [i] [1] == '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (player_2_card [1] == '8') {
 							if (aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k' || aal_card [i] [1] == '1' || aal_card [i] [1] == '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (player_2_card [1] == 'q') {
 							if (aal_card [i] [1] == 'k' || aal_card[i][1] == '1' || aal_card[i][1] == '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (player_2_card [1] == 'k') {
 							if (aal_card [i] [1] == '1' || aal_card[i][1] == '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if(player_2_card[1] == '1') {
 							if(player_2_card[2] == '0') {
 								if(aal_card[i][1] == '1' || aal_card[i][1] == '9' || aal_card[i][1] == 'j') {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							} else if (player_2_card[2] == 'a') {
 								if(aal_card[i][1] == '9' || aal_card[i][1] == 'j') {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							}
 						} else if(player_2_card[1] == '9') {
 							if(aal_card[i][1] == 'j') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						}
@@ -387,12 +387,12 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		if (!get) {
+		if (!if_card_played) {
 			if (show_tram_by_player_3) {
 				for (i = num; i >= 0; i--) {
 					if (aal_card [i] [0] == tram) {
 						player_3_card = aal_card [i];
-						get = true;
+						if_card_played = true;
 						break;
 					}
 				}
@@ -400,12 +400,12 @@ public partial class Play : MonoBehaviour {
 		}
 
 		// Finally based on 7, 8, q, k
-		if (!get) {
+		if (!if_card_played) {
 			for (i = 0; i <= num; i++) {
 				if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
 					if (aal_card [i] [0] != tram) {
 						player_3_card = aal_card [i];
-						get = true;
+						if_card_played = true;
 						break;
 					}
 				}
@@ -413,33 +413,33 @@ public partial class Play : MonoBehaviour {
 		}
 
 		// Then based on non-tram 1
-		if (!get) {
+		if (!if_card_played) {
 			for (i = 0; i <= num; i++) {
 				if (aal_card [i] [1] == '1') {
 					if (aal_card [i] [0] != tram) {
 						player_3_card = aal_card [i];
-						get = true;
+						if_card_played = true;
 						break;
 					}
 				}
 			}
 		}
 			
-		if (!get) {
+		if (!if_card_played) {
 			for (i = 0; i <= num; i++) {
 				if (aal_card [i] [1] == '9') {
 					if (aal_card [i] [0] != tram) {
 						player_3_card = aal_card [i];
-						get = true;
+						if_card_played = true;
 						break;
 					}
 				}
 			}
 		}
 
-		if (!get) {
+		if (!if_card_played) {
 			player_3_card = aal_card [num];
-			get = true;
+			if_card_played = true;
 		}
 		show_tram_by_player_3 = false;
 
@@ -448,9 +448,9 @@ public partial class Play : MonoBehaviour {
 
 	void player_3_on_again3(string[] aal_card, int num) {
 		int i;
-		bool get;
+		bool if_card_played;
 
-		get = false;
+		if_card_played = false;
 
 		//Show no tram
 		if (!show_tram_by_player_3) {
@@ -462,13 +462,13 @@ public partial class Play : MonoBehaviour {
 						if (aal_card [i] [1] == 'j') {
 							if (player_1_card != tram + "9") {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] [1] == '9') {
 							if (player_1_card != tram + "j" && player_2_card != tram + "j" && player_4_card != tram + "j") {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (aal_card [i] [1] == '1') {	
@@ -477,16 +477,16 @@ public partial class Play : MonoBehaviour {
 									if (i != 0) {
 										if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9') {
 											player_3_card = aal_card [i - 1];
-											get = true;
+											if_card_played = true;
 											break;
 										} else {
 											player_3_card = aal_card [i];
-											get = true;
+											if_card_played = true;
 											break;
 										}
 									} else {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								}
@@ -495,16 +495,16 @@ public partial class Play : MonoBehaviour {
 									if (i != 0) {
 										if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9') {
 											player_3_card = aal_card [i - 1];
-											get = true;
+											if_card_played = true;
 											break;
 										} else {
 											player_3_card = aal_card [i];
-											get = true;
+											if_card_played = true;
 											break;
 										}
 									} else {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								}
@@ -512,18 +512,18 @@ public partial class Play : MonoBehaviour {
 						}
 					}
 				}
-				if (!get) {
+				if (!if_card_played) {
 					for (i = num; i >= 0; i--) {
 						if (aal_card [i] [0] == tram) {
 							player_3_card = aal_card [i];
-							get = true;
+							if_card_played = true;
 							break;
 						}
 					}
 				}
 	
 				// player 1 can't shown tram
-				if (!get) {
+				if (!if_card_played) {
 					if (player_1_card == tram + "j" || (player_1_card == tram + "9" && player_2_card != tram + "j" && player_4_card != tram + "j") || (player_1_card == tram + "1a" && player_2_card != tram + "j" && player_4_card != tram + "j" && player_2_card != tram + "9" && player_4_card != tram + "9") || (player_1_card == tram + "10" && player_2_card != tram + "j" && player_4_card != tram + "j" && player_2_card != tram + "9" && player_4_card != tram + "9" && player_2_card != tram + "1a" && player_4_card != tram + "1a") || (player_1_card == tram + "k" && player_2_card != tram + "j" && player_4_card != tram + "j" && player_2_card != tram + "9" && player_4_card != tram + "9" && player_2_card != tram + "1a" && player_4_card != tram + "1a" && player_2_card != tram + "10" && player_4_card != tram + "10")) {
 						//jIsTrump then 9IsTrump
 						for (i = 0; i <= num; i++) {
@@ -532,7 +532,7 @@ public partial class Play : MonoBehaviour {
 									if (aal_card [i] [0] == aal_card [i + 1] [0]) {
 										if (aal_card [i + 1] [1] == '9') {
 											player_3_card = aal_card [i];
-											get = true;
+											if_card_played = true;
 											break;
 										}
 									}
@@ -541,22 +541,22 @@ public partial class Play : MonoBehaviour {
 						}
 
 						// 9IsTrump
-						if (!get) {
+						if (!if_card_played) {
 							for (i = 0; i <= num; i++) {
 								if (aal_card [i] [1] == '9') {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							}
 						}
 			
 						//1IsTrump
-						if (!get) {
+						if (!if_card_played) {
 							for (i = 0; i <= num; i++) {
 								if (aal_card [i] [1] == '1') {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							}
@@ -564,7 +564,7 @@ public partial class Play : MonoBehaviour {
 					}
 				}
 
-				if (!get) {
+				if (!if_card_played) {
 					if (!tram_control.show_tram) {
 						pause_player_3 = true;
 						card_suffling.allingment ();
@@ -584,82 +584,82 @@ public partial class Play : MonoBehaviour {
 					for (i = 0; i <= num; i++) {
 						if (aal_card [i] [0] == card_name [0]) {
 							player_3_card = aal_card [i];
-							get = true;
+							if_card_played = true;
 							break;
 						}
 					}
 			
 					//nonTrump9
-					if (!get) {
+					if (!if_card_played) {
 						for (i = num; i >= 0; i--) {
 							if (aal_card [i] [0] != tram && aal_card [i] [1] == '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 			
 					//nonTrump1
-					if (!get) {
+					if (!if_card_played) {
 						for (i = num; i >= 0; i--) {
 							if (aal_card [i] [0] != tram && aal_card [i] [1] == '1') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 			
 					//nonTrumpHighCard
-					if (!get) {
+					if (!if_card_played) {
 						for (i = num; i >= 0; i--) {
 							if (aal_card [i] [0] != tram && aal_card [i] [1] != 'j') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 			
 					//nonTrump
-					if (!get) {
+					if (!if_card_played) {
 						for (i = num; i >= 0; i--) {
 							if (aal_card [i] [0] != tram) {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 				}
 				// Player 1 has the highest card
-				if (!get) {
+				if (!if_card_played) {
 					if (player_1_card [1] == 'j' && player_1_card [0] == card_name [0] && player_2_card [0] != tram) {
 						for (i = 0; i <= num; i++) {
 							if (aal_card [i] [0] == card_name [0]) {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 
 					// Same suit, jAs9, IsTrump9, ace, then 10
-					if (!get) {
+					if (!if_card_played) {
 						for (i = 0; i <= num; i++) {
 							if (aal_card [i] [0] == card_name [0]) {
 								//jAs9
 								if (aal_card [i] [1] == 'j') {
 									if (player_2_card [0] != tram) {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								} else if (aal_card [i] [1] == '9') {
 									if (player_2_card [1] != 'j' && player_4_card [1] != 'j' && player_2_card[0] != tram) {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								} else if (aal_card [i] [1] == '1') {	
@@ -667,7 +667,7 @@ public partial class Play : MonoBehaviour {
 										if (player_2_card[0] != tram) {
 											if (player_2_card [1] != 'j' && player_2_card [1] != '9' && player_4_card [1] != 'j' && player_4_card [1] != '9') {
 												player_3_card = aal_card [i];
-												get = true;
+												if_card_played = true;
 												break;
 											}
 										}
@@ -675,7 +675,7 @@ public partial class Play : MonoBehaviour {
 										if (player_2_card[0] != tram) {
 											if (player_2_card [1] != 'j' && player_2_card [1] != '9' && player_2_card [1] != '1' && player_4_card [1] != '1' && player_4_card [1] != 'j' && player_4_card [1] != '9') {
 												player_3_card = aal_card [i];
-												get = true;
+												if_card_played = true;
 												break;
 											}
 										}
@@ -686,12 +686,12 @@ public partial class Play : MonoBehaviour {
 					}
 
 					// Player 1 played tram, then same suit
-					if (!get) {
+					if (!if_card_played) {
 						if (player_1_card [0] == tram && player_2_card [0] != tram) {
 							for (i = 0; i <= num; i++) {
 								if (aal_card [i] [0] == card_name [0]) {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							}
@@ -699,18 +699,18 @@ public partial class Play : MonoBehaviour {
 					}
 
 					// less valueble card of same suit
-					if (!get) {
+					if (!if_card_played) {
 						for (i = num; i >= 0; i--) {
 							if (aal_card [i] [0] == card_name [0]) {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						}
 					}
 
 					// Then tram cut and then plays 1, 9 or less valueble card
-					if (!get) {
+					if (!if_card_played) {
 						if (player_1_card [1] == 'j' || (player_1_card [1] == '9' && player_2_card [1] != 'j' && player_4_card [1] != 'j') || (player_1_card [1] == '1' && player_1_card [2] == 'a' && player_2_card [1] != 'j' && player_4_card [1] != 'j' && player_2_card [1] != '9' && player_4_card [1] != '9') || (player_1_card [1] == '1' && player_1_card [2] == '0' && player_2_card [1] != 'j' && player_4_card [1] != 'j' && player_2_card [1] != '9' && player_4_card [1] != '9' && player_2_card [1] != '1' && player_4_card [1] != '1') || (player_1_card [1] == 'k' && player_2_card [1] != 'j' && player_4_card [1] != 'j' && player_2_card [1] != '9' && player_4_card [1] != '9' && player_2_card [1] != '1' && player_4_card [1] != '1')) {
 							if (player_2_card [0] != tram && player_1_card [0] == card_name [0]) {
 								// Find jIsTrump then 9IsTrump
@@ -723,7 +723,7 @@ public partial class Play : MonoBehaviour {
 													//9IsTrump
 													if (aal_card [i + 1] [1] == '9') {
 														player_3_card = aal_card [i];
-														get = true;
+														if_card_played = true;
 														break;
 													}
 												}
@@ -732,12 +732,12 @@ public partial class Play : MonoBehaviour {
 									}
 								}
 								//9IsTrump
-								if (!get) {
+								if (!if_card_played) {
 									for (i = 0; i <= num; i++) {
 										if (aal_card [i] [1] == '9') {
 											if (aal_card [i] [0] != tram) {
 												player_3_card = aal_card [i];
-												get = true;
+												if_card_played = true;
 												break;
 											}
 										}
@@ -745,12 +745,12 @@ public partial class Play : MonoBehaviour {
 								}
 			
 								//1IsTrump
-								if (!get) {
+								if (!if_card_played) {
 									for (i = 0; i <= num; i++) {
 										if (aal_card [i] [1] == '1') {
 											if (aal_card [i] [0] != tram) {
 												player_3_card = aal_card [i];
-												get = true;
+												if_card_played = true;
 												break;
 											}
 										}
@@ -758,11 +758,11 @@ public partial class Play : MonoBehaviour {
 								}
 
 								//nonTrump
-								if (!get) {
+								if (!if_card_played) {
 									for (i = 0; i <= num; i++) {
 										if (aal_card [i] [0] != tram) {
 											player_3_card = aal_card [i];
-											get = true;
+											if_card_played = true;
 											break;
 										}
 									}
@@ -773,7 +773,7 @@ public partial class Play : MonoBehaviour {
 				}
 
 				// Player 4 has the highest card
-				if (!get) {
+				if (!if_card_played) {
 					if (player_1_card [0] == tram && player_2_card [0] != tram) {
 						//TramCut
 						for (i = 0; i <= num; i++) {
@@ -785,7 +785,7 @@ public partial class Play : MonoBehaviour {
 											//9IsTrump
 											if (aal_card [i + 1] [1] == '9') {
 												player_3_card = aal_card [i];
-												get = true;
+												if_card_played = true;
 												break;
 											}
 										}
@@ -795,12 +795,12 @@ public partial class Play : MonoBehaviour {
 						}
 
 						//9IsTrump
-						if (!get) {
+						if (!if_card_played) {
 							for (i = 0; i <= num; i++) {
 								if (aal_card [i] [1] == '9') {
 									if (aal_card [i] [0] != tram) {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								}
@@ -808,12 +808,12 @@ public partial class Play : MonoBehaviour {
 						}
 			
 						//1IsTrump
-						if (!get) {
+						if (!if_card_played) {
 							for (i = 0; i <= num; i++) {
 								if (aal_card [i] [1] == '1') {
 									if (aal_card [i] [0] != tram) {
 										player_3_card = aal_card [i];
-										get = true;
+										if_card_played = true;
 										break;
 									}
 								}
@@ -821,11 +821,11 @@ public partial class Play : MonoBehaviour {
 						}
 
 						//nonTrump
-						if (!get) {
+						if (!if_card_played) {
 							for (i = 0; i <= num; i++) {
 								if (aal_card [i] [0] != tram) {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							}
@@ -833,7 +833,7 @@ public partial class Play : MonoBehaviour {
 					}
 				}
 				// If no trump remain then 0
-				if(!get) {
+				if(!if_card_played) {
 					if (!tram_control.show_tram) {
 						pause_player_3 = true;
 						card_suffling.allingment ();
@@ -845,7 +845,7 @@ public partial class Play : MonoBehaviour {
 		}
 
 		// tram show or find no tram then trump
-		if (!get) {
+		if (!if_card_played) {
 			if (player_2_card [0] != tram) {
 				for (i = num; i >= 0; i--) {
 					if (aal_card [i] [0] == tram) {
@@ -853,29 +853,29 @@ public partial class Play : MonoBehaviour {
 							if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9' && aal_card [i - 2] [0] != tram) {
 								if (GameObject.Find (tram + "j").GetComponent <SpriteRenderer> ().sortingOrder < 32) {
 									player_3_card = aal_card [i - 1];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							} else {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (i == 1) {
 							if (aal_card [i - 1] [0] == tram && aal_card [i - 1] [1] == '9') {
 								if (GameObject.Find (tram + "j").GetComponent <SpriteRenderer> ().sortingOrder < 32) {
 									player_3_card = aal_card [i - 1];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							} else {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else {
 							player_3_card = aal_card [i];
-							get = true;
+							if_card_played = true;
 							break;
 						}
 					}
@@ -886,45 +886,45 @@ public partial class Play : MonoBehaviour {
 						if (player_2_card [1] == '7') {
 							if (aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k' || aal_card [i] [1] == '1' || aal_card [i] [1] == '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (player_2_card [1] == '8') {
 							if (aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k' || aal_card [i] [1] == '1' || aal_card [i] [1] == '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (player_2_card [1] == 'q') {
 							if (aal_card [i] [1] == 'k' || aal_card[i][1] == '1' || aal_card[i][1] == '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if (player_2_card [1] == 'k') {
 							if (aal_card [i] [1] == '1' || aal_card[i][1] == '9') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						} else if(player_2_card[1] == '1') {
 							if(player_2_card[2] == '0') {
 								if(aal_card[i][1] == '1' || aal_card[i][1] == '9' || aal_card[i][1] == 'j') {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							} else if (player_2_card[2] == 'a') {
 								if(aal_card[i][1] == '9' || aal_card[i][1] == 'j') {
 									player_3_card = aal_card [i];
-									get = true;
+									if_card_played = true;
 									break;
 								}
 							}
 						} else if(player_2_card[1] == '9') {
 							if(aal_card[i][1] == 'j') {
 								player_3_card = aal_card [i];
-								get = true;
+								if_card_played = true;
 								break;
 							}
 						}
@@ -934,12 +934,12 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		if (!get) {
+		if (!if_card_played) {
 			if (show_tram_by_player_3) {
 				for (i = num; i >= 0; i--) {
 					if (aal_card [i] [0] == tram) {
 						player_3_card = aal_card [i];
-						get = true;
+						if_card_played = true;
 						break;
 					}
 				}
@@ -947,12 +947,12 @@ public partial class Play : MonoBehaviour {
 		}
 
 		// Finally based on 7, 8, q, k
-		if (!get) {
+		if (!if_card_played) {
 			for (i = 0; i <= num; i++) {
 				if (aal_card [i] [1] == '7' || aal_card [i] [1] == '8' || aal_card [i] [1] == 'q' || aal_card [i] [1] == 'k') {
 					if (aal_card [i] [0] != tram) {
 						player_3_card = aal_card [i];
-						get = true;
+						if_card_played = true;
 						break;
 					}
 				}
@@ -960,12 +960,12 @@ public partial class Play : MonoBehaviour {
 		}
 
 		// Finally based on non-tram 1
-		if (!get) {
+		if (!if_card_played) {
 			for (i = 0; i <= num; i++) {
 				if (aal_card [i] [1] == '1') {
 					if (aal_card [i] [0] != tram) {
 						player_3_card = aal_card [i];
-						get = true;
+						if_card_played = true;
 						break;
 					}
 				}
@@ -973,12 +973,12 @@ public partial class Play : MonoBehaviour {
 		}
 
 		// Finally based on non-tram 9
-		if (!get) {
+		if (!if_card_played) {
 			for (i = 0; i <= num; i++) {
 				if (aal_card [i] [1] == '9') {
 					if (aal_card [i] [0] != tram) {
 						player_3_card = aal_card [i];
-						get = true;
+						if_card_played = true;
 						break;
 					}
 				}
@@ -986,9 +986,9 @@ public partial class Play : MonoBehaviour {
 		}
 
 		// Finally select any card
-		if (!get) {
+		if (!if_card_played) {
 			player_3_card = aal_card [num];
-			get = true;
+			if_card_played = true;
 		}
 
 		show_tram_by_player_3 = false;
@@ -1002,14 +1002,14 @@ public partial class Play : MonoBehaviour {
 
 		if (seconds <= 0.0f) {
 			seconds = 0.3f;
-			int sortOrder = 0;
+			int sortordering = 0;
 			int i = -1;
 			string[] aal_card = new string [8];
-			Transform[] all = gameObject.GetComponentsInChildren<Transform> ();
-			foreach (Transform child in all) {
+			Transform[] allChildren = gameObject.GetComponentsInChildren<Transform> ();
+			foreach (Transform child in allChildren) {
 				if (child.gameObject.name.Length < 4) {
-					sortOrder = child.gameObject.GetComponent <SpriteRenderer> ().sortingOrder;
-					if ((sortOrder >= 12 && sortOrder < 16) || (sortOrder >= 28 && sortOrder < 32)) {
+					sortordering = child.gameObject.GetComponent <SpriteRenderer> ().sortingOrder;
+					if ((sortordering >= 12 && sortordering < 16) || (sortordering >= 28 && sortordering < 32)) {
 						i++;
 						aal_card [i] = child.gameObject.name;
 					}
@@ -1017,7 +1017,7 @@ public partial class Play : MonoBehaviour {
 			}
 
 			player_4_on (aal_card, i);
-			foreach (Transform child in all) {
+			foreach (Transform child in allChildren) {
 				if(child.gameObject.name == player_4_card) {
 					child.gameObject.GetComponent <SpriteRenderer> ().sortingOrder = no_of_play + 4 * (how_many_times + 1) + 32;
 					card_suffling.allingment ();
