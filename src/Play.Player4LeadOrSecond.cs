@@ -9,40 +9,40 @@ public partial class Play : MonoBehaviour
         if (seconds <= 0)
         {
             seconds = 0.3f;
-            int num = 0;
-            int num2 = -1;
-            string[] array = new string[8];
-            Transform[] componentsInChildren = base.gameObject.GetComponentsInChildren<Transform>();
-            foreach (Transform transform in componentsInChildren)
+            int sortordering = 0;
+            int i = -1;
+            string[] array_4 = new string[8];
+            Transform[] allChildren = gameObject.GetComponentsInChildren<Transform>();
+            foreach (Transform child in allChildren)
             {
-                if (transform.gameObject.name.Length < 4)
+                if (child.gameObject.name.Length < 4)
                 {
-                    num = transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-                    if (num >= 12 && num < 16 || (num >= 28 && num < 32))
+                    sortordering = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+                    if (sortordering >= 12 && sortordering < 16 || (sortordering >= 28 && sortordering < 32))
                     {
-                        num2++;
-                        array[num2] = transform.gameObject.name;
+                        i++;
+                        array_4[i] = child.gameObject.name;
                     }
                 }
             }
-            if (num2 == 0)
+            if (i == 0)
             {
-                player_4_card = array[num2];
+                player_4_card = array_4[i];
             }
             else
             {
-                player_4_on_single(array, num2);
+                player_4_on_single(array_4, i);
             }
-            foreach (Transform transform2 in componentsInChildren)
+            foreach (Transform child in allChildren)
             {
-                if (transform2.gameObject.name == player_4_card)
+                if (child.gameObject.name == player_4_card)
                 {
-                    transform2.gameObject.GetComponent<SpriteRenderer>().sortingOrder = no_of_play + 4 * (how_many_times + 1) + 32;
+                    child.gameObject.GetComponent<SpriteRenderer>().sortingOrder = no_of_play + 4 * (how_many_times + 1) + 32;
                     card_suffling.allingment();
-                    transform2.gameObject.transform.position = new Vector3(0.1f, 0f, 0f);
-                    base.GetComponent<AudioSource>().clip = click;
-                    base.GetComponent<AudioSource>().Play();
-                    base.GetComponent<AudioSource>().loop = false;
+                    child.gameObject.transform.position = new Vector3(0.1f, 0f, 0f);
+                    GetComponent<AudioSource>().clip = click;
+                    GetComponent<AudioSource>().Play();
+                    GetComponent<AudioSource>().loop = false;
                     current_player = 1;
                     no_of_play++;
                     if (card_suffling.start_game)
