@@ -62,7 +62,7 @@ public partial class Play : MonoBehaviour
 
     private void player_4_on(string[] aal_card, int num)
     {
-        bool karkullu = false;
+        bool player_4_assaign = false;
         bool show = false;
         int index;
         if (card_suffling.final_tram == 1)
@@ -100,11 +100,11 @@ public partial class Play : MonoBehaviour
                     {
                         card_name = aal_card[index];
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -114,7 +114,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -125,7 +125,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -136,7 +136,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -147,13 +147,13 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -163,7 +163,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -174,7 +174,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -185,7 +185,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -196,13 +196,13 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -212,7 +212,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -223,7 +223,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -234,7 +234,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -243,12 +243,12 @@ public partial class Play : MonoBehaviour
                         {
                             card_name = aal_card[index];
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -256,12 +256,12 @@ public partial class Play : MonoBehaviour
                         {
                             card_name = aal_card[index];
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -269,16 +269,16 @@ public partial class Play : MonoBehaviour
                         {
                             card_name = aal_card[index];
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     card_name = aal_card[0];
                     player_4_card = aal_card[0];
-                    karkullu = true;
+                    player_4_assaign = true;
                 }
             }
             else if (!show)
@@ -289,11 +289,11 @@ public partial class Play : MonoBehaviour
                     {
                         card_name = aal_card[index];
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -303,7 +303,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -314,7 +314,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -325,7 +325,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -334,12 +334,12 @@ public partial class Play : MonoBehaviour
                         {
                             card_name = aal_card[index];
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -349,7 +349,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -360,7 +360,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -371,7 +371,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -380,12 +380,12 @@ public partial class Play : MonoBehaviour
                         {
                             card_name = aal_card[index];
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -395,7 +395,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -406,7 +406,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -417,7 +417,7 @@ public partial class Play : MonoBehaviour
                             {
                                 card_name = aal_card[index];
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -426,12 +426,12 @@ public partial class Play : MonoBehaviour
                         {
                             card_name = aal_card[index];
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -439,12 +439,12 @@ public partial class Play : MonoBehaviour
                         {
                             card_name = aal_card[index];
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -452,12 +452,12 @@ public partial class Play : MonoBehaviour
                         {
                             card_name = aal_card[index];
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = 0; index <= num; index++)
                     {
@@ -465,16 +465,16 @@ public partial class Play : MonoBehaviour
                         {
                             card_name = aal_card[index];
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     card_name = aal_card[0];
                     player_4_card = aal_card[0];
-                    karkullu = true;
+                    player_4_assaign = true;
                 }
             }
             card_suffling.allingment();
@@ -488,7 +488,7 @@ public partial class Play : MonoBehaviour
     private void player_4_on_single(string[] aal_card, int num)
     {
         int index;
-        bool karkullu = false;
+        bool player_4_assaign = false;
         if (no_of_play == 2)
         {
             for (index = 0; index <= num; index++)
@@ -498,13 +498,13 @@ public partial class Play : MonoBehaviour
                     if (aal_card[index][1] == 'j')
                     {
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                     if (aal_card[index][1] == '9' && player_1_card[1] != 'j')
                     {
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                     if (aal_card[index][1] == '1' && aal_card[index][2] == 'a')
@@ -512,7 +512,7 @@ public partial class Play : MonoBehaviour
                         if (player_1_card[1] != 'j' && player_1_card[1] != '9')
                         {
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                         continue;
@@ -520,64 +520,64 @@ public partial class Play : MonoBehaviour
                     if (aal_card[index][1] == '1' && aal_card[index][2] == '0' && player_1_card[1] != 'j' && player_1_card[1] != '9' && player_1_card[1] != '1')
                     {
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                 }
             }
-            if (!karkullu)
+            if (!player_4_assaign)
             {
                 for (index = num; index >= 0; index--)
                 {
                     if (card_name[0] == aal_card[index][0])
                     {
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                 }
             }
         }
-        if (!karkullu)
+        if (!player_4_assaign)
         {
             for (index = 0; index <= num; index++)
             {
                 if (aal_card[index][1] == '7' || aal_card[index][1] == '8' || aal_card[index][1] == 'q' || aal_card[index][1] == 'k')
                 {
                     player_4_card = aal_card[index];
-                    karkullu = true;
+                    player_4_assaign = true;
                     break;
                 }
             }
         }
-        if (!karkullu)
+        if (!player_4_assaign)
         {
             for (index = 0; index <= num; index++)
             {
                 if (aal_card[index][1] == '1')
                 {
                     player_4_card = aal_card[index];
-                    karkullu = true;
+                    player_4_assaign = true;
                     break;
                 }
             }
         }
-        if (!karkullu)
+        if (!player_4_assaign)
         {
             for (index = 0; index <= num; index++)
             {
                 if (aal_card[index][1] == '9')
                 {
                     player_4_card = aal_card[index];
-                    karkullu = true;
+                    player_4_assaign = true;
                     break;
                 }
             }
         }
-        if (!karkullu)
+        if (!player_4_assaign)
         {
             player_4_card = aal_card[0];
-            karkullu = true;
+            player_4_assaign = true;
         }
         card_suffling.allingment();
     }
@@ -585,7 +585,7 @@ public partial class Play : MonoBehaviour
     private void player_4_on_again(string[] aal_card, int num)
     {
         int index;
-        bool karkullu = false;
+        bool player_4_assaign = false;
         if (no_of_play == 1)
         {
             if (!show_tram_by_player_4)
@@ -597,7 +597,7 @@ public partial class Play : MonoBehaviour
                         if (aal_card[index][1] == 'j')
                         {
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                         if (aal_card[index][1] == '9' && player_3_card[1] != 'j')
@@ -607,7 +607,7 @@ public partial class Play : MonoBehaviour
                             if (GameObject.Find(card_name[0] + "j").GetComponent<SpriteRenderer>().sortingOrder != 100)
                             {
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -617,7 +617,7 @@ public partial class Play : MonoBehaviour
                             if (player_3_card[1] != 'j' && player_3_card[1] != '9' && GameObject.Find(card_name[0] + "j").GetComponent<SpriteRenderer>().sortingOrder > 31 && GameObject.Find(card_name[0] + "9").GetComponent<SpriteRenderer>().sortingOrder > 31)
                             {
                                 player_4_card = aal_card[index];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             continue;
@@ -625,24 +625,24 @@ public partial class Play : MonoBehaviour
                         if (aal_card[index][1] == '1' && aal_card[index][2] == '0' && player_3_card[1] != 'j' && player_3_card[1] != '9' && player_3_card[1] != '1' && GameObject.Find(card_name[0] + "j").GetComponent<SpriteRenderer>().sortingOrder > 31 && GameObject.Find(card_name[0] + "9").GetComponent<SpriteRenderer>().sortingOrder > 31 && GameObject.Find(card_name[0] + "1a").GetComponent<SpriteRenderer>().sortingOrder > 31)
                         {
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu)
+                if (!player_4_assaign)
                 {
                     for (index = num; index >= 0; index--)
                     {
                         if (card_name[0] == aal_card[index][0])
                         {
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                     }
                 }
-                if (!karkullu && !tram_control.show_tram)
+                if (!player_4_assaign && !tram_control.show_tram)
                 {
                     pause_player_4 = true;
                     card_suffling.allingment();
@@ -650,7 +650,7 @@ public partial class Play : MonoBehaviour
                     return;
                 }
             }
-            if (!karkullu)
+            if (!player_4_assaign)
             {
                 for (index = num; index >= 0; index--)
                 {
@@ -663,11 +663,11 @@ public partial class Play : MonoBehaviour
                                 if (GameObject.Find(tram + "j").GetComponent<SpriteRenderer>().sortingOrder >= 32)
                                     continue;
                                 player_4_card = aal_card[index - 1];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                         if (index == 1)
@@ -677,59 +677,59 @@ public partial class Play : MonoBehaviour
                                 if (GameObject.Find(tram + "j").GetComponent<SpriteRenderer>().sortingOrder >= 32)
                                     continue;
                                 player_4_card = aal_card[index - 1];
-                                karkullu = true;
+                                player_4_assaign = true;
                                 break;
                             }
                             player_4_card = aal_card[index];
-                            karkullu = true;
+                            player_4_assaign = true;
                             break;
                         }
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                 }
             }
-            if (!karkullu)
+            if (!player_4_assaign)
             {
                 for (index = 0; index <= num; index++)
                 {
                     if (aal_card[index][1] == '7' || aal_card[index][1] == '8' || aal_card[index][1] == 'q' || aal_card[index][1] == 'k')
                     {
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                 }
             }
-            if (!karkullu)
+            if (!player_4_assaign)
             {
                 for (index = 0; index <= num; index++)
                 {
                     if (aal_card[index][1] == '1')
                     {
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                 }
             }
-            if (!karkullu)
+            if (!player_4_assaign)
             {
                 for (index = 0; index <= num; index++)
                 {
                     if (aal_card[index][1] == '9')
                     {
                         player_4_card = aal_card[index];
-                        karkullu = true;
+                        player_4_assaign = true;
                         break;
                     }
                 }
             }
-            if (!karkullu)
+            if (!player_4_assaign)
             {
                 player_4_card = aal_card[0];
-                karkullu = true;
+                player_4_assaign = true;
             }
             show_tram_by_player_4 = false;
             card_suffling.allingment();
