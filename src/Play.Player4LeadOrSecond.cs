@@ -63,7 +63,7 @@ public partial class Play : MonoBehaviour
     private void player_4_on(string[] aal_card, int num)
     {
         bool player_4_assaign = false;
-        bool show = false;
+        bool opponent_has_tram = false;
         int index;
         if (card_suffling.final_tram == 1)
             tram = 'c';
@@ -76,23 +76,23 @@ public partial class Play : MonoBehaviour
         if (card_name == "0")
         {
             int sort = 0;
-            Transform[] allObj = gameObject.GetComponentsInChildren<Transform>();
-            foreach (Transform obj in allObj)
+            Transform[] allChildren = gameObject.GetComponentsInChildren<Transform>();
+            foreach (Transform child in allChildren)
             {
-                if (obj.gameObject.name.Length < 4)
+                if (child.gameObject.name.Length < 4)
                 {
-                    sort = obj.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+                    sort = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
                     if ((sort >= 0 && sort < 4) || (sort >= 16 && sort < 20) || (sort >= 8 && sort < 12) || (sort >= 24 && sort < 28))
                     {
-                        if (obj.gameObject.name[0] == tram)
+                        if (child.gameObject.name[0] == tram)
                         {
-                            show = true;
+                            opponent_has_tram = true;
                             break;
                         }
                     }
                 }
             }
-            if (show)
+            if (opponent_has_tram)
             {
                 for (index = 0; index <= num; index++)
                 {
@@ -281,7 +281,7 @@ public partial class Play : MonoBehaviour
                     player_4_assaign = true;
                 }
             }
-            else if (!show)
+            else if (!opponent_has_tram)
             {
                 for (index = 0; index <= num; index++)
                 {
