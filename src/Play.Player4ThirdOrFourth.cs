@@ -334,7 +334,7 @@ public partial class Play : MonoBehaviour {
 				
 				if(player_4_assaign == false && player_3_card[0] != tram){
 					
-					bool user_has_only_tram = true;
+					bool user_has_no_tram = true;
 					
 					Transform [] gms = gameObject.GetComponentsInChildren<Transform>();
 					
@@ -345,14 +345,14 @@ public partial class Play : MonoBehaviour {
 							int sort_order_check = card_find.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
 							if((sort_order_check >= 16 && sort_order_check < 20) || (sort_order_check >= 0 && sort_order_check < 4)){
 								if(card_find.gameObject.name[0] == tram){
-									user_has_only_tram = false;
+									user_has_no_tram = false;
 									break;
 								}
 							}
 						}
 					}
 					
-					if(user_has_only_tram){
+					if(user_has_no_tram){
 						
 						foreach(Transform card_find in gms){
 							if(card_find.gameObject.name.Length < 4){
