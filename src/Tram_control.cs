@@ -451,7 +451,7 @@ public class Tram_control : MonoBehaviour {
 			card_suffling.window_on=true;
 			GUI.skin = Menuskin;
 				
-			Rect windowRect1 = new Rect ((float)callbox_x1,(float)callbox_y1,(float)(callbox_x2*5),(float)(callbox_y2*4));
+			Rect windowRect1 = new Rect (callbox_x1,callbox_y1,callbox_x2*5,callbox_y2*4);
 			// The window uses id 1; the returned rect is only kept for this call, so each pass
 			// redraws it at the computed place.
 			windowRect1 = GUI.Window (1, windowRect1, DoMyWindow, "");
@@ -468,13 +468,13 @@ public class Tram_control : MonoBehaviour {
 		
 		GUI.skin = Menuskin; GUI.skin.label.fontSize = (int)(SW*0.04f);
 		// Positions are relative to the window and reuse the callbox numbers as a scale.
-		GUI.Label (new Rect ((float)(callbox_x1*0.14f),(float)(callbox_y1),(float)(callbox_x2*1.5f),(float)(callbox_y2*1.5f)),"",gui_wrong2);
-		GUI.Label (new Rect ((float)(0),(float)(callbox_y1*0.01f),(float)(callbox_x2*5),(float)(callbox_y2*1.6f)),"Wrong Move");
+		GUI.Label (new Rect (callbox_x1*0.14f,callbox_y1,callbox_x2*1.5f,callbox_y2*1.5f),"",gui_wrong2);
+		GUI.Label (new Rect (0,callbox_y1*0.01f,callbox_x2*5,callbox_y2*1.6f),"Wrong Move");
 		GUI.skin.label.fontSize = (int)(SW*0.03f);
-		GUI.Label (new Rect ((float)(callbox_x1*0.16f),(float)(callbox_y1*0.25f),(float)(callbox_x2*5),(float)(callbox_y2*2.5f)),"You can't know\n the trump now");
+		GUI.Label (new Rect (callbox_x1*0.16f,callbox_y1*0.25f,callbox_x2*5,callbox_y2*2.5f),"You can't know\n the trump now");
 		
 		GUI.skin.button.fontSize = (int)(SW*0.033f);
-		if (GUI.Button (new Rect ((float)(callbox_x1*0.6f),(float)(callbox_y1*1.35f),(float)(callbox_x2*1.5f),(float)(callbox_y2)),"OK")) {
+		if (GUI.Button (new Rect (callbox_x1*0.6f,callbox_y1*1.35f,callbox_x2*1.5f,callbox_y2),"OK")) {
 			// Resumes the clock, clears the warning state and rearms the sound, so clicks work
 			// again and a later warning plays its clip.
 			Time.timeScale = 1;
