@@ -423,8 +423,7 @@ public class Save : MonoBehaviour {
 			
 			//Card Sorting start
 				int card_ord = 0;
-				Transform[] test = gameObject.GetComponentsInChildren<Transform>();
-				foreach(Transform child in test){
+				foreach(Transform child in gameObject.GetComponentsInChildren<Transform>()){
 					if(child.gameObject.name.Length < 4){
 						child.gameObject.GetComponent<SpriteRenderer>().sortingOrder = card_order[card_ord];
 						card_ord++;
@@ -917,22 +916,21 @@ public class Save : MonoBehaviour {
 				if(card_suffling.first_divition_check == 1){
 
 					//Card Sorting start
-					int ss = 0;
-					Transform[] tes = gameObject.GetComponentsInChildren<Transform>();
-					foreach(Transform child in tes){
+					int order = 0;
+					foreach(Transform child in gameObject.GetComponentsInChildren<Transform>()){
 						if(child.gameObject.name.Length < 4){
-							ss = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-							if(ss >= 0 && ss < 4){
-								child.gameObject.transform.position = new Vector3(card_suffling.pos1_x+0.89f*(ss+2), card_suffling.pos1_y,0.0f);
+							order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+							if(order >= 0 && order < 4){
+								child.gameObject.transform.position = new Vector3(card_suffling.pos1_x+0.89f*(order+2), card_suffling.pos1_y,0.0f);
 							}
-							else if(ss >= 4 && ss < 8){
-								child.gameObject.transform.position = new Vector3(card_suffling.pos2_x, card_suffling.pos2_y-0.4f*(ss-4),0.0f);
+							else if(order >= 4 && order < 8){
+								child.gameObject.transform.position = new Vector3(card_suffling.pos2_x, card_suffling.pos2_y-0.4f*(order-4),0.0f);
 							}
-							else if(ss >= 8 && ss < 12){
-								child.gameObject.transform.position = new Vector3(card_suffling.pos3_x+0.85f*(ss-8), card_suffling.pos3_y,0.0f);
+							else if(order >= 8 && order < 12){
+								child.gameObject.transform.position = new Vector3(card_suffling.pos3_x+0.85f*(order-8), card_suffling.pos3_y,0.0f);
 							}
-							else if(ss >= 12 && ss < 16){
-								child.gameObject.transform.position = new Vector3(card_suffling.pos4_x, card_suffling.pos4_y-0.4f*(ss-12),0.0f);
+							else if(order >= 12 && order < 16){
+								child.gameObject.transform.position = new Vector3(card_suffling.pos4_x, card_suffling.pos4_y-0.4f*(order-12),0.0f);
 							}
 						}
 					}
@@ -948,9 +946,7 @@ public class Save : MonoBehaviour {
 				}
 
 				if(play.player_1_card != "0") {
-					Transform[] tttest = gameObject.GetComponentsInChildren<Transform>();
-
-					foreach(Transform child in tttest){
+					foreach(Transform child in gameObject.GetComponentsInChildren<Transform>()){
 						if(child.gameObject.name.Length < 4){
 							if(child.gameObject.GetComponent<SpriteRenderer>().name == play.player_1_card){
 								child.gameObject.transform.position = new Vector3(0.6f, -0.45f,0.0f);
@@ -961,8 +957,7 @@ public class Save : MonoBehaviour {
 				}
 
 				if(play.player_2_card != "0") {
-					Transform[] ttttest = gameObject.GetComponentsInChildren<Transform>();
-					foreach(Transform child in ttttest){
+					foreach(Transform child in gameObject.GetComponentsInChildren<Transform>()){
 						if(child.gameObject.name.Length < 4){
 							if(child.gameObject.GetComponent<SpriteRenderer>().name == play.player_2_card){
 								child.gameObject.transform.position = new Vector3(1.1f, 0 ,0.0f);
@@ -973,8 +968,7 @@ public class Save : MonoBehaviour {
 				}
 
 				if(play.player_3_card != "0") {
-					Transform[] tttttest = gameObject.GetComponentsInChildren<Transform>();
-					foreach(Transform child in tttttest){
+					foreach(Transform child in gameObject.GetComponentsInChildren<Transform>()){
 						if(child.gameObject.name.Length < 4){
 							if(child.gameObject.GetComponent<SpriteRenderer>().name == play.player_3_card){
 								child.gameObject.transform.position = new Vector3(0.6f, 0.45f,0.0f);
@@ -985,8 +979,7 @@ public class Save : MonoBehaviour {
 				}
 
 				if(play.player_4_card != "0") {
-					Transform[] ttttttest = gameObject.GetComponentsInChildren<Transform>();
-					foreach(Transform child in ttttttest){
+					foreach(Transform child in gameObject.GetComponentsInChildren<Transform>()){
 						if(child.gameObject.name.Length < 4){
 							if(child.gameObject.GetComponent<SpriteRenderer>().name == play.player_4_card){
 								child.gameObject.transform.position = new Vector3(0.1f, 0 ,0.0f);
@@ -1014,8 +1007,7 @@ public class Save : MonoBehaviour {
 	
 	//Color sorting for save && load
 		int card_ord = 0;
-		Transform[] test = gameObject.GetComponentsInChildren<Transform>();
-		foreach(Transform child in test){
+		foreach(Transform child in gameObject.GetComponentsInChildren<Transform>()){
 			if(child.gameObject.name.Length < 4){
 				card_order[card_ord] = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
 				PlayerPrefs.SetInt("card_order["+card_ord+"]", card_order[card_ord]);
