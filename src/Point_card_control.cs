@@ -662,14 +662,12 @@ public class Point_card_control : MonoBehaviour {
 			
 		}
 
-			GUIStyle pt1 = background_change.gui_lboard; // for the styles
-			if (GUI.Button(new Rect(SW*0.1f, SH*0.7f, SW*0.2f, SH*0.2f), string.Empty, pt1)) { // if the leader clicked display the achievements
+			if (GUI.Button(new Rect(SW*0.1f, SH*0.7f, SW*0.2f, SH*0.2f), string.Empty, background_change.gui_lboard)) { // if the leader clicked display the achievements
 				
 				background_change.leaderboard = true;
 				
 			}
-			GUIStyle pt = background_change.gui_aments;
-			if (GUI.Button(new Rect(SW*0.7f, SH*0.7f, SW*0.2f, SH*0.2f), string.Empty, pt)) { // if the Achievements clicked display the achievements
+			if (GUI.Button(new Rect(SW*0.7f, SH*0.7f, SW*0.2f, SH*0.2f), string.Empty, background_change.gui_aments)) { // if the Achievements clicked display the achievements
 				
 				background_change.achivement = true;
 				
