@@ -316,15 +316,15 @@ public class Point_t2_control : MonoBehaviour
             GUI.skin = Menuskin;
             GUI.skin.window = card_suffling.Menuskin.window;
 
-            Rect call = new Rect(callbox_x1, callbox_y1, callbox_x2 * 5, callbox_y2 * 4);
-            call = GUI.Window(1, call, DoMyWindow, "");
+            Rect windowRect = new Rect(callbox_x1, callbox_y1, callbox_x2 * 5, callbox_y2 * 4);
+            windowRect = GUI.Window(1, windowRect, DoMyWindow, "");
 
 
         }
 
         if (game_over == true)
         {
-            GUI.skin = Menuskin2; Rect call = new Rect(0, 0, SW, SH); call = GUI.Window(1, call, DoMyWindow2, "");
+            GUI.skin = Menuskin2; Rect windowRect = new Rect(0, 0, SW, SH); windowRect = GUI.Window(1, windowRect, DoMyWindow2, "");
         }
     }
 
