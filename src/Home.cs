@@ -30,7 +30,7 @@ public class Home : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.SystemSetting;
+        Screen.sleepTimeout = SleepTimeout.SystemSetting;
     }
     void Start()
     {
