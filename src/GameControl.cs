@@ -1240,38 +1240,38 @@ public class GameControl : MonoBehaviour {
 	public void Allingment()
 	{
 		Transform[] allChildren = GameObject.Find ("Play Card").GetComponentsInChildren<Transform>();
-		int a = 0;
+		int handCount = 0;
 		foreach(Transform child in allChildren) 
 		{
 			if(child.gameObject.name.Length < 4){
-				int b = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if (b >= 0 && b < 8 && PSN == 1) {
-					a = a + 1;
-				} else if (b >= 8 && b < 16 && PSN == 2) {
-					a = a + 1;
-				} else if (b >= 16 && b < 24 && PSN == 3) {
-					a = a + 1;
-				} else if (b >= 24 && b < 32 && PSN == 4) {
-					a = a + 1;
+				int order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if (order >= 0 && order < 8 && PSN == 1) {
+					handCount = handCount + 1;
+				} else if (order >= 8 && order < 16 && PSN == 2) {
+					handCount = handCount + 1;
+				} else if (order >= 16 && order < 24 && PSN == 3) {
+					handCount = handCount + 1;
+				} else if (order >= 24 && order < 32 && PSN == 4) {
+					handCount = handCount + 1;
 				}
 			}
 		}
-		float move = ((8 - a)) / (2.0f);
+		float move = ((8 - handCount)) / (2.0f);
 		int temp = 0;
 		foreach(Transform child in allChildren) 
 		{
 			if (child.gameObject.name.Length < 4) {
-				int tempx = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if (tempx >= 0 && tempx < 8 && PSN == 1) {
+				int order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if (order >= 0 && order < 8 && PSN == 1) {
 					child.gameObject.transform.position = new Vector3(-3.2f + 0.9f*(temp+move), -2.35f, 0);
 					temp = temp + 1;
-				} else if (tempx >= 8 && tempx < 16 && PSN == 2) {
+				} else if (order >= 8 && order < 16 && PSN == 2) {
 					child.gameObject.transform.position = new Vector3(-3.2f + 0.9f*(temp+move), -2.35f, 0);
 					temp = temp + 1;
-				} else if (tempx >= 16 && tempx < 24 && PSN == 3) {
+				} else if (order >= 16 && order < 24 && PSN == 3) {
 					child.gameObject.transform.position = new Vector3(-3.2f + 0.9f*(temp+move), -2.35f, 0);
 					temp = temp + 1;
-				} else if (tempx >= 24 && tempx < 32 && PSN == 4) {
+				} else if (order >= 24 && order < 32 && PSN == 4) {
 					child.gameObject.transform.position = new Vector3(-3.2f + 0.9f*(temp+move), -2.35f, 0);
 					temp = temp + 1;
 				}
@@ -1292,7 +1292,7 @@ public class GameControl : MonoBehaviour {
 			seventhsortorder = 30;
 		}
 
-		int tempx;
+		int order;
 		Transform[] allChildren = GameObject.Find ("Play Card").GetComponentsInChildren<Transform>();
 		foreach(Transform child in allChildren) 
 		{
@@ -1310,8 +1310,8 @@ public class GameControl : MonoBehaviour {
 		foreach(Transform child in allChildren) 
 		{
 			if(child.gameObject.name.Length < 4){
-				tempx = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if (tempx >= (seventhsortorder - 6) && tempx < (seventhsortorder + 2) && child.gameObject.name[0] == SeventhName[0]) {
+				order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if (order >= (seventhsortorder - 6) && order < (seventhsortorder + 2) && child.gameObject.name[0] == SeventhName[0]) {
 					if (child.gameObject.name[1] == 'j' || child.gameObject.name[1] == '9' || child.gameObject.name[1] == '1'){
 						SeventhPoint = true;return;}
 				}
@@ -1321,7 +1321,7 @@ public class GameControl : MonoBehaviour {
 
 	public void LegalPlayCheck()
 	{
-		int a;
+		int order;
 		int tcj = 0;
 		bool jackp = false;
 		Gui1 g = GameObject.Find ("GameBoard").GetComponent<Gui1> ();
@@ -1330,11 +1330,11 @@ public class GameControl : MonoBehaviour {
 		foreach(Transform child in allChildren) 
 		{
 			if (child.gameObject.name.Length < 4) {
-				a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if (a >= 0 && a < 8 || a == 100) {
+				order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if (order >= 0 && order < 8 || order == 100) {
 					if (child.gameObject.name[1] == 'j'){
 						tcj++;
-						if (a == 100 && MaxCaller != 1)
+						if (order == 100 && MaxCaller != 1)
 							tcj--;
 						else
 							jackp = true;
@@ -1353,11 +1353,11 @@ public class GameControl : MonoBehaviour {
 			foreach(Transform child in allChildren) 
 			{
 				if (child.gameObject.name.Length < 4) {
-					a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-					if (a >= 8 && a < 16 || a == 100) {
+					order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+					if (order >= 8 && order < 16 || order == 100) {
 						if (child.gameObject.name[1] == 'j'){
 							tcj++;
-							if (a == 100 && MaxCaller != 2)
+							if (order == 100 && MaxCaller != 2)
 								tcj--;
 							else
 								jackp = true;
@@ -1377,11 +1377,11 @@ public class GameControl : MonoBehaviour {
 			foreach(Transform child in allChildren) 
 			{
 				if (child.gameObject.name.Length < 4) {
-					a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-					if (a >= 16 && a < 24 || a == 100) {
+					order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+					if (order >= 16 && order < 24 || order == 100) {
 						if (child.gameObject.name[1] == 'j'){
 							tcj++;
-							if (a == 100 && MaxCaller != 3)
+							if (order == 100 && MaxCaller != 3)
 								tcj--;
 							else
 								jackp = true;
@@ -1401,11 +1401,11 @@ public class GameControl : MonoBehaviour {
 			foreach(Transform child in allChildren) 
 			{
 				if (child.gameObject.name.Length < 4) {
-					a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-					if (a >= 24 && a < 32 || a == 100) {
+					order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+					if (order >= 24 && order < 32 || order == 100) {
 						if (child.gameObject.name[1] == 'j'){
 							tcj++;
-							if (a == 100 && MaxCaller != 4)
+							if (order == 100 && MaxCaller != 4)
 								tcj--;
 							else
 								jackp = true;
@@ -1428,8 +1428,8 @@ public class GameControl : MonoBehaviour {
 		foreach(Transform child in allChildren) 
 		{
 			if (child.gameObject.name.Length < 4) {
-				a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if ((a >= 0 && a < 8) || (a >= 16 && a < 24) || (a == 100 && MaxCaller % 2 == 1)) {
+				order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if ((order >= 0 && order < 8) || (order >= 16 && order < 24) || (order == 100 && MaxCaller % 2 == 1)) {
 					if (child.gameObject.name[0] == trpt){
 						tct++;
 					}
@@ -1453,8 +1453,8 @@ public class GameControl : MonoBehaviour {
 		foreach(Transform child in allChildren) 
 		{
 			if (child.gameObject.name.Length < 4) {
-				a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if (a >= 0 && a < 8){
+				order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if (order >= 0 && order < 8){
 					chp = child.gameObject.name[1];
 					if (chp == '1' || chp == '9' || chp == 'j'){
 						pointp = true;
@@ -1473,8 +1473,8 @@ public class GameControl : MonoBehaviour {
 		foreach(Transform child in allChildren) 
 		{
 			if (child.gameObject.name.Length < 4) {
-				a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if (a >= 8 && a < 16){
+				order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if (order >= 8 && order < 16){
 					chp = child.gameObject.name[1];
 					if (chp == '1' || chp == '9' || chp == 'j'){
 						pointp = true;
@@ -1493,8 +1493,8 @@ public class GameControl : MonoBehaviour {
 		foreach(Transform child in allChildren) 
 		{
 			if (child.gameObject.name.Length < 4) {
-				a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if (a >= 16 && a < 24) {
+				order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if (order >= 16 && order < 24) {
 					chp = child.gameObject.name[1];
 					if (chp == '1' || chp == '9' || chp == 'j'){
 						pointp = true;
@@ -1513,8 +1513,8 @@ public class GameControl : MonoBehaviour {
 		foreach(Transform child in allChildren) 
 		{
 			if (child.gameObject.name.Length < 4) {
-				a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if (a >= 24 && a < 32) {
+				order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if (order >= 24 && order < 32) {
 					chp = child.gameObject.name[1];
 					if (chp == '1' || chp == '9' || chp == 'j'){
 						pointp = true;
@@ -1775,15 +1775,15 @@ public class GameControl : MonoBehaviour {
 
 	void MarriageCheck()
 	{
-		int a;
+		int order;
 		bool trpk = false;
 		bool trpq = false;
 		Transform[] allChildren = GameObject.Find ("Play Card").GetComponentsInChildren<Transform>();
 		foreach(Transform child in allChildren) 
 		{
 			if (child.gameObject.name.Length < 4) {
-				a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if (a >= 0 && a < 8) {
+				order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+				if (order >= 0 && order < 8) {
 					if (child.gameObject.name == Trump + "k") {
 						trpk = true;
 					} else if (child.gameObject.name == Trump + "q") {
@@ -1803,8 +1803,8 @@ public class GameControl : MonoBehaviour {
 				foreach(Transform child in allChildren) 
 				{
 					if (child.gameObject.name.Length < 4) {
-						a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-						if (a >= 8 && a < 16) {
+						order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+						if (order >= 8 && order < 16) {
 							if (child.gameObject.name == Trump + "k") {
 								trpk = true;
 							} else if (child.gameObject.name == Trump + "q") {
@@ -1825,8 +1825,8 @@ public class GameControl : MonoBehaviour {
 					foreach(Transform child in allChildren) 
 					{
 						if (child.gameObject.name.Length < 4) {
-							a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-							if (a >= 16 && a < 24) {
+							order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+							if (order >= 16 && order < 24) {
 								if (child.gameObject.name == Trump + "k") {
 									trpk = true;
 								} else if (child.gameObject.name == Trump + "q") {
@@ -1847,8 +1847,8 @@ public class GameControl : MonoBehaviour {
 						foreach(Transform child in allChildren) 
 						{
 							if (child.gameObject.name.Length < 4) {
-								a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-								if (a >= 24 && a < 32) {
+								order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+								if (order >= 24 && order < 32) {
 									if (child.gameObject.name == Trump + "k") {
 										trpk = true;
 									} else if (child.gameObject.name == Trump + "q") {
@@ -1916,13 +1916,13 @@ public class GameControl : MonoBehaviour {
 		if (!AlreadyGrab && gameState.Equals ("Grab")) {
 			AlreadyGrab = true;
 			HighCardCheck ();
-			int a;
+			int order;
 			Transform[] allChildren = GameObject.Find ("Play Card").GetComponentsInChildren<Transform>();
 			foreach(Transform child in allChildren) 
 			{
 				if (child.gameObject.name.Length < 4) {
-					a = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-					if (a > 40 && a != 100) {
+					order = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
+					if (order > 40 && order != 100) {
 						child.gameObject.transform.position = new Vector3 (10, 0.6f, -10);
 					}
 				}
@@ -2408,7 +2408,7 @@ public class GameControl : MonoBehaviour {
 	}
 
 	[RPC]
-	public void PlayACard(int who,string cardnam,int so){
+	public void PlayACard(int who,string cardnam,int sortOrder){
 		Vector3 v1 = new Vector3 (0.7f, -0.5f, 0);
 		Vector3 v2 = new Vector3 (1.4f, 0, 0);
 		Vector3 v3 = new Vector3 (0.7f, 0.5f, 0);
@@ -2432,28 +2432,28 @@ public class GameControl : MonoBehaviour {
 		if (who == 1) {
 			Player1Card = cardnam;
 			GameObject.Find (Player1Card).transform.position = v1;
-			GameObject.Find (Player1Card).GetComponent<SpriteRenderer>().sortingOrder = so;
+			GameObject.Find (Player1Card).GetComponent<SpriteRenderer>().sortingOrder = sortOrder;
 			if (FirstPlayer == 1) {
 				CardType = Player1Card[0];
 			}
 		} else if (who == 2) {
 			Player2Card = cardnam;
 			GameObject.Find (Player2Card).transform.position = v2;
-			GameObject.Find (Player2Card).GetComponent<SpriteRenderer>().sortingOrder = so;
+			GameObject.Find (Player2Card).GetComponent<SpriteRenderer>().sortingOrder = sortOrder;
 			if (FirstPlayer == 2) {
 				CardType = Player2Card[0];
 			}
 		} else if (who == 3) {
 			Player3Card = cardnam;
 			GameObject.Find (Player3Card).transform.position = v3;
-			GameObject.Find (Player3Card).GetComponent<SpriteRenderer>().sortingOrder = so;
+			GameObject.Find (Player3Card).GetComponent<SpriteRenderer>().sortingOrder = sortOrder;
 			if (FirstPlayer == 3) {
 				CardType = Player3Card[0];
 			}
 		} else if (who == 4) {
 			Player4Card = cardnam;
 			GameObject.Find (Player4Card).transform.position = v4;
-			GameObject.Find (Player4Card).GetComponent<SpriteRenderer>().sortingOrder = so;
+			GameObject.Find (Player4Card).GetComponent<SpriteRenderer>().sortingOrder = sortOrder;
 			if (FirstPlayer == 4) {
 				CardType = Player4Card[0];
 			}
@@ -2462,7 +2462,7 @@ public class GameControl : MonoBehaviour {
 		Allingment ();
 		if (Network.isServer) {
 			temp1 = who;
-			temp2 = so;
+			temp2 = sortOrder;
 			tempc [0] = cardnam [0];
 			tempc [1] = cardnam [1];
 			if (tempc [1] == '1') {
@@ -2491,8 +2491,8 @@ public class GameControl : MonoBehaviour {
 	public void FlipTrumpCard(int who){
 		ShowTrumpBy = who;
 		ShowTrump = true;
-		TrumpCard ms = GameObject.Find ("Tram Card").GetComponent<TrumpCard>();
-		ms.FlipTrump();
+		TrumpCard trumpCard = GameObject.Find ("Tram Card").GetComponent<TrumpCard>();
+		trumpCard.FlipTrump();
 		if (Network.isServer) {
 			temp1 = who;
 			gameState =  "FlipTrumpClicked";
