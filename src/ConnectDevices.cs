@@ -316,28 +316,28 @@ public class ConnectDevices : MonoBehaviour
 				
 			gu.asbo =true;
 			gu.ExitClick= false;
-			GameControl gu2=(GameControl)GameObject.Find("GameBoard").GetComponent(typeof(GameControl));
-			gu2.PSN =1+int.Parse(Network.player.ToString());
+			GameControl gc=(GameControl)GameObject.Find("GameBoard").GetComponent(typeof(GameControl));
+			gc.PSN =1+int.Parse(Network.player.ToString());
 			
 			
 			// Sets Player2Off up to this client's own number. For example, PSN 3 sets Player2Off
 			// and Player3Off.
-			if(gu2.PSN==2){
+			if(gc.PSN==2){
 				
-				gu2.Player2Off = true;
+				gc.Player2Off = true;
 				
 				
-			}else if(gu2.PSN==3){
+			}else if(gc.PSN==3){
 				
 			
-				gu2.Player2Off = true;
-				gu2.Player3Off = true;
+				gc.Player2Off = true;
+				gc.Player3Off = true;
 			
-			}else if(gu2.PSN==4){
+			}else if(gc.PSN==4){
 				
-				gu2.Player2Off = true;
-				gu2.Player3Off = true;
-				gu2.Player4Off = true;
+				gc.Player2Off = true;
+				gc.Player3Off = true;
+				gc.Player4Off = true;
 				
 				
 			}
@@ -359,9 +359,9 @@ public class ConnectDevices : MonoBehaviour
 				gu.Player1Name = MyName;
 				gu.asbo =true;
 				gu.ExitClick= false;
-				GameControl gu2=(GameControl)GameObject.Find("GameBoard").GetComponent(typeof(GameControl));
+				GameControl gc=(GameControl)GameObject.Find("GameBoard").GetComponent(typeof(GameControl));
 				// On the server Network.player is index 0, so this also gives 1, matching gu.PSN.
-				gu2.PSN =1+int.Parse(Network.player.ToString());
+				gc.PSN =1+int.Parse(Network.player.ToString());
 				
 				
 				
@@ -401,27 +401,27 @@ public class ConnectDevices : MonoBehaviour
 		private void onBluetoothClientDisconnected(BluetoothDevice device)
 		{
 			
-			GameControl gu2=(GameControl)GameObject.Find("GameBoard").GetComponent(typeof(GameControl));
+			GameControl gc=(GameControl)GameObject.Find("GameBoard").GetComponent(typeof(GameControl));
 
 			// Matching is by device name and checks slot 4 first, so if two clients share a name,
 			// only the higher slot is marked.
 			if(Player4ID.Equals(device.name)){
-				gu2.Player4Off = true;
+				gc.Player4Off = true;
 			}else if(Player3ID.Equals(device.name)){
-				gu2.Player3Off = true;
+				gc.Player3Off = true;
 			}else if(Player2ID.Equals(device.name)){
-				gu2.Player2Off = true;
+				gc.Player2Off = true;
 			}
 			// Keeps the current state in temps before switching GameControl to "OffMessage".
-			if (!gu2.gameState.Equals("OffMessage"))
-				gu2.temps = gu2.gameState;
-			gu2.gameState = "OffMessage";
+			if (!gc.gameState.Equals("OffMessage"))
+				gc.temps = gc.gameState;
+			gc.gameState = "OffMessage";
 			
 			Gui1 gu=(Gui1)GameObject.Find("GameBoard").GetComponent(typeof(Gui1));
 			
 			// Ends the host's Unity session only when slots 2, 3 and 4 are all flagged off,
 			// GameStartClick is set and a session is still active.
-			if(gu2.Player2Off==true&&gu2.Player3Off==true&&gu2.Player4Off==true&&gu.GameStartClick==true&&Network.peerType != NetworkPeerType.Disconnected){
+			if(gc.Player2Off==true&&gc.Player3Off==true&&gc.Player4Off==true&&gu.GameStartClick==true&&Network.peerType != NetworkPeerType.Disconnected){
 				Network.Disconnect();
 			}
 			
@@ -432,25 +432,25 @@ public class ConnectDevices : MonoBehaviour
         {
 			
 			
-			GameControl gu2=(GameControl)GameObject.Find("GameBoard").GetComponent(typeof(GameControl));
+			GameControl gc=(GameControl)GameObject.Find("GameBoard").GetComponent(typeof(GameControl));
 			// Example: with the host counted as 1, the second client makes this 3, so its name
 			// goes to Player3ID and Player3Off is cleared.
 			howmanyconnect+=1;
 			if(howmanyconnect==2){
 				
 				Player2ID = device.name;
-				gu2.Player2Off = false;
+				gc.Player2Off = false;
 				
 			}else if(howmanyconnect==3){
 				
 				Player3ID = device.name;
-				gu2.Player3Off = false;
+				gc.Player3Off = false;
 				
 				
 			}else if(howmanyconnect==4){
 				
 				Player4ID = device.name;
-				gu2.Player4Off = false;
+				gc.Player4Off = false;
 				
 			}
 			
