@@ -112,8 +112,8 @@ public static class VirtualPlayer {
 		List<GameObject> hand = new List<GameObject> ();
 		foreach (Transform child in GameObject.Find ("Play Card").GetComponentsInChildren<Transform>()) {
 			if (child.gameObject.name.Length < 4) {
-				int a = child.gameObject.GetComponent<SpriteRenderer> ().sortingOrder;
-				if (a >= 8 * (seat - 1) && a < 8 * (seat - 1) + count)
+				int order = child.gameObject.GetComponent<SpriteRenderer> ().sortingOrder;
+				if (order >= 8 * (seat - 1) && order < 8 * (seat - 1) + count)
 					hand.Add (child.gameObject);
 			}
 		}
