@@ -69,17 +69,17 @@ public class TrumpControl : MonoBehaviour {
 	}
 
 //check the player's seat for a card of the led type
-	void LegalCheck(int PlayerSerialNo)
+	void LegalCheck(int BottomNumber)
 	{
 		int cardorder;
 
-		Transform[] array = GameObject.Find("Play Card").GetComponentsInChildren<Transform>();
-		foreach(Transform child in array)
+		Transform[] cardsInTable = GameObject.Find("Play Card").GetComponentsInChildren<Transform>();
+		foreach(Transform child in cardsInTable)
 		{
 			if(child.gameObject.name.Length < 4)
 			{
 				cardorder = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if(cardorder >= PlayerSerialNo && cardorder < (PlayerSerialNo + 8))
+				if(cardorder >= BottomNumber && cardorder < (BottomNumber + 8))
 				{
 					if(child.gameObject.name[0] == RaceManager.Instance.CardType)   // found a card of the led type
 					{
@@ -94,17 +94,17 @@ public class TrumpControl : MonoBehaviour {
 	}
 
 //check the player's seat for any card
-	void NoCardCheck(int PlayerSerialNo)
+	void NoCardCheck(int BottomNumber)
 	{
 		int cardorder;
 		
-		Transform[] array = GameObject.Find("Play Card").GetComponentsInChildren<Transform>();
-		foreach(Transform child in array)
+		Transform[] cardsInTable = GameObject.Find("Play Card").GetComponentsInChildren<Transform>();
+		foreach(Transform child in cardsInTable)
 		{
 			if(child.gameObject.name.Length < 4)
 			{
 				cardorder = child.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				if(cardorder >= PlayerSerialNo && cardorder < (PlayerSerialNo + 8))
+				if(cardorder >= BottomNumber && cardorder < (BottomNumber + 8))
 				{
 						Legal = false;
 						return;					             // no need to check any further
