@@ -20,9 +20,9 @@ public class CarController : MonoBehaviour
 		mParticipantId = id;
 	}
 
-	public void SetBlinking(bool b)
+	public void SetBlinking(bool blinking)
 	{
-		mBlinking = b;
+		mBlinking = blinking;
 		mBlinkTime = 0f;
 	}
 
