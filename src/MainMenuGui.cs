@@ -1,6 +1,5 @@
 using UnityEngine;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.Multiplayer;
 
 // The online lobby: sign in, start or join a room, the leaderboard, and back to the home screen.
@@ -33,8 +32,7 @@ public class MainMenuGui : BaseGui
 
 	void ListenForInvitations()
 	{
-		InvitationReceivedDelegate onInvitation = OnInvitationReceived;
-		PlayGamesPlatform.Instance.RegisterInvitationDelegate(onInvitation.Invoke);
+		PlayGamesPlatform.Instance.RegisterInvitationDelegate(OnInvitationReceived);
 	}
 
 	void OnInvitationReceived(Invitation invitation, bool shouldAutoAccept)
