@@ -501,37 +501,37 @@ public static void LeaderBoard () {
 			Participant p = i < racers.Count ? racers[i] : null;
 			
 			//getting name
-			string[] s2 = null;
+			string[] nameWords = null;
 			if(p !=null) {
 			  				
 				if(CarNames[i] == "Player1") {
 				  // The seat name is the first word of the display name; if that word is "Player",
 				  // the second word is used after "P- ", e.g. "Player Blue" becomes "P- Blue".
-				  s2 = p.DisplayName.Split( new[] {' '} );
-				  Player1Name = s2[0];
-				  if(Player1Name.Equals("Player") && s2.Length > 1) {
-		  		  	Player1Name = "P- " + s2[1];
+				  nameWords = p.DisplayName.Split( new[] {' '} );
+				  Player1Name = nameWords[0];
+				  if(Player1Name.Equals("Player") && nameWords.Length > 1) {
+		  		  	Player1Name = "P- " + nameWords[1];
 		  		  }
 		  		}
 				else if(CarNames[i] == "Player2") {
-				  s2 = p.DisplayName.Split( new[] {' '} );
-				  Player2Name = s2[0];
-				  if(Player2Name.Equals("Player") && s2.Length > 1) {
-		  		  	Player2Name = "P- " + s2[1];
+				  nameWords = p.DisplayName.Split( new[] {' '} );
+				  Player2Name = nameWords[0];
+				  if(Player2Name.Equals("Player") && nameWords.Length > 1) {
+		  		  	Player2Name = "P- " + nameWords[1];
 		  		  }
 		  		}
 				else if(CarNames[i] == "Player3"){
-				  s2 = p.DisplayName.Split( new[] {' '} );
-				  Player3Name = s2[0];
-				  if(Player3Name.Equals("Player") && s2.Length > 1) {
-		  		  	Player3Name = "P- " + s2[1];
+				  nameWords = p.DisplayName.Split( new[] {' '} );
+				  Player3Name = nameWords[0];
+				  if(Player3Name.Equals("Player") && nameWords.Length > 1) {
+		  		  	Player3Name = "P- " + nameWords[1];
 		  		  }
 		  		}
 				else if(CarNames[i] == "Player4")	{
-				  s2 = p.DisplayName.Split( new[] {' '} );
-				  Player4Name = s2[0];
-				  if(Player4Name.Equals("Player") && s2.Length > 1) {
-		  		  	Player4Name = "P- " + s2[1];
+				  nameWords = p.DisplayName.Split( new[] {' '} );
+				  Player4Name = nameWords[0];
+				  if(Player4Name.Equals("Player") && nameWords.Length > 1) {
+		  		  	Player4Name = "P- " + nameWords[1];
 		  		  }	
 		  		}
 			}
@@ -2006,94 +2006,94 @@ public static void LeaderBoard () {
 		// stops the search, because the other card is elsewhere and no hand can hold both. Only a
 		// hand holding neither lets the next range be searched.
 		int tempInt;
-		bool second1 = false,  second2 = false;
+		bool trpk = false,  trpq = false;
 		Transform[] Listobject = GameObject.Find("Play Card").GetComponentsInChildren<Transform>();
 		foreach (Transform transform in Listobject) {
 			if (transform.gameObject.name.Length < 4) {
 				tempInt = transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
 				if ( tempInt >= 0 &&tempInt< 8 ) {
 				    if(transform.gameObject.name == Trump+"k") {
-				      second1 = true;
+				      trpk = true;
 				    }
 				    else if (transform.gameObject.name == Trump+"q") {
-				      second2 = true;
+				      trpq = true;
 				    }
 			    }
 		    }
 		}
-		if(second1 && second2) {
+		if(trpk && trpq) {
 			MarriagePlayer = 1;
 			Marriage = true;
 			PointForMarriage();
 			RaceGui HandScript = GameObject.Find("Main Camera").GetComponent<RaceGui>();
-		    AudioClip Sec = HandScript.Marriage;
-		    PlayAudio(Sec);	
+		    AudioClip MarriageC = HandScript.Marriage;
+		    PlayAudio(MarriageC);	
 		}
-		else if(!second1 && !second2) {
+		else if(!trpk && !trpq) {
 			foreach (Transform transform in Listobject) {
 				if (transform.gameObject.name.Length < 4) {
 					tempInt = transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
 					if ( tempInt >= 8 &&tempInt< 16 ) {
 					    if(transform.gameObject.name == Trump+"k") {
-					      second1 = true;
+					      trpk = true;
 					    }
 					    else if (transform.gameObject.name == Trump+"q") {
-					      second2 = true;
+					      trpq = true;
 					    }
 				    }
 			    }
 			}
-			if(second1 && second2) {
+			if(trpk && trpq) {
 				MarriagePlayer = 2;
 				Marriage = true;
 				PointForMarriage();
 				RaceGui HandScript = GameObject.Find("Main Camera").GetComponent<RaceGui>();
-			    AudioClip Sec = HandScript.Marriage;
-			    PlayAudio(Sec);	
+			    AudioClip MarriageC = HandScript.Marriage;
+			    PlayAudio(MarriageC);	
 			}
-			else if(!second1 && !second2) {
+			else if(!trpk && !trpq) {
 				foreach (Transform transform in Listobject) {
 					if (transform.gameObject.name.Length < 4) {
 						tempInt = transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
 						if ( tempInt >= 16 &&tempInt< 24 ) {
 						    if(transform.gameObject.name == Trump+"k") {
-						      second1 = true;
+						      trpk = true;
 						    }
 						    else if (transform.gameObject.name == Trump+"q") {
-						      second2 = true;
+						      trpq = true;
 						    }
 					    }
 				    }
 				}
-				if(second1 && second2) {
+				if(trpk && trpq) {
 					MarriagePlayer = 3;
 					Marriage = true;
 					PointForMarriage();
 					RaceGui HandScript = GameObject.Find("Main Camera").GetComponent<RaceGui>();
-				    AudioClip Sec = HandScript.Marriage;
-				    PlayAudio(Sec);	
+				    AudioClip MarriageC = HandScript.Marriage;
+				    PlayAudio(MarriageC);	
 				}
-				else if(!second1 && !second2) {
+				else if(!trpk && !trpq) {
 					foreach (Transform transform in Listobject) {
 						if (transform.gameObject.name.Length < 4) {
 							tempInt = transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
 							if ( tempInt >= 24 && tempInt < 32) {
 							    if(transform.gameObject.name == Trump+"k") {
-							      second1 = true;
+							      trpk = true;
 							    }
 							    else if (transform.gameObject.name == Trump+"q") {
-							      second2 = true;
+							      trpq = true;
 							    }
 						    }
 					    }
 					}
-					if(second1 && second2) {
+					if(trpk && trpq) {
 						MarriagePlayer = 4;
 						Marriage = true;
 						PointForMarriage();
 						RaceGui HandScript = GameObject.Find("Main Camera").GetComponent<RaceGui>();
-					    AudioClip Sec = HandScript.Marriage;
-					    PlayAudio(Sec);	
+					    AudioClip MarriageC = HandScript.Marriage;
+					    PlayAudio(MarriageC);	
 					}
 				}
 			}
@@ -2197,39 +2197,39 @@ public static void LeaderBoard () {
 	}
 	
 	//my method
-	private int ValueAssaign(string a) {
+	private int ValueAssaign(string card) {
 		 // Rank strength within a suit from the second character: j 8, 9 7, '1' followed by 'a' 6,
 		 // '1' followed by '0' 5, k 4, q 3, 8 2, 7 1; anything else 0. The third character is read
 		 // only when the second is '1'.
 		 int value = 0;
-		if(a[1] == 'j') {
+		if(card[1] == 'j') {
 			value = 8;
 		}
-		else if(a[1] == '9'){
+		else if(card[1] == '9'){
 			value = 7;
 		}
-		else if(a[1] == '1') {
-			if(a[2] =='a') {				
+		else if(card[1] == '1') {
+			if(card[2] =='a') {				
 				value = 6;
 			}
-			else if(a[2] == '0') {				
+			else if(card[2] == '0') {				
 				value = 5;
 				
 			}
 		}
-		else if(a[1] == 'k') {
+		else if(card[1] == 'k') {
 			value = 4;
 			
 		}
-		else if(a[1] == 'q') {
+		else if(card[1] == 'q') {
 			value = 3;
 			
 		}
-		else if(a[1] == '8') {
+		else if(card[1] == '8') {
 			value = 2;
 			
 		}
-		else if(a[1] == '7') {
+		else if(card[1] == '7') {
 			value = 1;
 			
 		}
@@ -2307,27 +2307,27 @@ public static void LeaderBoard () {
 		
 		// Used when Trump is '7': the bidder's card at the seventh slot of its hand (order 6, 14,
 		// 22 or 30 for MaxCaller 1 to 4) is set aside at order 100, its name and texture kept and
-		// the card moved off screen. MaxCaller 0 leaves caller at 0, which picks seat 1's first
-		// slot.
-		int caller = 0;
+		// the card moved off screen. MaxCaller 0 leaves seventhsortorder at 0, which picks seat 1's
+		// first slot.
+		int seventhsortorder = 0;
 		
 		if(MaxCaller == 1) {
-			caller = 6; //1st 7 of the sorting order
+			seventhsortorder = 6; //1st 7 of the sorting order
 		}
 		else if(MaxCaller == 2) {
-			caller = 14; //2nd 7 of the sorting order
+			seventhsortorder = 14; //2nd 7 of the sorting order
 		}
 		else if(MaxCaller == 3) {
-			caller = 22; //3rd 7 of the sorting order
+			seventhsortorder = 22; //3rd 7 of the sorting order
 		}
 		else if(MaxCaller == 4) {
-			caller = 30; //4th 7 of the sorting order
+			seventhsortorder = 30; //4th 7 of the sorting order
 		}
 		
 		int tempInt;
 		Transform[] Listobject = GameObject.Find("Play Card").GetComponentsInChildren<Transform>();
 		foreach (Transform transform in Listobject) {
-			if ((transform.gameObject.name.Length < 4 && transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder == caller ))
+			if ((transform.gameObject.name.Length < 4 && transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder == seventhsortorder ))
 			{
 				transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder = 100;
 				SeventhName = transform.gameObject.name;
@@ -2344,10 +2344,10 @@ public static void LeaderBoard () {
 		foreach (Transform transform in Listobject) {
 			if (transform.gameObject.name.Length < 4) {
 				tempInt = transform.gameObject.GetComponent<SpriteRenderer>().sortingOrder;
-				// Range caller−6 to caller+1 is the bidder's whole hand; e.g. caller 14 covers
+				// Range seventhsortorder−6 to seventhsortorder+1 is the bidder's whole hand; e.g. 14 covers
 				// 8–15. The set-aside card now sits at 100 and is excluded, so this asks whether
 				// another card of its suit in that hand is a jack, a nine or a '1' card.
-				if ( tempInt >= (caller-6) && tempInt < (caller+2) && transform.gameObject.name[0] == SeventhName[0])
+				if ( tempInt >= (seventhsortorder-6) && tempInt < (seventhsortorder+2) && transform.gameObject.name[0] == SeventhName[0])
 				{
 					if(transform.gameObject.name[1] == 'j' || transform.gameObject.name[1] == '9' || transform.gameObject.name[1] == '1' ) {
 						SeventhPoint = true;
