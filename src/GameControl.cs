@@ -1099,19 +1099,19 @@ public class GameControl : MonoBehaviour {
 		}
 	}
 
-	int ValueAssaign(string a)
+	int ValueAssaign(string card)
 	{
 		int temp = 0 ;
-		if (a [1] == 'j') {temp = 8;
-		} else if (a [1] == '9') {temp = 7;
-		} else if (a [1] == '1') {
-			if (a [2] == 'a') {temp = 6;
-			} else if (a [2] == '0') {temp = 5;
+		if (card [1] == 'j') {temp = 8;
+		} else if (card [1] == '9') {temp = 7;
+		} else if (card [1] == '1') {
+			if (card [2] == 'a') {temp = 6;
+			} else if (card [2] == '0') {temp = 5;
 			}
-		} else if (a [1] == 'k') {temp = 4;
-		} else if (a [1] == 'q') {temp = 3;
-		} else if (a [1] == '8') {temp = 2;
-		} else if (a [1] == '7') {temp = 1;
+		} else if (card [1] == 'k') {temp = 4;
+		} else if (card [1] == 'q') {temp = 3;
+		} else if (card [1] == '8') {temp = 2;
+		} else if (card [1] == '7') {temp = 1;
 		}
 		return temp;
 	}

@@ -11,7 +11,7 @@ public partial class Play : MonoBehaviour
             seconds = 0.3f;
             int sortordering = 0;
             int i = -1;
-            string[] array_4 = new string[8];
+            string[] aal_card = new string[8];
             Transform[] allChildren = gameObject.GetComponentsInChildren<Transform>();
             foreach (Transform child in allChildren)
             {
@@ -21,17 +21,17 @@ public partial class Play : MonoBehaviour
                     if (sortordering >= 12 && sortordering < 16 || (sortordering >= 28 && sortordering < 32))
                     {
                         i++;
-                        array_4[i] = child.gameObject.name;
+                        aal_card[i] = child.gameObject.name;
                     }
                 }
             }
             if (i == 0)
             {
-                player_4_card = array_4[i];
+                player_4_card = aal_card[i];
             }
             else
             {
-                player_4_on_single(array_4, i);
+                player_4_on_single(aal_card, i);
             }
             foreach (Transform child in allChildren)
             {
