@@ -298,12 +298,12 @@ public class Gui1 : MonoBehaviour
             GUI.Label(new Rect(callbox_x1 * 0.5f, callbox_y1 * 1.8f, callbox_x2 * 1.8f, callbox_y2 * 1f), "Wait!");
         }
     }
-    void ShowMessage(string a)
+    void ShowMessage(string message)
     {
         GUI.skin = GuiSkin2;
         Message.fontSize = (int)(SH * 0.04f);
         GUI.Label(new Rect(0, SH * 0.80f, SW * 0.1f, SH * 0.2f), string.Empty, Minion);
-        GUI.Label(new Rect(SW * 0.08f, SH * 0.68f, SW * 0.12f, SH * 0.12f), a, Message);
+        GUI.Label(new Rect(SW * 0.08f, SH * 0.68f, SW * 0.12f, SH * 0.12f), message, Message);
     }
     void ShowThinkingBar()
     {
@@ -499,21 +499,21 @@ public class Gui1 : MonoBehaviour
     }
     void DoWindowTrumpSet(int windowID)
     {
-        int x = GC.MaxCaller;
+        int maxCaller = GC.MaxCaller;
         string Mian = string.Empty;
-        if (x == 1)
+        if (maxCaller == 1)
         {
             Mian = Player1Name;
         }
-        else if (x == 2)
+        else if (maxCaller == 2)
         {
             Mian = Player2Name;
         }
-        else if (x == 3)
+        else if (maxCaller == 3)
         {
             Mian = Player3Name;
         }
-        else if (x == 4)
+        else if (maxCaller == 4)
         {
             Mian = Player4Name;
         }
@@ -525,23 +525,23 @@ public class Gui1 : MonoBehaviour
         GUI.skin = GuiSkin2;
         GUI.skin.button.fontSize = (int)(SH * 0.05f);
         GUI.skin.label.fontSize = (int)(SH * 0.05f);
-        int x = GC.MaxCaller;
-        int y = GC.MaxCall;
-        if (x == 1)
+        int maxCaller = GC.MaxCaller;
+        int maxCall = GC.MaxCall;
+        if (maxCaller == 1)
         {
-            GUI.Label(new Rect(0, callbox_y1 * 0.01f, callbox_x2 * 6, callbox_y2 * 1.4f), "Top Bidder: " + Player1Name + "\n" + "Top Bid: " + y);
+            GUI.Label(new Rect(0, callbox_y1 * 0.01f, callbox_x2 * 6, callbox_y2 * 1.4f), "Top Bidder: " + Player1Name + "\n" + "Top Bid: " + maxCall);
         }
-        else if (x == 2)
+        else if (maxCaller == 2)
         {
-            GUI.Label(new Rect(0, callbox_y1 * 0.01f, callbox_x2 * 6, callbox_y2 * 1.4f), "Top Bidder: " + Player2Name + "\n" + "Top Bid: " + y);
+            GUI.Label(new Rect(0, callbox_y1 * 0.01f, callbox_x2 * 6, callbox_y2 * 1.4f), "Top Bidder: " + Player2Name + "\n" + "Top Bid: " + maxCall);
         }
-        else if (x == 3)
+        else if (maxCaller == 3)
         {
-            GUI.Label(new Rect(0, callbox_y1 * 0.01f, callbox_x2 * 6, callbox_y2 * 1.4f), "Top Bidder: " + Player3Name + "\n" + "Top Bid: " + y);
+            GUI.Label(new Rect(0, callbox_y1 * 0.01f, callbox_x2 * 6, callbox_y2 * 1.4f), "Top Bidder: " + Player3Name + "\n" + "Top Bid: " + maxCall);
         }
-        else if (x == 4)
+        else if (maxCaller == 4)
         {
-            GUI.Label(new Rect(0, callbox_y1 * 0.01f, callbox_x2 * 6, callbox_y2 * 1.4f), "Top Bidder: " + Player4Name + "\n" + "Top Bid: " + y);
+            GUI.Label(new Rect(0, callbox_y1 * 0.01f, callbox_x2 * 6, callbox_y2 * 1.4f), "Top Bidder: " + Player4Name + "\n" + "Top Bid: " + maxCall);
         }
         if (GC.Double)
         {
@@ -568,7 +568,7 @@ public class Gui1 : MonoBehaviour
             {
                 if (PSN == 1 || PSN == 3)
                 {
-                    if (x == 2 || x == 4)
+                    if (maxCaller == 2 || maxCaller == 4)
                     {
                         if (GUI.Button(new Rect(callbox_x1 * 0.2f, callbox_y1 * 1.6f, callbox_x2 * 2.5f, callbox_y2), "Double"))
                         {
@@ -587,7 +587,7 @@ public class Gui1 : MonoBehaviour
                 }
                 else if (PSN == 2 || PSN == 4)
                 {
-                    if (x == 1 || x == 3)
+                    if (maxCaller == 1 || maxCaller == 3)
                     {
                         if (GUI.Button(new Rect(callbox_x1 * 0.2f, callbox_y1 * 1.6f, callbox_x2 * 2.5f, callbox_y2), "Double"))
                         {
@@ -634,7 +634,7 @@ public class Gui1 : MonoBehaviour
                 {
                     if (PSN == 1 || PSN == 3)
                     {
-                        if (x == 1 || x == 3)
+                        if (maxCaller == 1 || maxCaller == 3)
                         {
                             if (GUI.Button(new Rect(callbox_x1 * 0.2f, callbox_y1 * 1.6f, callbox_x2 * 2.5f, callbox_y2), "Re-Double"))
                             {
@@ -653,7 +653,7 @@ public class Gui1 : MonoBehaviour
                     }
                     else if (PSN == 2 || PSN == 4)
                     {
-                        if (x == 2 || x == 4)
+                        if (maxCaller == 2 || maxCaller == 4)
                         {
                             if (GUI.Button(new Rect(callbox_x1 * 0.2f, callbox_y1 * 1.6f, callbox_x2 * 2.5f, callbox_y2), "Re-Double"))
                             {
@@ -700,7 +700,7 @@ public class Gui1 : MonoBehaviour
                 {
                     if (PSN == 1 || PSN == 3)
                     {
-                        if (x == 2 || x == 4)
+                        if (maxCaller == 2 || maxCaller == 4)
                         {
                             if (GUI.Button(new Rect(callbox_x1 * 0.2f, callbox_y1 * 1.6f, callbox_x2 * 2.5f, callbox_y2), "Full-Set"))
                             {
@@ -719,7 +719,7 @@ public class Gui1 : MonoBehaviour
                     }
                     else if (PSN == 2 || PSN == 4)
                     {
-                        if (x == 1 || x == 3)
+                        if (maxCaller == 1 || maxCaller == 3)
                         {
                             if (GUI.Button(new Rect(callbox_x1 * 0.2f, callbox_y1 * 1.6f, callbox_x2 * 2.5f, callbox_y2), "Full-Set"))
                             {
@@ -763,40 +763,40 @@ public class Gui1 : MonoBehaviour
     {
         GUI.skin.button.fontSize = (int)(SH * 0.05f);
         GUI.skin.label.fontSize = (int)(SH * 0.05f);
-        int x = GC.MaxCaller;
-        string New = string.Empty;
+        int maxCaller = GC.MaxCaller;
+        string suit = string.Empty;
         if (GC.SeventhName[0] == 'c')
         {
-            New = "Club";
+            suit = "Club";
         }
         else if (GC.SeventhName[0] == 'd')
         {
-            New = "Diamond";
+            suit = "Diamond";
         }
         if (GC.SeventhName[0] == 'h')
         {
-            New = "Heart";
+            suit = "Heart";
         }
         if (GC.SeventhName[0] == 's')
         {
-            New = "Spade";
+            suit = "Spade";
         }
-        if (x == PSN)
+        if (maxCaller == PSN)
         {
             if (GC.SeventhName[1] == '1')
             {
                 if (GC.SeventhName[2] == '0')
                 {
-                    GUI.Label(new Rect(0, callbox_y1 * 0.19f, callbox_x2 * 4, callbox_y2 * 1.4f), "7'th card is :" + "\n" + "10 of " + New);
+                    GUI.Label(new Rect(0, callbox_y1 * 0.19f, callbox_x2 * 4, callbox_y2 * 1.4f), "7'th card is :" + "\n" + "10 of " + suit);
                 }
                 else
                 {
-                    GUI.Label(new Rect(0, callbox_y1 * 0.19f, callbox_x2 * 4, callbox_y2 * 1.4f), "7'th card is :" + "\n" + "A of " + New);
+                    GUI.Label(new Rect(0, callbox_y1 * 0.19f, callbox_x2 * 4, callbox_y2 * 1.4f), "7'th card is :" + "\n" + "A of " + suit);
                 }
             }
             else
             {
-                GUI.Label(new Rect(0, callbox_y1 * 0.19f, callbox_x2 * 4, callbox_y2 * 1.4f), "7'th card is :" + "\n" + GC.SeventhName[1] + " of " + New);
+                GUI.Label(new Rect(0, callbox_y1 * 0.19f, callbox_x2 * 4, callbox_y2 * 1.4f), "7'th card is :" + "\n" + GC.SeventhName[1] + " of " + suit);
             }
             GUI.Button(new Rect(callbox_x1 * 1f, callbox_y1 * 0.3f, callbox_x2 * 1.4f, callbox_y2 * 1.7f), GC.SevenCardTexture);
             if (GC.SeventhPoint)
@@ -840,19 +840,19 @@ public class Gui1 : MonoBehaviour
         else
         {
             string Name = string.Empty;
-            if (x == 1)
+            if (maxCaller == 1)
             {
                 Name = Player1Name;
             }
-            else if (x == 2)
+            else if (maxCaller == 2)
             {
                 Name = Player2Name;
             }
-            else if (x == 3)
+            else if (maxCaller == 3)
             {
                 Name = Player3Name;
             }
-            else if (x == 4)
+            else if (maxCaller == 4)
             {
                 Name = Player4Name;
             }
@@ -919,63 +919,63 @@ public class Gui1 : MonoBehaviour
     }
     void ShowCallInBoard()
     {
-        int a1 = 0, a2 = 0, a3 = 0;
+        int rightCall = 0, topCall = 0, leftCall = 0;
         if (PSN == 1)
         {
-            a1 = GC.Player2Call;
-            a2 = GC.Player3Call;
-            a3 = GC.Player4Call;
+            rightCall = GC.Player2Call;
+            topCall = GC.Player3Call;
+            leftCall = GC.Player4Call;
         }
         else if (PSN == 2)
         {
-            a1 = GC.Player3Call;
-            a2 = GC.Player4Call;
-            a3 = GC.Player1Call;
+            rightCall = GC.Player3Call;
+            topCall = GC.Player4Call;
+            leftCall = GC.Player1Call;
         }
         else if (PSN == 3)
         {
-            a1 = GC.Player4Call;
-            a2 = GC.Player1Call;
-            a3 = GC.Player2Call;
+            rightCall = GC.Player4Call;
+            topCall = GC.Player1Call;
+            leftCall = GC.Player2Call;
         }
         else if (PSN == 4)
         {
-            a1 = GC.Player1Call;
-            a2 = GC.Player2Call;
-            a3 = GC.Player3Call;
+            rightCall = GC.Player1Call;
+            topCall = GC.Player2Call;
+            leftCall = GC.Player3Call;
         }
         GUI.color = Color.black;
-        if (a1 != 0)
+        if (rightCall != 0)
         {
-            if (a1 == 1)
+            if (rightCall == 1)
             {
                 GUI.Label(new Rect(0.89f * SW, SH * 0.6f, SW / 11f, SH / 10f), "Pass");
             }
             else
             {
-                GUI.Label(new Rect(0.89f * SW, SH * 0.6f, SW / 11f, SH / 10f), string.Empty + a1);
+                GUI.Label(new Rect(0.89f * SW, SH * 0.6f, SW / 11f, SH / 10f), string.Empty + rightCall);
             }
         }
-        if (a2 != 0)
+        if (topCall != 0)
         {
-            if (a2 == 1)
+            if (topCall == 1)
             {
                 GUI.Label(new Rect(0.52f * SW, SH * 0.09f, SW / 11f, SH / 10f), "Pass");
             }
             else
             {
-                GUI.Label(new Rect(0.52f * SW, SH * 0.09f, SW / 11f, SH / 10f), string.Empty + a2);
+                GUI.Label(new Rect(0.52f * SW, SH * 0.09f, SW / 11f, SH / 10f), string.Empty + topCall);
             }
         }
-        if (a3 != 0)
+        if (leftCall != 0)
         {
-            if (a3 == 1)
+            if (leftCall == 1)
             {
                 GUI.Label(new Rect(0.015f * SW, SH * 0.6f, SW / 11f, SH / 10f), "Pass");
             }
             else
             {
-                GUI.Label(new Rect(0.015f * SW, SH * 0.6f, SW / 11f, SH / 10f), string.Empty + a3);
+                GUI.Label(new Rect(0.015f * SW, SH * 0.6f, SW / 11f, SH / 10f), string.Empty + leftCall);
             }
         }
         GUI.color = Color.white;
@@ -987,10 +987,10 @@ public class Gui1 : MonoBehaviour
         GUI.skin.label.fontSize = (int)(SH * 0.05f);
         callbox_y1 = 17 * SH / 65;
         GUI.Box(new Rect(callbox_x1, callbox_y1, callbox_x2 * 5, callbox_y2 * 4), string.Empty);
-        int a = GC.MaxCall;
-        int b = GC.StayOnCaller;
+        int maxCall = GC.MaxCall;
+        int stayOnCaller = GC.StayOnCaller;
         GUI.Button(new Rect(callbox_x1, callbox_y1, callbox_x2 * 5, callbox_y2), "BID");
-        if (a < 16)
+        if (maxCall < 16)
         {
             GUI.enabled = true;
         }
@@ -998,7 +998,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 16)
+        if (stayOnCaller == PSN && maxCall == 16)
         {
             GUI.enabled = true;
         }
@@ -1013,7 +1013,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 16);
             }
         }
-        if (a < 17)
+        if (maxCall < 17)
         {
             GUI.enabled = true;
         }
@@ -1021,7 +1021,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 17)
+        if (stayOnCaller == PSN && maxCall == 17)
         {
             GUI.enabled = true;
         }
@@ -1036,7 +1036,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 17);
             }
         }
-        if (a < 18)
+        if (maxCall < 18)
         {
             GUI.enabled = true;
         }
@@ -1044,7 +1044,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 18)
+        if (stayOnCaller == PSN && maxCall == 18)
         {
             GUI.enabled = true;
         }
@@ -1059,7 +1059,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 18);
             }
         }
-        if (a < 19)
+        if (maxCall < 19)
         {
             GUI.enabled = true;
         }
@@ -1067,7 +1067,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 19)
+        if (stayOnCaller == PSN && maxCall == 19)
         {
             GUI.enabled = true;
         }
@@ -1082,7 +1082,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 19);
             }
         }
-        if (a < 20)
+        if (maxCall < 20)
         {
             GUI.enabled = true;
         }
@@ -1090,7 +1090,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 20)
+        if (stayOnCaller == PSN && maxCall == 20)
         {
             GUI.enabled = true;
         }
@@ -1105,7 +1105,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 20);
             }
         }
-        if (a < 21)
+        if (maxCall < 21)
         {
             GUI.enabled = true;
         }
@@ -1113,7 +1113,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 21)
+        if (stayOnCaller == PSN && maxCall == 21)
         {
             GUI.enabled = true;
         }
@@ -1128,7 +1128,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 21);
             }
         }
-        if (a < 22)
+        if (maxCall < 22)
         {
             GUI.enabled = true;
         }
@@ -1136,7 +1136,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 22)
+        if (stayOnCaller == PSN && maxCall == 22)
         {
             GUI.enabled = true;
         }
@@ -1151,7 +1151,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 22);
             }
         }
-        if (a < 23)
+        if (maxCall < 23)
         {
             GUI.enabled = true;
         }
@@ -1159,7 +1159,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 23)
+        if (stayOnCaller == PSN && maxCall == 23)
         {
             GUI.enabled = true;
         }
@@ -1174,7 +1174,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 23);
             }
         }
-        if (a < 24)
+        if (maxCall < 24)
         {
             GUI.enabled = true;
         }
@@ -1182,7 +1182,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 24)
+        if (stayOnCaller == PSN && maxCall == 24)
         {
             GUI.enabled = true;
         }
@@ -1197,7 +1197,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 24);
             }
         }
-        if (a < 25)
+        if (maxCall < 25)
         {
             GUI.enabled = true;
         }
@@ -1205,7 +1205,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 25)
+        if (stayOnCaller == PSN && maxCall == 25)
         {
             GUI.enabled = true;
         }
@@ -1220,7 +1220,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 25);
             }
         }
-        if (a < 26)
+        if (maxCall < 26)
         {
             GUI.enabled = true;
         }
@@ -1228,7 +1228,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 26)
+        if (stayOnCaller == PSN && maxCall == 26)
         {
             GUI.enabled = true;
         }
@@ -1243,7 +1243,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 26);
             }
         }
-        if (a < 27)
+        if (maxCall < 27)
         {
             GUI.enabled = true;
         }
@@ -1251,7 +1251,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 27)
+        if (stayOnCaller == PSN && maxCall == 27)
         {
             GUI.enabled = true;
         }
@@ -1266,7 +1266,7 @@ public class Gui1 : MonoBehaviour
                 GC.SetBid(PSN, 27);
             }
         }
-        if (a < 28)
+        if (maxCall < 28)
         {
             GUI.enabled = true;
         }
@@ -1274,7 +1274,7 @@ public class Gui1 : MonoBehaviour
         {
             GUI.enabled = false;
         }
-        if (b == PSN && a == 28)
+        if (stayOnCaller == PSN && maxCall == 28)
         {
             GUI.enabled = true;
         }
@@ -1429,24 +1429,24 @@ public class Gui1 : MonoBehaviour
                 }
                 GC.PlaySound = false;
             }
-            string a = string.Empty;
+            string name = string.Empty;
             if (GC.MaxCaller == 1)
             {
-                a = Player1Name;
+                name = Player1Name;
             }
             else if (GC.MaxCaller == 2)
             {
-                a = Player2Name;
+                name = Player2Name;
             }
             else if (GC.MaxCaller == 3)
             {
-                a = Player3Name;
+                name = Player3Name;
             }
             else if (GC.MaxCaller == 4)
             {
-                a = Player4Name;
+                name = Player4Name;
             }
-            GUI.Label(new Rect(0, callbox_y1 * 0.07f, callbox_x2 * 6, callbox_y2 * 1.6f), "Max Bidder" + " : " + a + "\n" + "Max Bid" + " : " + GC.MaxCall);
+            GUI.Label(new Rect(0, callbox_y1 * 0.07f, callbox_x2 * 6, callbox_y2 * 1.6f), "Max Bidder" + " : " + name + "\n" + "Max Bid" + " : " + GC.MaxCall);
             if (GC.MaxCaller == 1 || GC.MaxCaller == 3)
             {
                 GUI.Label(new Rect(0, callbox_y1 * 0.55f, callbox_x2 * 6, callbox_y2 * 1.6f), "Points Gain" + " : " + GC.Team1Point);
@@ -1460,14 +1460,14 @@ public class Gui1 : MonoBehaviour
         }
         else
         {
-            string a = string.Empty;
+            string single = string.Empty;
             if (GC.PointGet)
             {
-                a = "Lose";
+                single = "Lose";
             }
             else
             {
-                a = "Win";
+                single = "Win";
             }
             if (GC.PlaySound)
             {
@@ -1523,25 +1523,25 @@ public class Gui1 : MonoBehaviour
                 }
                 GC.PlaySound = false;
             }
-            string b = string.Empty;
+            string SingleName = string.Empty;
             if (GC.SingleHandPlayer == 1)
             {
-                b = Player1Name;
+                SingleName = Player1Name;
             }
             else if (GC.SingleHandPlayer == 2)
             {
-                b = Player2Name;
+                SingleName = Player2Name;
             }
             else if (GC.SingleHandPlayer == 3)
             {
-                b = Player3Name;
+                SingleName = Player3Name;
             }
             else if (GC.SingleHandPlayer == 4)
             {
-                b = Player4Name;
+                SingleName = Player4Name;
             }
-            GUI.Label(new Rect(0, callbox_y1 * 0.07f, callbox_x2 * 6, callbox_y2 * 1.6f), "Single hand played" + "\n" + "by " + b);
-            GUI.Label(new Rect(0, callbox_y1 * 0.6f, callbox_x2 * 6, callbox_y2 * 1.6f), a);
+            GUI.Label(new Rect(0, callbox_y1 * 0.07f, callbox_x2 * 6, callbox_y2 * 1.6f), "Single hand played" + "\n" + "by " + SingleName);
+            GUI.Label(new Rect(0, callbox_y1 * 0.6f, callbox_x2 * 6, callbox_y2 * 1.6f), single);
         }
         if ((PSN == 1 && GC.Player1State == 0) || (PSN == 2 && GC.Player2State == 0) || (PSN == 3 && GC.Player3State == 0) || (PSN == 4 && GC.Player4State == 0))
         {
