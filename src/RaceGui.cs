@@ -272,13 +272,13 @@ public class RaceGui : BaseGui
 		}
 	}
 
-	void ShowMessage(string a)
+	void ShowMessage(string message)
 	{
 		GUI.skin = GuiSkin2;
 		Message.fontSize = (int)(SH*0.04f);	
 		Message2.fontSize = (int)(SH*0.04f);	
 		GUI.Label(new Rect(0, SH*0.8f, SW*0.1f, SH*0.2f), string.Empty, Minion);
-		GUI.Label(new Rect(SW*0.08f, SH*0.68f, SW*0.12f, SH*0.12f), a, Message);
+		GUI.Label(new Rect(SW*0.08f, SH*0.68f, SW*0.12f, SH*0.12f), message, Message);
 	}
 
 	private void SetTrump()
@@ -321,21 +321,21 @@ public class RaceGui : BaseGui
 
 	private void DoWindowTrumpSet(int windowID)
 	{
-		int a = RaceManager.Instance.MaxCaller;
+		int maxCaller = RaceManager.Instance.MaxCaller;
 		string name = string.Empty;
-		if(a == 1)
+		if(maxCaller == 1)
 		{
 			name = Player1Name;
 		}
-		else if(a == 2)
+		else if(maxCaller == 2)
 		{
 			name = Player2Name;
 		}
-		else if(a == 3)
+		else if(maxCaller == 3)
 		{
 			name = Player3Name;
 		}
-		else if(a == 4)
+		else if(maxCaller == 4)
 		{
 			name = Player4Name;
 		}		
@@ -430,24 +430,24 @@ public class RaceGui : BaseGui
 		GUI.skin.button.fontSize = (int)(SH*0.05f);
 		GUI.skin.label.fontSize = (int)(SH*0.05f);
 
-		int temp1 = RaceManager.Instance.MaxCaller;
-		int temp2 = RaceManager.Instance.MaxCall;
+		int maxCaller = RaceManager.Instance.MaxCaller;
+		int maxCall = RaceManager.Instance.MaxCall;
 		
-		if(temp1 == 1)
+		if(maxCaller == 1)
 		{
-			GUI.Label(new Rect(0, callbox_y1*0.01f, callbox_x2*6, callbox_y2*1.4f), "Top Bidder: " + Player1Name + "\nTop Bid: " + temp2);
+			GUI.Label(new Rect(0, callbox_y1*0.01f, callbox_x2*6, callbox_y2*1.4f), "Top Bidder: " + Player1Name + "\nTop Bid: " + maxCall);
 		}
-		else if(temp1 == 2)
+		else if(maxCaller == 2)
 		{
-			GUI.Label(new Rect(0, callbox_y1*0.01f, callbox_x2*6, callbox_y2*1.4f), "Top Bidder: "+ Player2Name + "\nTop Bid: " + temp2);		
+			GUI.Label(new Rect(0, callbox_y1*0.01f, callbox_x2*6, callbox_y2*1.4f), "Top Bidder: "+ Player2Name + "\nTop Bid: " + maxCall);		
 		}
-		else if(temp1 == 3)
+		else if(maxCaller == 3)
 		{			
-			GUI.Label(new Rect(0, callbox_y1*0.01f, callbox_x2*6, callbox_y2*1.4f), "Top Bidder: " + Player3Name + "\nTop Bid: " + temp2);
+			GUI.Label(new Rect(0, callbox_y1*0.01f, callbox_x2*6, callbox_y2*1.4f), "Top Bidder: " + Player3Name + "\nTop Bid: " + maxCall);
 		}
-		else if(temp1 == 4)
+		else if(maxCaller == 4)
 		{			
-			GUI.Label(new Rect(0, callbox_y1*0.01f, callbox_x2*6, callbox_y2*1.4f), "Top Bidder: " + Player4Name + "\nTop Bid: " + temp2);
+			GUI.Label(new Rect(0, callbox_y1*0.01f, callbox_x2*6, callbox_y2*1.4f), "Top Bidder: " + Player4Name + "\nTop Bid: " + maxCall);
 		}		
 		
 		if(RaceManager.Instance.Double)
@@ -475,7 +475,7 @@ public class RaceGui : BaseGui
 			{
 				if(PSN == 1 || PSN == 3)
 				{
-					if(temp1 == 2 || temp1 == 4)
+					if(maxCaller == 2 || maxCaller == 4)
 					{						
 						if(GUI.Button(new Rect(callbox_x1*0.2f, callbox_y1*1.6f, callbox_x2*2.5f, callbox_y2), "Double"))
 						{
@@ -487,7 +487,7 @@ public class RaceGui : BaseGui
 				}
 				else if(PSN == 2 || PSN == 4)
 				{
-					if(temp1 == 1 || temp1 == 3)
+					if(maxCaller == 1 || maxCaller == 3)
 					{						
 						if(GUI.Button(new Rect(callbox_x1*0.2f, callbox_y1*1.6f, callbox_x2*2.5f, callbox_y2), "Double"))
 						{
@@ -530,7 +530,7 @@ public class RaceGui : BaseGui
 				{
 					if(PSN == 1 || PSN == 3)
 					{
-						if(temp1 == 1 || temp1 == 3)
+						if(maxCaller == 1 || maxCaller == 3)
 						{							
 							if(GUI.Button(new Rect(callbox_x1*0.2f, callbox_y1*1.6f, callbox_x2*2.5f, callbox_y2), "Re-Double"))
 							{
@@ -542,7 +542,7 @@ public class RaceGui : BaseGui
 					}
 					else if(PSN == 2 || PSN == 4)
 					{
-						if(temp1 == 2 || temp1 == 4)
+						if(maxCaller == 2 || maxCaller == 4)
 						{
 							if(GUI.Button(new Rect(callbox_x1*0.2f, callbox_y1*1.6f, callbox_x2*2.5f, callbox_y2), "Re-Double"))
 							{
@@ -586,7 +586,7 @@ public class RaceGui : BaseGui
 				{
 					if(PSN == 1 || PSN == 3)
 					{
-						if(temp1 == 2 || temp1 == 4)
+						if(maxCaller == 2 || maxCaller == 4)
 						{							
 							if(GUI.Button(new Rect(callbox_x1*0.2f, callbox_y1*1.6f, callbox_x2*2.5f, callbox_y2), "Full-Set"))
 							{
@@ -598,7 +598,7 @@ public class RaceGui : BaseGui
 					}
 					else if(PSN == 2 || PSN == 4)
 					{
-						if(temp1 == 1 || temp1 == 3)
+						if(maxCaller == 1 || maxCaller == 3)
 						{
 							if(GUI.Button(new Rect(callbox_x1*0.2f, callbox_y1*1.6f, callbox_x2*2.5f, callbox_y2), "Full-Set"))
 							{
@@ -648,46 +648,46 @@ public class RaceGui : BaseGui
 		GUI.skin.button.fontSize = (int)(SH*0.05f);
 		GUI.skin.label.fontSize = (int)(SH*0.05f);
 		
-		int a = RaceManager.Instance.MaxCaller;
+		int maxCaller = RaceManager.Instance.MaxCaller;
 
-		string b = string.Empty;
+		string suit = string.Empty;
 
 		if(RaceManager.Instance.SeventhName[0] == 'c')
 		{
-			b = "Club";
+			suit = "Club";
 		}		
 		else if(RaceManager.Instance.SeventhName[0] == 'd')
 		{
-			b = "Diamond";
+			suit = "Diamond";
 		}
 
 		if(RaceManager.Instance.SeventhName[0] == 'h')
 		{
-			b = "Heart";
+			suit = "Heart";
 		}
 
 		if(RaceManager.Instance.SeventhName[0] == 's')
 		{
-			b = "Spade";
+			suit = "Spade";
 		}		
 							
-		if(a == PSN)
+		if(maxCaller == PSN)
 		{
 			if(RaceManager.Instance.SeventhName[1] == '1')
 			{
 				if(RaceManager.Instance.SeventhName[2] == '0')
 				{
-					GUI.Label(new Rect(0, callbox_y1*0.19f, callbox_x2*4, callbox_y2*1.4f), "7'th card is :\n10 of " + b);
+					GUI.Label(new Rect(0, callbox_y1*0.19f, callbox_x2*4, callbox_y2*1.4f), "7'th card is :\n10 of " + suit);
 						
 				}
 				else
 				{
-					GUI.Label(new Rect(0, callbox_y1*0.19f, callbox_x2*4, callbox_y2*1.4f), "7'th card is :\nA of " + b);
+					GUI.Label(new Rect(0, callbox_y1*0.19f, callbox_x2*4, callbox_y2*1.4f), "7'th card is :\nA of " + suit);
 				}
 			}
 			else
 			{
-				GUI.Label(new Rect(0, callbox_y1*0.19f, callbox_x2*4, callbox_y2*1.4f), "7'th card is :\n" + RaceManager.Instance.SeventhName[1] + " of " + b);				
+				GUI.Label(new Rect(0, callbox_y1*0.19f, callbox_x2*4, callbox_y2*1.4f), "7'th card is :\n" + RaceManager.Instance.SeventhName[1] + " of " + suit);				
 			}
 
 			GUI.Button(new Rect(callbox_x1*1, callbox_y1*0.3f, callbox_x2*1.4f, callbox_y2*1.7f), RaceManager.Instance.SevenCardTexture);
@@ -737,19 +737,19 @@ public class RaceGui : BaseGui
 		{
 			//1st line
 			string name = string.Empty;
-			if(a == 1)
+			if(maxCaller == 1)
 			{
 				name = Player1Name;
 			}
-			else if(a == 2)
+			else if(maxCaller == 2)
 			{
 				name = Player2Name;
 			}		
-			else if(a == 3)
+			else if(maxCaller == 3)
 			{
 				name = Player3Name;
 			}
-			else if(a == 4)
+			else if(maxCaller == 4)
 			{
 				name = Player4Name;
 			}
@@ -1125,25 +1125,25 @@ public class RaceGui : BaseGui
 		GUI.skin.button.fontSize = (int)(SH*0.05f);
 		GUI.skin.label.fontSize = (int)(SH*0.05f);
 
-		string a = string.Empty;
+		string name = string.Empty;
 		if(RaceManager.Instance.MarriagePlayer == 1)
 		{
-			a = Player1Name;
+			name = Player1Name;
 		}
 		else if(RaceManager.Instance.MarriagePlayer == 2)
 		{
-			a = Player2Name;
+			name = Player2Name;
 		}
 		else if(RaceManager.Instance.MarriagePlayer == 3)
 		{
-			a = Player3Name;
+			name = Player3Name;
 		}		
 		else if(RaceManager.Instance.MarriagePlayer == 4)
 		{
-			a = Player4Name;
+			name = Player4Name;
 		}
 		
-		GUI.Label(new Rect(0, callbox_y1*0.2f, callbox_x2*6, callbox_y2*1.6f), a + " got Marriage");
+		GUI.Label(new Rect(0, callbox_y1*0.2f, callbox_x2*6, callbox_y2*1.6f), name + " got Marriage");
 		GUI.Label(new Rect(0, callbox_y1*0.6f, callbox_x2*6, callbox_y2*1.6f), RaceManager.Instance.CallMessage);
 		
 		if(PSN == 1 && RaceManager.Instance.Player1State ==0 || PSN == 2 && RaceManager.Instance.Player2State ==0 || PSN == 3 && RaceManager.Instance.Player3State ==0 || PSN == 4 && RaceManager.Instance.Player4State ==0)
@@ -1206,69 +1206,69 @@ public class RaceGui : BaseGui
 
 	private void ShowCallInBoard()
 	{
-		int temp1 = 0;
-		int temp2 = 0;
-		int temp3 = 0;
+		int rightCall = 0;
+		int topCall = 0;
+		int leftCall = 0;
 		if(PSN == 1)
 		{			
-			temp1 = RaceManager.Instance.Player2Call;
-			temp2 = RaceManager.Instance.Player3Call;
-			temp3 = RaceManager.Instance.Player4Call;
+			rightCall = RaceManager.Instance.Player2Call;
+			topCall = RaceManager.Instance.Player3Call;
+			leftCall = RaceManager.Instance.Player4Call;
 		}
 		else if(PSN == 2)
 		{			
-			temp1 = RaceManager.Instance.Player3Call;			
-			temp2 = RaceManager.Instance.Player4Call;			
-			temp3 = RaceManager.Instance.Player1Call;
+			rightCall = RaceManager.Instance.Player3Call;			
+			topCall = RaceManager.Instance.Player4Call;			
+			leftCall = RaceManager.Instance.Player1Call;
 		}
 		else if(PSN == 3)
 		{			
-			temp1 = RaceManager.Instance.Player4Call;			
-			temp2 = RaceManager.Instance.Player1Call;
-			temp3 = RaceManager.Instance.Player2Call;
+			rightCall = RaceManager.Instance.Player4Call;			
+			topCall = RaceManager.Instance.Player1Call;
+			leftCall = RaceManager.Instance.Player2Call;
 		}
 		else if(PSN == 4)
 		{			
-			temp1 = RaceManager.Instance.Player1Call;
-			temp2 = RaceManager.Instance.Player2Call;
-			temp3 = RaceManager.Instance.Player3Call;
+			rightCall = RaceManager.Instance.Player1Call;
+			topCall = RaceManager.Instance.Player2Call;
+			leftCall = RaceManager.Instance.Player3Call;
 		}
 				
 		GUI.skin = GuiSkin2;
 		GUI.skin.label.fontSize = (int)(SH*0.05f);
 		
 		GUI.color = Color.black;
-		if(temp1 != 0)
+		if(rightCall != 0)
 		{
-			if(temp1 == 1)
+			if(rightCall == 1)
 			{
 				GUI.Label(new Rect(0.89f*SW, SH*0.6f, SW/11f, SH/10f), "Pass");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.89f*SW, SH*0.6f, SW/11f, SH/10f), "" + temp1);
+				GUI.Label(new Rect(0.89f*SW, SH*0.6f, SW/11f, SH/10f), "" + rightCall);
 			}
 		}
-		if(temp2 != 0)
+		if(topCall != 0)
 		{
-			if(temp2 == 1)
+			if(topCall == 1)
 			{
 				GUI.Label(new Rect(0.52f*SW, SH*0.09f, SW/11f, SH/10f), "Pass");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.52f*SW, SH*0.09f, SW/11f, SH/10f), "" + temp2);
+				GUI.Label(new Rect(0.52f*SW, SH*0.09f, SW/11f, SH/10f), "" + topCall);
 			}
 		}
-		if(temp3 != 0)
+		if(leftCall != 0)
 		{
-			if(temp3 == 1)
+			if(leftCall == 1)
 			{
 				GUI.Label(new Rect(0.015f*SW, SH*0.6f, SW/11f, SH/10f), "Pass");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.015f*SW, SH*0.6f, SW/11f, SH/10f), "" + temp3);
+				GUI.Label(new Rect(0.015f*SW, SH*0.6f, SW/11f, SH/10f), "" + leftCall);
 			}
 		}	
 		GUI.color = Color.white;
@@ -1283,11 +1283,11 @@ public class RaceGui : BaseGui
 		callbox_y1 = 17*SH/65;
 		GUI.Box(new Rect(callbox_x1, callbox_y1, callbox_x2*5, callbox_y2*4), string.Empty);
 		
-		int temp1 = RaceManager.Instance.MaxCall;
-		int temp2 = RaceManager.Instance.StayOnCaller;
+		int maxCall = RaceManager.Instance.MaxCall;
+		int stayOnCaller = RaceManager.Instance.StayOnCaller;
 		GUI.Button(new Rect(callbox_x1, callbox_y1, callbox_x2*5, callbox_y2), "BID");	
 		
-		if(temp1 < 16)
+		if(maxCall < 16)
 		{
 			GUI.enabled = true;
 		}
@@ -1295,7 +1295,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 16)
+		if(stayOnCaller == PSN && maxCall == 16)
 		{
 			GUI.enabled = true;
 		}
@@ -1305,7 +1305,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 16, 0);			
 		}
 		
-		if(temp1 < 17)
+		if(maxCall < 17)
 		{
 			GUI.enabled = true;
 		}
@@ -1313,7 +1313,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 17)
+		if(stayOnCaller == PSN && maxCall == 17)
 		{
 			GUI.enabled = true;
 		}
@@ -1322,7 +1322,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 17, 0);		
 		}
 		
-		if(temp1 < 18)
+		if(maxCall < 18)
 		{
 			GUI.enabled = true;
 		}
@@ -1330,7 +1330,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 18)
+		if(stayOnCaller == PSN && maxCall == 18)
 		{
 			GUI.enabled = true;
 		}
@@ -1339,7 +1339,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 18, 0);		
 		}
 		
-		if(temp1 < 19)
+		if(maxCall < 19)
 		{
 			GUI.enabled = true;
 		}
@@ -1347,7 +1347,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 19)
+		if(stayOnCaller == PSN && maxCall == 19)
 		{
 			GUI.enabled = true;
 		}
@@ -1356,7 +1356,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 19, 0);
 		}
 
-		if(temp1 < 20)
+		if(maxCall < 20)
 		{
 			GUI.enabled = true;
 		}
@@ -1364,7 +1364,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 20)
+		if(stayOnCaller == PSN && maxCall == 20)
 		{
 			GUI.enabled = true;
 		}
@@ -1374,7 +1374,7 @@ public class RaceGui : BaseGui
 		}
 		
 		
-		if(temp1 < 21)
+		if(maxCall < 21)
 		{
 			GUI.enabled = true;
 		}
@@ -1382,7 +1382,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 21)
+		if(stayOnCaller == PSN && maxCall == 21)
 		{
 			GUI.enabled = true;
 		}
@@ -1391,7 +1391,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 21, 0);
 		}
 		
-		if(temp1 < 22)
+		if(maxCall < 22)
 		{
 			GUI.enabled = true;
 		}
@@ -1399,7 +1399,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 22)
+		if(stayOnCaller == PSN && maxCall == 22)
 		{
 			GUI.enabled = true;
 		}
@@ -1408,7 +1408,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 22, 0);
 		}
 		
-		if(temp1 < 23)
+		if(maxCall < 23)
 		{
 			GUI.enabled = true;
 		}
@@ -1416,7 +1416,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 23)
+		if(stayOnCaller == PSN && maxCall == 23)
 		{
 			GUI.enabled = true;
 		}
@@ -1425,7 +1425,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 23, 0);
 		}
 		
-		if(temp1 < 24)
+		if(maxCall < 24)
 		{
 			GUI.enabled = true;
 		}
@@ -1433,7 +1433,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 24)
+		if(stayOnCaller == PSN && maxCall == 24)
 		{
 			GUI.enabled = true;
 		}
@@ -1442,7 +1442,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 24, 0);
 		}
 		
-		if(temp1 < 25)
+		if(maxCall < 25)
 		{
 			GUI.enabled = true;
 		}
@@ -1450,7 +1450,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 25)
+		if(stayOnCaller == PSN && maxCall == 25)
 		{
 			GUI.enabled = true;
 		}
@@ -1459,7 +1459,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 25, 0);
 		}
 		
-		if(temp1 < 26)
+		if(maxCall < 26)
 		{
 			GUI.enabled = true;
 		}
@@ -1467,7 +1467,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 26)
+		if(stayOnCaller == PSN && maxCall == 26)
 		{
 			GUI.enabled = true;
 		}
@@ -1476,7 +1476,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 26, 0);
 		}
 		
-		if(temp1 < 27)
+		if(maxCall < 27)
 		{
 			GUI.enabled = true;
 		}
@@ -1484,7 +1484,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 27)
+		if(stayOnCaller == PSN && maxCall == 27)
 		{
 			GUI.enabled = true;
 		}
@@ -1493,7 +1493,7 @@ public class RaceGui : BaseGui
 			SetBid(PSN, 27, 0);
 		}
 		
-		if(temp1 < 28)
+		if(maxCall < 28)
 		{
 			GUI.enabled = true;
 		}
@@ -1501,7 +1501,7 @@ public class RaceGui : BaseGui
 		{
 			GUI.enabled = false;
 		}
-		if(temp2 == PSN && temp1 == 28)
+		if(stayOnCaller == PSN && maxCall == 28)
 		{
 			GUI.enabled = true;
 		}
@@ -2147,43 +2147,43 @@ public class RaceGui : BaseGui
 		GUI.Label(new Rect(SW*0.705f, SH*0.7f, SW/7.5f, SH/15f), "Team-1");		
 		GUI.Label(new Rect(SW*0.16f, SH*0.24f, SW/7.5f, SH/15f), "Team-2");
 		
-		string temp1 = string.Empty;
-		int temp = 0;
-		int temp2 = RaceManager.Instance.Team1Point;
-		int temp3 = RaceManager.Instance.Team2Point;
+		string name = string.Empty;
+		int maxCall = 0;
+		int team1Point = RaceManager.Instance.Team1Point;
+		int team2Point = RaceManager.Instance.Team2Point;
 
 		if(RaceManager.Instance.MaxCall >= 16)
 		{
-			temp = RaceManager.Instance.MaxCall;
+			maxCall = RaceManager.Instance.MaxCall;
 		}
 		else
 		{
-			temp = 0;
+			maxCall = 0;
 		}
 
 		if(RaceManager.Instance.MaxCaller == 1)
 		{
-			temp1 = Player1Name;
+			name = Player1Name;
 		}
 		else if(RaceManager.Instance.MaxCaller == 2)
 		{
-			temp1 = Player2Name;
+			name = Player2Name;
 		}
 		else if(RaceManager.Instance.MaxCaller == 3)
 		{
-			temp1 = Player3Name;
+			name = Player3Name;
 		}
 		else if(RaceManager.Instance.MaxCaller == 4)
 		{
-			temp1 = Player4Name;
+			name = Player4Name;
 		}
 		else
 		{
-			temp1 = "0";
+			name = "0";
 		}
 		GUI.skin.label.fontSize = (int)(SH*0.036f);
-		GUI.Label(new Rect(SW*0.15f, SH*0.01f, SW/6f, SH/10f), "Top Bidder :\n" + temp1 + " - " + temp);
-		GUI.Label(new Rect(SW*0.7f, SH*0.01f, SW/6f, SH/10f), "Team 1 : " + temp2 + "\nTeam 2 : " + temp3);				
+		GUI.Label(new Rect(SW*0.15f, SH*0.01f, SW/6f, SH/10f), "Top Bidder :\n" + name + " - " + maxCall);
+		GUI.Label(new Rect(SW*0.7f, SH*0.01f, SW/6f, SH/10f), "Team 1 : " + team1Point + "\nTeam 2 : " + team2Point);				
 
 		BackStyle.fontSize = (int)(SH*0.04f);
 
