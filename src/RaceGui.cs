@@ -2111,33 +2111,33 @@ public class RaceGui : BaseGui
 		if(PSN == 1)				
 		{				
 			GUI.color = Color.black;
-			GUI.Label(new Rect(8.5f*SW/9.8f, SH/3f, (float)(SW/8), (float)(SH/15)), Player2Name);
-			GUI.Label(new Rect(4.7f*SW/9.5f, SH/20f, (float)(SW/8), (float)(SH/15)), Player3Name);				
-			GUI.Label(new Rect(SW/150f, SH/3f, (float)(SW/8), (float)(SH/15)), Player4Name);	
+			GUI.Label(new Rect(8.5f*SW/9.8f, SH/3f, SW/8, SH/15), Player2Name);
+			GUI.Label(new Rect(4.7f*SW/9.5f, SH/20f, SW/8, SH/15), Player3Name);				
+			GUI.Label(new Rect(SW/150f, SH/3f, SW/8, SH/15), Player4Name);	
 			GUI.color = Color.white;					
 		}				
 		else if(PSN == 2)				
 		{					
 			GUI.color = Color.black;
-			GUI.Label(new Rect(8.5f*SW/9.8f, SH/3f, (float)(SW/8), (float)(SH/15)), Player3Name);
-			GUI.Label(new Rect(4.7f*SW/9.5f, SH/20f, (float)(SW/8), (float)(SH/15)), Player4Name);				
-			GUI.Label(new Rect(SW/150f, SH/3f, (float)(SW/8), (float)(SH/15)), Player1Name);	
+			GUI.Label(new Rect(8.5f*SW/9.8f, SH/3f, SW/8, SH/15), Player3Name);
+			GUI.Label(new Rect(4.7f*SW/9.5f, SH/20f, SW/8, SH/15), Player4Name);				
+			GUI.Label(new Rect(SW/150f, SH/3f, SW/8, SH/15), Player1Name);	
 			GUI.color = Color.white;					
 		}				
 		else if(PSN == 3)					
 		{						
 			GUI.color = Color.black;
-			GUI.Label(new Rect(8.5f*SW/9.8f, SH/3f, (float)(SW/8), (float)(SH/15)), Player4Name);
-			GUI.Label(new Rect(4.7f*SW/9.5f, SH/20f, (float)(SW/8), (float)(SH/15)), Player1Name);				
-			GUI.Label(new Rect(SW/150f, SH/3f, (float)(SW/8), (float)(SH/15)), Player2Name);	
+			GUI.Label(new Rect(8.5f*SW/9.8f, SH/3f, SW/8, SH/15), Player4Name);
+			GUI.Label(new Rect(4.7f*SW/9.5f, SH/20f, SW/8, SH/15), Player1Name);				
+			GUI.Label(new Rect(SW/150f, SH/3f, SW/8, SH/15), Player2Name);	
 			GUI.color = Color.white;					
 		}				
 		else if(PSN == 4)				
 		{					
 			GUI.color = Color.black;
-			GUI.Label(new Rect(8.5f*SW/9.8f, SH/3f, (float)(SW/8), (float)(SH/15)), Player1Name);
-			GUI.Label(new Rect(4.7f*SW/9.5f, SH/20f, (float)(SW/8), (float)(SH/15)), Player2Name);				
-			GUI.Label(new Rect(SW/150f, SH/3f, (float)(SW/8), (float)(SH/15)), Player3Name);	
+			GUI.Label(new Rect(8.5f*SW/9.8f, SH/3f, SW/8, SH/15), Player1Name);
+			GUI.Label(new Rect(4.7f*SW/9.5f, SH/20f, SW/8, SH/15), Player2Name);				
+			GUI.Label(new Rect(SW/150f, SH/3f, SW/8, SH/15), Player3Name);	
 			GUI.color = Color.white;					
 		}
 		
