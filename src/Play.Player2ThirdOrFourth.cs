@@ -344,7 +344,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//show tram by the player 2
+		//5 show tram by the player 2
 		if(!if_card_played && show_tram_by_player_2){
 			for(i=num;i>=0;i--){
 				if(aal_card[i][0] == tram){
@@ -355,7 +355,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//if 7 8 q k
+		//8 if 7 8 q k
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '7' || aal_card[i][1] == '8' || aal_card[i][1] == 'q' || aal_card[i][1] == 'k'){
@@ -368,7 +368,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//no 7,8,q,k that is not tram in hand --> play 1 card that is not tram
+		//10 no 7,8,q,k that is not tram in hand --> play 1 card that is not tram
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '1' && aal_card[i][0] != tram){
@@ -379,7 +379,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//else try 9 that is not tram
+		//11 else try 9 that is not tram
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '9' && aal_card[i][0] != tram){
@@ -390,7 +390,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//if 1 not available or 9 also not available --> play last card
+		//12 if 1 not available or 9 also not available --> play last card
 		if(!if_card_played){
 			player_2_card = aal_card[num];
 			if_card_played = true;
@@ -409,7 +409,7 @@ public partial class Play : MonoBehaviour {
 		if(!show_tram_by_player_2){
 			// if current player is player 2
 			if(card_name[0] == tram){
-				//first card is tram
+				//$1 --> first card is tram
 				//less than equal to - because index starts from 0 to num
 				for(i=num;i>=0;i--){
 					if(aal_card[i][0] == tram){
@@ -448,7 +448,7 @@ public partial class Play : MonoBehaviour {
 						}
 					}
 				}
-				//if not played with tram
+				//3 if not played with tram
 				if(!if_card_played){
 					for(i=num;i>=0;i--){
 						if(aal_card[i][0] == tram){
@@ -803,7 +803,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
-		//show tram by the player 2
+		//5 show tram by the player 2
 		if(!if_card_played && show_tram_by_player_2){
 			for(i=num;i>=0;i--){
 				if(aal_card[i][0] == tram){
@@ -814,6 +814,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
+		//8
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '7' || aal_card[i][1] == '8' || aal_card[i][1] == 'q' || aal_card[i][1] == 'k'){
@@ -826,6 +827,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
+		//10
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '1' && aal_card[i][0] != tram){
@@ -836,6 +838,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
+		//11
 		if(!if_card_played){
 			for(i=0;i<=num;i++){
 				if(aal_card[i][1] == '9' && aal_card[i][0] != tram){
@@ -846,6 +849,7 @@ public partial class Play : MonoBehaviour {
 			}
 		}
 		
+		//12
 		if(!if_card_played){
 			player_2_card = aal_card[num];
 			if_card_played = true;
