@@ -2026,8 +2026,7 @@ public static void LeaderBoard () {
 			Marriage = true;
 			PointForMarriage();
 			RaceGui HandScript = GameObject.Find("Main Camera").GetComponent<RaceGui>();
-		    AudioClip MarriageC = HandScript.Marriage;
-		    PlayAudio(MarriageC);	
+		    PlayAudio(HandScript.Marriage);	
 		}
 		else if(!trpk && !trpq) {
 			foreach (Transform transform in Listobject) {
@@ -2048,8 +2047,7 @@ public static void LeaderBoard () {
 				Marriage = true;
 				PointForMarriage();
 				RaceGui HandScript = GameObject.Find("Main Camera").GetComponent<RaceGui>();
-			    AudioClip MarriageC = HandScript.Marriage;
-			    PlayAudio(MarriageC);	
+			    PlayAudio(HandScript.Marriage);	
 			}
 			else if(!trpk && !trpq) {
 				foreach (Transform transform in Listobject) {
@@ -2070,8 +2068,7 @@ public static void LeaderBoard () {
 					Marriage = true;
 					PointForMarriage();
 					RaceGui HandScript = GameObject.Find("Main Camera").GetComponent<RaceGui>();
-				    AudioClip MarriageC = HandScript.Marriage;
-				    PlayAudio(MarriageC);	
+				    PlayAudio(HandScript.Marriage);	
 				}
 				else if(!trpk && !trpq) {
 					foreach (Transform transform in Listobject) {
@@ -2092,8 +2089,7 @@ public static void LeaderBoard () {
 						Marriage = true;
 						PointForMarriage();
 						RaceGui HandScript = GameObject.Find("Main Camera").GetComponent<RaceGui>();
-					    AudioClip MarriageC = HandScript.Marriage;
-					    PlayAudio(MarriageC);	
+					    PlayAudio(HandScript.Marriage);	
 					}
 				}
 			}
